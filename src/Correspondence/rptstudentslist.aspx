@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="rptstudentslist.aspx.cs" Inherits="Correspondence_rptstudentslist" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="rptstudentslist.aspx.cs" Inherits="Correspondence_rptstudentslist" Title="Untitled Page" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <title>List:Reports</title>

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="examattendancesms.aspx.cs" Inherits="Correspondence_examattendancesms" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="examattendancesms.aspx.cs" Inherits="Correspondence_examattendancesms" Title="Untitled Page" %>
 <%@ Register Src="CourseBranchSemester.ascx" TagName="CourseBranchSemester" TagPrefix="uc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <title>Send SMS : Internal Marks and Day Attendance</title>

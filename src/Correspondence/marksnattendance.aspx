@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="marksnattendance.aspx.cs" Inherits="Correspondence_marksnattendance" Title="Untitled Page" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="marksnattendance.aspx.cs" Inherits="Correspondence_marksnattendance" Title="Untitled Page" %>
 
 <%@ Register Src="CourseBranchSemester.ascx" TagName="CourseBranchSemester" TagPrefix="uc1" %>
 

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="dayattendancesmsnew.aspx.cs" Inherits="Correspondence_dayattendancesmsnew" Title="" %>
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="dayattendancesmsnew.aspx.cs" Inherits="Correspondence_dayattendancesmsnew" Title="" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
 <script language="javascript" type="text/javascript">
 // <!CDATA[

@@ -1,5 +1,5 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true"
-    CodeFile="rptsmslog.aspx.cs" EnableSessionState="True" Inherits="Correspondence_rptsmslog"
+    CodeBehind="rptsmslog.aspx.cs" EnableSessionState="True" Inherits="Correspondence_rptsmslog"
     Title="Untitled Page"  %>
     <%@ Register Src="~/WUCCourseBranch.ascx" TagName="WUCCourseBranch" TagPrefix="uc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">

@@ -1,4 +1,4 @@
-<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeFile="SMSToStaff.aspx.cs"
+<%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="SMSToStaff.aspx.cs"
     Inherits="Correspondence_SMSToStaff" Theme="Captheme" %>
 
 

@@ -1,0 +1,74 @@
+using System;
+using System.Configuration;
+using System.Globalization;
+using System.IO;
+using System.Web;
+
+/// <summary>
+/// Helpers that the module's pages share: dates, report headings and buttons, the college's details.
+/// </summary>
+public class General
+{
+    public static string CollegeName
+    {
+        get { return ConfigurationManager.AppSettings["CollegeName"]; }
+    }
+
+    public static string CollegeShortName
+    {
+        get { return ConfigurationManager.AppSettings["CollegeShortName"]; }
+    }
+
+    public static string CollegeAddress
+    {
+        get { return ConfigurationManager.AppSettings["CollegeAddress"]; }
+    }
+
+    public static DateTime ConvertUTCTimeToIndianTime()
+    {
+        return DateTime.UtcNow.AddHours(5).AddMinutes(30);
+    }
+
+    /// <summary>The dd/MM/yyyy of the pages' date boxes as yyyy-MM-dd, the form the SQL compares.</summary>
+    public static string DateConversion(string date)
+    {
+        DateTime value;
+        if (DateTime.TryParseExact((date ?? "").Trim(), new string[] { "dd/MM/yyyy", "d/M/yyyy" }, CultureInfo.InvariantCulture, DateTimeStyles.None, out value))
+            return value.ToString("yyyy-MM-dd");
+        return date;
+    }
+
+    public static string ReportHead(string title)
+    {
+        return "<table width='100%' class='reportHead'>"
+            + "<tr><td align='center' class='reportCollege'>" + HttpUtility.HtmlEncode(CollegeName) + "</td></tr>"
+            + "<tr><td align='center' class='reportAddress'>" + HttpUtility.HtmlEncode(CollegeAddress) + "</td></tr>"
+            + "<tr><td align='center' class='reportTitle'>" + title + "</td></tr></table>";
+    }
+
+    /// <summary>The Print and Cancel buttons under a report; PrintReport (General.js) prints the report above them.</summary>
+    public static string AppendUtilityButtons(bool showPrint, string cancelScript)
+    {
+        return "<div class='utilityButtons' align='center'>"
+            + (showPrint ? "<input type='button' class='cmdButton' value='Print' onclick='PrintReport(this)' />&nbsp;" : "")
+            + "<input type='button' class='cmdButton' value='Cancel' onclick=\"" + HttpUtility.HtmlAttributeEncode(cancelScript) + "\" /></div>";
+    }
+
+    public static string ToProperCase(string text)
+    {
+        return CultureInfo.InvariantCulture.TextInfo.ToTitleCase((text ?? "").Trim().ToLower());
+    }
+
+    public static bool IsNumber(string text)
+    {
+        double value;
+        return double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
+    }
+
+    public static void DeleteTempFiles(string[] files)
+    {
+        foreach (string file in files)
+            if (File.Exists(file))
+                File.Delete(file);
+    }
+}
