@@ -7,6 +7,8 @@ if [ -n "$RESET_DB" ] || ! su postgres -c "psql -qtAc \"select 1 from pg_databas
     make_db cap src/Database/sampledata.sql
 fi
 
+start_gateway 8090 "$ROOT/run/sms-outbox.txt"
+
 pkill -f fastcgi-mono-server4 || true
 [ -f run/nginx.pid ] && nginx -c "$ROOT/run/nginx.conf" -s stop 2>/dev/null || true
 sleep 1
@@ -33,4 +35,5 @@ http {
 }
 CONF
 nginx -c "$ROOT/run/nginx.conf"
+echo "SMS gateway stand-in: http://127.0.0.1:8090, its outbox $ROOT/run/sms-outbox.txt"
 echo "The site: http://127.0.0.1:8080/Login.aspx"

@@ -34,3 +34,10 @@ make_db() {
         PGPASSWORD=cap psql -q -v ON_ERROR_STOP=1 -h 127.0.0.1 -U cap -d "$name" -f "$f"
     done
 }
+
+# start_gateway PORT OUTBOX: the SMS gateway stand-in (user cap, password capsms, 1000 credits), anew on that port.
+start_gateway() {
+    pkill -f "gateway.py $1 " || true
+    nohup python3 stubs/SmsGateway/gateway.py "$1" "$2" cap capsms 1000 > "$2.log" 2>&1 &
+    for i in $(seq 20); do curl -s -o /dev/null "http://127.0.0.1:$1/" && break; sleep 0.2; done
+}

@@ -3,6 +3,7 @@ using System.Text;
 using System.Data;
 using Ajax;
 using NsCAPDAL;
+using GSMCommunication;
 
 public partial class Correspondence_groupsms : System.Web.UI.Page
 {

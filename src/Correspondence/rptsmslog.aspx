@@ -3,6 +3,61 @@
     Title="Untitled Page"  %>
     <%@ Register Src="~/WUCCourseBranch.ascx" TagName="WUCCourseBranch" TagPrefix="uc1" %>
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" Runat="Server">
+<script type="text/javascript">
+    var _divreport;
+
+    function _onBodyLoad() {
+        _divreport = document.getElementById("_divreport");
+        $("input[name='Type']").click(function () { $("#toDate1").css("display", $("#rdoRange").prop("checked") ? "block" : "none"); });
+        $("#ddlStudentsStaff").change(_showFilters);
+        _showFilters();
+    }
+
+    // Students are chosen by course, branch and semester, staff by department.
+    function _showFilters() {
+        var of = $("#ddlStudentsStaff").val();
+        $("#ddlCourse").closest("td").css("display", of == "Students" ? "" : "none");
+        $("#trDept").css("display", of == "Staff" ? "" : "none");
+    }
+
+    // The ids and names of a chooser's chosen option, or of all its options when it says -All-.
+    function _chosen(ddl) {
+        var options = $(ddl).val() != 0 ? $(ddl).find("option:selected") : $(ddl).find("option:gt(0)");
+        return { ids: options.map(function () { return parseInt(this.value); }).get(), names: options.map(function () { return $(this).text(); }).get() };
+    }
+
+    function ValidateForm() {
+        var sendDate = $.trim($("#txtSendDate").val());
+        var toDate = $("#rdoRange").prop("checked") ? $.trim($("#txtToDate").val()) : sendDate;
+        var code = $.trim($("#txtCode").val()), of = $("#ddlStudentsStaff").val();
+        $("#lblError").html("");
+        if (sendDate == "" || toDate == "") { $("#lblError").html("Enter the date (dd/mm/yyyy)"); return false; }
+        var show = function (res) { if (!_showError(res)) _divreport.innerHTML = res.value; };
+        if (of == "All") {
+            if (code != "") Correspondence_rptsmslog.ShowStudentSMSLog(sendDate, code, toDate, show);
+            else Correspondence_rptsmslog.ShowAllSMSLog(sendDate, toDate, show);
+        } else if (of == "Students") {
+            if (code != "") Correspondence_rptsmslog.ShowStudentLogReport(sendDate, code, toDate, show);
+            else if ($("#ddlCourse").val() == 0) { $("#lblError").html("Select the course or enter a roll number"); return false; }
+            else {
+                var branches = _chosen("#ddlBranch"), semesters = _chosen("#ddlSemester");
+                Correspondence_rptsmslog.ShowStudentsLogReport(sendDate, $("#ddlCourse").val(), $("#ddlBranch").val(), $("#ddlSemester").val(),
+                    branches.ids, semesters.ids, branches.names, semesters.names, toDate, show);
+            }
+        } else {
+            if (code != "") Correspondence_rptsmslog.ShowEmployeeLogReport(sendDate, code, toDate, show);
+            else {
+                var depts = _chosen("#<%= ddlDept.ClientID %>");
+                Correspondence_rptsmslog.ShowEmployeesLogReport(sendDate, $("#<%= ddlDept.ClientID %>").val(), depts.ids, depts.names, toDate, show);
+            }
+        }
+        return false;
+    }
+
+    function onCancelClick() {
+        _divreport.innerHTML = "";
+    }
+</script>
      <table width="98%" cellpadding="2" cellspacing="0"  border="0">
         <tr>
             <td class="pageHeader">

@@ -1,5 +1,7 @@
 using System;
 using System.Data;
+using System.Text.RegularExpressions;
+using Npgsql;
 
 namespace NsCAPDAL
 {
@@ -45,6 +47,106 @@ namespace NsCAPDAL
         {
             int rows = Execute("Delete From tblGroups Where GroupId = @p0 Or ParentId = @p0", groupId);
             return rows > 0 ? "Deleted" : "Nothing to delete";
+        }
+
+        public DataTable GetDepartments(int departmentId)
+        {
+            return GetTable("Select DepartmentId, DepartmentName From tblDepartments Where @p0 = 0 Or DepartmentId = @p0 Order By DepartmentName", departmentId);
+        }
+
+        /// <summary>The courses; withClasses adds their branches and semesters as the second and third tables.</summary>
+        public DataTableCollection GetCourses(bool withClasses)
+        {
+            return GetDataSet("Select CourseId, CourseName From tblCourses Order By CourseName;"
+                + (withClasses ? "Select BranchId, CourseId, BranchName From tblBranches Order By BranchName;"
+                    + "Select SemesterId, CourseId, SemesterName From tblSemesters Order By SemesterId;" : "")).Tables;
+        }
+
+        public void SaveSMSLog(string code, string mobileNo, string message, string status, object senderId)
+        {
+            DateTime now = General.ConvertUTCTimeToIndianTime();
+            Execute("Insert Into tblSMSLog (Code, MobileNo, SendingMessage, DOS, TOS, SendStatus, SenderId) Values (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+                code, mobileNo, message, now.Date, now.TimeOfDay, status, senderId);
+        }
+
+        // The log's rows as the reports read them: who received (S student, E employee), who sent, when.
+        const string SMSLogSelect = "Select l.Code, l.MobileNo, l.SendingMessage, l.DOS + l.TOS As DOS, l.SendStatus, s.EmployeeName As SenderName,"
+            + " Case When r.RollNo Is Not Null Then 'S' When e.EmployeeCode Is Not Null Then 'E' End As ReceipType,"
+            + " Coalesce(st.StudentName, e.EmployeeName) As ReceipName, e.Designation, e.DepartmentId As DeptId, r.BranchId, r.SemesterId"
+            + " From tblSMSLog l Left Join tblEmployees s On s.EmployeeId = l.SenderId"
+            + " Left Join tblRollNumbers r On r.RollNo = l.Code Left Join tblStudents st On st.StudentId = r.StudentId"
+            + " Left Join tblEmployees e On e.EmployeeCode = l.Code"
+            + " Where l.DOS Between @p0::date And @p1::date";
+
+        public DataTable ShowSMSLog(string fromDate, string code, string toDate)
+        {
+            return GetTable(SMSLogSelect + " And l.Code = @p2 Order By 4", fromDate, toDate, code);
+        }
+
+        public DataSet ShowSMSLog(string fromDate, string toDate)
+        {
+            return GetDataSet(SMSLogSelect + " Order By 4", fromDate, toDate);
+        }
+
+        public DataTable ShowSMSLogbyStudent(string fromDate, int courseId, int branchId, int semesterId, string toDate)
+        {
+            return GetTable(SMSLogSelect + " And r.CourseId = @p2 And (@p3 = 0 Or r.BranchId = @p3) And (@p4 = 0 Or r.SemesterId = @p4) Order By r.RollNo, 4",
+                fromDate, toDate, courseId, branchId, semesterId);
+        }
+
+        public DataTable ShowSMSLogbyStudent(string fromDate, string rollNo, string toDate)
+        {
+            return GetTable(SMSLogSelect + " And r.RollNo = @p2 Order By 4", fromDate, toDate, rollNo);
+        }
+
+        public DataTable ShowSMSLogbyStaff(string fromDate, int deptId, string toDate)
+        {
+            return GetTable(SMSLogSelect + " And e.EmployeeId Is Not Null And (@p2 = 0 Or e.DepartmentId = @p2) Order By e.EmployeeCode, 4", fromDate, toDate, deptId);
+        }
+
+        public DataTable ShowSMSLogbyStaff(string fromDate, string empCode, string toDate)
+        {
+            return GetTable(SMSLogSelect + " And e.EmployeeCode = @p2 Order By 4", fromDate, toDate, empCode);
+        }
+
+        /// <summary>Runs a batch of statements written one after another (the way the SQL of clearsmslog is), in one transaction.</summary>
+        public string DeleteSMSLogs(string sql)
+        {
+            int rows = 0;
+            using (NpgsqlConnection con = new NpgsqlConnection(ConnectionString))
+            {
+                con.Open();
+                using (NpgsqlTransaction tran = con.BeginTransaction())
+                {
+                    foreach (string statement in Regex.Split(sql, @"(?=\b(?:Delete\s+From|Insert\s+Into|Update)\s)", RegexOptions.IgnoreCase))
+                        if (statement.Trim().Length > 0)
+                            rows += Command(con, statement, new object[0]).ExecuteNonQuery();
+                    tran.Commit();
+                }
+            }
+            return rows > 0 ? rows + " SMS log entries deleted" : "No SMS log entries in the given dates";
+        }
+
+        /// <summary>SMS sent between two dates, counted by department ('D') or by employee ('E').</summary>
+        public DataTable GetSMSSentCount(char reportBy, string fromDate, string toDate)
+        {
+            return GetTable(reportBy == 'D'
+                ? "Select d.DepartmentId As SenderId, d.DepartmentName As SenderName, Count(*) As SMSCount"
+                    + " From tblSMSLog l Join tblEmployees e On e.EmployeeId = l.SenderId Join tblDepartments d On d.DepartmentId = e.DepartmentId"
+                    + " Where l.DOS Between @p0::date And @p1::date Group By d.DepartmentId, d.DepartmentName Order By 2"
+                : "Select e.EmployeeId As SenderId, e.EmployeeName As SenderName, d.DepartmentName As DeptName, Count(*) As SMSCount"
+                    + " From tblSMSLog l Join tblEmployees e On e.EmployeeId = l.SenderId Left Join tblDepartments d On d.DepartmentId = e.DepartmentId"
+                    + " Where l.DOS Between @p0::date And @p1::date Group By e.EmployeeId, e.EmployeeName, d.DepartmentName Order By 2",
+                fromDate, toDate);
+        }
+
+        /// <summary>The SMS that one department ('D') or one employee ('E') sent between two dates.</summary>
+        public DataTable GetSMSSentDetails(char reportBy, string fromDate, string toDate, int senderId)
+        {
+            return GetTable("Select l.Code, l.MobileNo, l.SendingMessage, to_char(l.DOS + l.TOS, 'DD-MM-YYYY HH12:MI AM') As SentDate, l.SendStatus As SentStatus"
+                + " From tblSMSLog l Join tblEmployees e On e.EmployeeId = l.SenderId"
+                + " Where l.DOS Between @p0::date And @p1::date And " + (reportBy == 'D' ? "e.DepartmentId" : "e.EmployeeId") + " = @p2 Order By l.DOS, l.TOS",
+                fromDate, toDate, senderId);
         }
     }
 }

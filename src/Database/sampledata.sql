@@ -1,9 +1,13 @@
 -- Sample people to sign in as (the start command loads this into a new database; the tests make their own).
 Insert Into tblDepartments (DepartmentName) Values ('Computer Science'), ('Electronics'), ('Administration');
-Insert Into tblEmployees (EmployeeCode, EmployeeName, DepartmentId, LevelId) Values
-    ('E001', 'Ravi Kumar', 3, '1'),
-    ('E002', 'Lakshmi Devi', 1, '2'),
-    ('E003', 'Suresh Reddy', 1, '2'),
-    ('E004', 'Anitha Rao', 2, '2');
+Insert Into tblEmployees (EmployeeCode, EmployeeName, DepartmentId, Designation, CellPhone, LevelId) Values
+    ('E001', 'Ravi Kumar', 3, 'Principal', '9848000001', '1'),
+    ('E002', 'Lakshmi Devi', 1, 'Professor', '9848000002', '2'),
+    ('E003', 'Suresh Reddy', 1, 'Assistant Professor', '9848000003', '2'),
+    ('E004', 'Anitha Rao', 2, 'Associate Professor', '9848000004', '2');
+Insert Into tblCourses (CourseName) Values ('B.Tech'), ('MBA');
+Insert Into tblBranches (CourseId, BranchName) Values (1, 'Computer Science'), (1, 'Electronics'), (2, 'Finance');
+Insert Into tblSemesters (CourseId, SemesterName) Values (1, 'I-I'), (1, 'I-II'), (1, 'II-I'), (1, 'II-II'), (2, 'I'), (2, 'II');
 Insert Into tblStudents (StudentName) Values ('Kiran Naidu'), ('Priya Sharma'), ('Arjun Varma');
-Insert Into tblRollNumbers (RollNo, StudentId) Values ('21CS001', 1), ('21CS002', 2), ('21EC001', 3);
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId) Values
+    ('21CS001', 1, 1, 1, 3), ('21CS002', 2, 1, 1, 3), ('21EC001', 3, 1, 2, 3);

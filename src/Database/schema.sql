@@ -10,7 +10,26 @@ Create Table tblEmployees (
     EmployeeCode varchar(20) Not Null Unique,
     EmployeeName varchar(100) Not Null,
     DepartmentId int References tblDepartments,
+    Designation varchar(50),
+    CellPhone varchar(15),
     LevelId varchar(5) Not Null Default '2'
+);
+
+Create Table tblCourses (
+    CourseId serial Primary Key,
+    CourseName varchar(50) Not Null
+);
+
+Create Table tblBranches (
+    BranchId serial Primary Key,
+    CourseId int Not Null References tblCourses,
+    BranchName varchar(100) Not Null
+);
+
+Create Table tblSemesters (
+    SemesterId serial Primary Key,
+    CourseId int Not Null References tblCourses,
+    SemesterName varchar(20) Not Null
 );
 
 Create Table tblStudents (
@@ -20,7 +39,10 @@ Create Table tblStudents (
 
 Create Table tblRollNumbers (
     RollNo varchar(20) Primary Key,
-    StudentId int Not Null References tblStudents
+    StudentId int Not Null References tblStudents,
+    CourseId int References tblCourses,
+    BranchId int References tblBranches,
+    SemesterId int References tblSemesters
 );
 
 -- Groups and their members: a member is a row whose ParentId is its group.
@@ -29,4 +51,16 @@ Create Table tblGroups (
     GroupName varchar(100) Not Null,
     ParentId int References tblGroups,
     Mobile varchar(15)
+);
+
+-- Every SMS sent: DOS the date it went (the date alone, as the log's date ranges compare it), TOS its time.
+Create Table tblSMSLog (
+    SMSLogId serial Primary Key,
+    Code varchar(20),
+    MobileNo varchar(15) Not Null,
+    SendingMessage text,
+    DOS date Not Null,
+    TOS time Not Null,
+    SendStatus varchar(200),
+    SenderId int
 );

@@ -1,6 +1,9 @@
 using System.Configuration;
+using System.IO;
 using System.Reflection;
 using System.Runtime.CompilerServices;
+using System.Web;
+using System.Web.SessionState;
 
 namespace System.Runtime.CompilerServices
 {
@@ -13,13 +16,35 @@ namespace CAP.Tests
     {
         // Outside a web server, Mono's System.Web points ConfigurationManager at the machine's web
         // configuration the moment a page is made; the tests keep reading this assembly's App.config.
+        // The application path lets pages be made within a test's request (SignIn).
         [ModuleInitializer]
         internal static void KeepAppConfig()
         {
             FieldInfo configSystem = typeof(ConfigurationManager).GetField("configSystem", BindingFlags.Static | BindingFlags.NonPublic);
             object appConfig = configSystem.GetValue(null);
+            System.AppDomain.CurrentDomain.SetData(".appPath", System.AppDomain.CurrentDomain.BaseDirectory);
+            System.AppDomain.CurrentDomain.SetData(".appVPath", "/");
             RuntimeHelpers.RunClassConstructor(typeof(System.Web.HttpRuntime).TypeHandle);
             configSystem.SetValue(null, appConfig);
+        }
+
+        // A request of the signed-in user, with the session keys the pages read.
+        public static void SignIn(int userId, string userCode = "E002", string levelId = "2")
+        {
+            var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
+            SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
+                new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
+            context.Session["UserId"] = userId;
+            context.Session["UserCode"] = userCode;
+            context.Session["levelid"] = levelId;
+            HttpContext.Current = context;
+        }
+
+        // The lines that the SMS gateway stand-in of the tests (test.sh starts it) has kept.
+        public static string[] Outbox()
+        {
+            string path = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../run/test-sms-outbox.txt");
+            return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
         }
     }
 }

@@ -22,15 +22,45 @@ function _showMessage(res) {
     return true;
 }
 
-// The header checkbox of a table checks or clears every row's checkbox.
-function OnClickHeaderCheckBox(chk, tableId) {
-    $("#" + tableId + " input:checkbox").not(chk).prop("checked", chk.checked);
+// The checkboxes in column col of a table's rows (row 0 is the header).
+function _rowCheckBoxes(tableId, col) {
+    var boxes = [], rows = document.getElementById(tableId).rows;
+    for (var i = 1; i < rows.length; i++) {
+        var cell = rows[i].cells[col];
+        var chk = cell ? $(cell).find("input:checkbox")[0] : null;
+        if (chk) boxes.push(chk);
+    }
+    return boxes;
 }
 
-// A row's checkbox: the header checkbox follows whether every row is checked.
-function OnClickRowCheckBox(chk, tableId, headerId) {
-    var rows = $("#" + tableId + " input:checkbox").not("#" + headerId);
-    $("#" + headerId).prop("checked", rows.length == rows.filter(":checked").length);
+// The header checkbox checks or clears every row's checkbox in its column.
+function OnClickHeaderCheckBox(tableId, col, chk, callback) {
+    $(_rowCheckBoxes(tableId, col)).prop("checked", chk.checked);
+    if (callback) callback();
+}
+
+// A row's checkbox: the header's checkbox follows whether every row is checked.
+function OnClickRowCheckBox(tableId, col, callback) {
+    var boxes = _rowCheckBoxes(tableId, col);
+    var head = $(document.getElementById(tableId).rows[0].cells[col]).find("input:checkbox");
+    head.prop("checked", $(boxes).filter(":checked").length == boxes.length);
+    if (callback) callback();
+}
+
+// The values of column col for the checked rows of a table (checkbox in column chkCol).
+function _checkedCells(tableId, chkCol, col) {
+    var values = [];
+    $(_rowCheckBoxes(tableId, chkCol)).each(function () {
+        if (this.checked) values.push($.trim($($(this).closest("tr")[0].cells[col]).text()));
+    });
+    return values;
+}
+
+// Under an SMS text box: how many characters it holds and how many SMS of 160 that makes (cut at maxLength).
+function _checkTextAreaLength(txt, maxLength, spanId) {
+    if (maxLength && txt.value.length > maxLength) txt.value = txt.value.substring(0, maxLength);
+    var n = txt.value.length;
+    $("#" + spanId).text(n + " characters, " + Math.max(1, Math.ceil(n / 160)) + " SMS");
 }
 
 // Prints the report that stands above the clicked Print button.

@@ -1,0 +1,4 @@
+public partial class Correspondence_groupsms
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlGroup;
+}

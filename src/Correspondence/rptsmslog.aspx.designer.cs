@@ -1,0 +1,4 @@
+public partial class Correspondence_rptsmslog
+{
+    protected global::System.Web.UI.WebControls.DropDownList ddlDept;
+}

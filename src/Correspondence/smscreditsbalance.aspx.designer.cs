@@ -1,0 +1,4 @@
+public partial class Correspondence_smscreditsbalance
+{
+    protected global::System.Web.UI.HtmlControls.HtmlGenericControl spnBalance;
+}
