@@ -16,7 +16,7 @@ if [ ${#need[@]} -gt 0 ]; then
     DEBIAN_FRONTEND=noninteractive apt-get install -y "${need[@]}"
 fi
 [ -f src/node_modules/jquery/dist/jquery.min.js ] || (cd src && npm install --no-audit --no-fund)
-mkdir -p src/TempPhotos run
+mkdir -p src/TempPhotos run /tmp/cap-mail /tmp/cap-test-mail
 [ -e src/tempPhotos ] || ln -s TempPhotos src/tempPhotos
 
 service postgresql start >/dev/null

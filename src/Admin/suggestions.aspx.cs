@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using NsCAPDAL;
-using NsCAPBOL;
 using Ajax;
 using System.Text;
 

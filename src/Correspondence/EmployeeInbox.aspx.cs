@@ -6,7 +6,7 @@ using System.Web.UI.WebControls;
 
 using NsCAPDAL;
 
-public class EmployeeInbox : System.Web.UI.Page
+public partial class EmployeeInbox : System.Web.UI.Page
 {
     private CAPEmpDAL objEmp;
     private CAPAdminDAL objAdmin;

@@ -11,6 +11,7 @@ using System.Text;
 using Ajax;
 using NsCAPDAL;
 using Subgurim.Controles;
+using GSMCommunication;
 
 public partial class Correspondence_staffsms : System.Web.UI.Page
 {

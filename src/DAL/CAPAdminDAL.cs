@@ -148,5 +148,49 @@ namespace NsCAPDAL
                 + " Where l.DOS Between @p0::date And @p1::date And " + (reportBy == 'D' ? "e.DepartmentId" : "e.EmployeeId") + " = @p2 Order By l.DOS, l.TOS",
                 fromDate, toDate, senderId);
         }
+
+        // Complaints and suggestions: PostedBy 'S' (a student's StudentId) or 'E' (an employee's EmployeeId).
+        static string SavePost(string table, char postedBy, int userId, string description)
+        {
+            Execute("Insert Into " + table + " (PostedBy, PostedById, StrDescription, PostedOn) Values (@p0, @p1, @p2, @p3)",
+                postedBy.ToString(), userId, description, General.ConvertUTCTimeToIndianTime());
+            return (table == "tblComplaints" ? "Complaint" : "Suggestion") + " submitted";
+        }
+
+        public string SaveStudentComplaint(int studentId, string complaint) { return SavePost("tblComplaints", 'S', studentId, complaint); }
+
+        public string SaveEmployeeComplaint(int employeeId, string complaint) { return SavePost("tblComplaints", 'E', employeeId, complaint); }
+
+        public string SaveStudentSuggestion(int studentId, string suggestion) { return SavePost("tblSuggestions", 'S', studentId, suggestion); }
+
+        public string SaveEmployeeSuggestion(int employeeId, string suggestion) { return SavePost("tblSuggestions", 'E', employeeId, suggestion); }
+
+        static DataSet GetPosts(string postedBy, int userId)
+        {
+            const string select = "Select to_char(PostedOn, 'DD-MM-YYYY') As PostedOn, StrDescription From {0} Where PostedBy = @p0 And PostedById = @p1 Order By SerialNo Desc;";
+            return GetDataSet(string.Format(select, "tblComplaints") + string.Format(select, "tblSuggestions"), postedBy, userId);
+        }
+
+        /// <summary>A student's complaints, then suggestions.</summary>
+        public DataSet GetStudentComplaintsAndSuggestions(int studentId) { return GetPosts("S", studentId); }
+
+        /// <summary>An employee's complaints, then suggestions.</summary>
+        public DataSet GetEmployeeComplaintsAndSuggestions(int employeeId) { return GetPosts("E", employeeId); }
+
+        /// <summary>Everyone's complaints, then suggestions, posted between two dates, with who posted them.</summary>
+        public DataSet GetAllCompalintsAndSuggestions(string fromDate, string toDate)
+        {
+            const string select = "Select p.SerialNo, p.PostedBy, Coalesce(r.RollNo, e.EmployeeCode) As Code, Coalesce(s.StudentName, e.EmployeeName) As PersonName,"
+                + " to_char(p.PostedOn, 'DD-MM-YYYY') As PostedOn, p.StrDescription From {0} p"
+                + " Left Join tblStudents s On p.PostedBy = 'S' And s.StudentId = p.PostedById Left Join tblRollNumbers r On r.StudentId = s.StudentId"
+                + " Left Join tblEmployees e On p.PostedBy = 'E' And e.EmployeeId = p.PostedById"
+                + " Where p.PostedOn Between @p0::timestamp And @p1::timestamp Order By p.PostedOn;";
+            return GetDataSet(string.Format(select, "tblComplaints") + string.Format(select, "tblSuggestions"), fromDate, toDate);
+        }
+
+        public string DeleteComplaintOrSuggestion(string sql)
+        {
+            return Execute(sql) > 0 ? "Deleted" : "Not found";
+        }
     }
 }

@@ -12,6 +12,9 @@ Create Table tblEmployees (
     DepartmentId int References tblDepartments,
     Designation varchar(50),
     CellPhone varchar(15),
+    EmailId varchar(100),
+    EmployeeType char(1) Not Null Default 'T', -- T teaching, N non-teaching
+    DateOfBirth date,
     LevelId varchar(5) Not Null Default '2'
 );
 
@@ -34,7 +37,8 @@ Create Table tblSemesters (
 
 Create Table tblStudents (
     StudentId serial Primary Key,
-    StudentName varchar(100) Not Null
+    StudentName varchar(100) Not Null,
+    DateOfBirth date
 );
 
 Create Table tblRollNumbers (
@@ -63,4 +67,39 @@ Create Table tblSMSLog (
     TOS time Not Null,
     SendStatus varchar(200),
     SenderId int
+);
+
+-- Messages between employees (EmployeeInbox): one row a message, one row a recipient.
+Create Table tblEmployeeMessages (
+    MessageId serial Primary Key,
+    SenderId int Not Null References tblEmployees,
+    Subject varchar(200),
+    MessageDesc text,
+    DeptIds varchar(200),
+    MessageDate timestamp Not Null
+);
+
+Create Table tblEmployeeMessageRecipients (
+    MessageId int Not Null References tblEmployeeMessages On Delete Cascade,
+    EmployeeId int Not Null References tblEmployees,
+    IsOpen boolean Not Null Default false,
+    IsDeleted boolean Not Null Default false,
+    Primary Key (MessageId, EmployeeId)
+);
+
+-- Complaints and suggestions of students (PostedBy 'S') and employees ('E'; PostedById their id).
+Create Table tblComplaints (
+    SerialNo serial Primary Key,
+    PostedBy char(1) Not Null,
+    PostedById int Not Null,
+    StrDescription text Not Null,
+    PostedOn timestamp Not Null
+);
+
+Create Table tblSuggestions (
+    SerialNo serial Primary Key,
+    PostedBy char(1) Not Null,
+    PostedById int Not Null,
+    StrDescription text Not Null,
+    PostedOn timestamp Not Null
 );

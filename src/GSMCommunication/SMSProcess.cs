@@ -1,6 +1,9 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Net;
+using System.Net.Configuration;
+using System.Net.Mail;
 using System.Text;
 using System.Web;
 
@@ -62,6 +65,38 @@ namespace GSMCommunication
                     failed.Append(HttpUtility.HtmlEncode(mobile + ": " + status) + "<br/>");
             }
             return failed.Length == 0 ? "" : "SMS could not be sent to<br/>" + failed;
+        }
+
+        /// <summary>
+        /// One mail to every address in the EmailId column, with the files attached, through web.config's
+        /// mail settings. Answers "" when it went, else the error.
+        /// </summary>
+        public string SendMailWithAttachment(DataTable mailIds, string message, string subject, string[] attachments)
+        {
+            try
+            {
+                SmtpSection smtp = (SmtpSection)ConfigurationManager.GetSection("system.net/mailSettings/smtp");
+                using (MailMessage mail = new MailMessage())
+                {
+                    mail.From = new MailAddress(smtp.From);
+                    foreach (DataRow dr in mailIds.Rows)
+                        if (dr["EmailId"].ToString().Trim() != "")
+                            mail.To.Add(dr["EmailId"].ToString().Trim());
+                    mail.Subject = subject;
+                    mail.Body = message;
+                    foreach (string file in attachments)
+                        mail.Attachments.Add(new Attachment(file));
+                    SmtpClient client = new SmtpClient();
+                    client.DeliveryMethod = smtp.DeliveryMethod;
+                    client.PickupDirectoryLocation = smtp.SpecifiedPickupDirectory.PickupDirectoryLocation;
+                    client.Send(mail);
+                }
+                return "";
+            }
+            catch (Exception ex)
+            {
+                return ex.Message;
+            }
         }
     }
 }

@@ -29,13 +29,15 @@ namespace CAP.Tests
         }
 
         // A request of the signed-in user, with the session keys the pages read.
-        public static void SignIn(int userId, string userCode = "E002", string levelId = "2")
+        public static void SignIn(int userId, string userCode = "E002", string userName = "Lakshmi Devi", object departmentId = null, string levelId = "2")
         {
             var context = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(TextWriter.Null));
             SessionStateUtility.AddHttpSessionStateToContext(context, new HttpSessionStateContainer("test", new SessionStateItemCollection(),
                 new HttpStaticObjectsCollection(), 20, true, HttpCookieMode.UseCookies, SessionStateMode.InProc, false));
             context.Session["UserId"] = userId;
             context.Session["UserCode"] = userCode;
+            context.Session["UserName"] = userName;
+            context.Session["DepartmentId"] = departmentId;
             context.Session["levelid"] = levelId;
             HttpContext.Current = context;
         }
