@@ -36,5 +36,6 @@ http {
 CONF
 nginx -c "$ROOT/run/nginx.conf"
 echo "SMS gateway stand-in: http://127.0.0.1:8090, its outbox $ROOT/run/sms-outbox.txt"
+echo "GSM modem stand-in: its outbox /tmp/cap-gsm-outbox.txt"
 echo "E-mail goes to the pickup folder /tmp/cap-mail (one .eml file a mail)"
 echo "The site: http://127.0.0.1:8080/Login.aspx"

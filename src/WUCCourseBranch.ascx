@@ -9,16 +9,9 @@
     // Branches and semesters of every course: [id, courseId, name].
     var _wucBranches = <%= BranchesJson %>, _wucSemesters = <%= SemestersJson %>;
 
-    function _wucFill(ddl, items, courseId) {
-        $(ddl).find("option:gt(0)").remove();
-        $.each(items, function (i, item) {
-            if (item[1] == courseId) $(ddl).append($("<option>").val(item[0]).text(item[2]));
-        });
-    }
-
     function _wucCourseChange() {
         var courseId = $("#ddlCourse").val();
-        _wucFill("#ddlBranch", _wucBranches, courseId);
-        _wucFill("#ddlSemester", _wucSemesters, courseId);
+        _fillChooser("#ddlBranch", _wucBranches, courseId);
+        _fillChooser("#ddlSemester", _wucSemesters, courseId);
     }
 </script>

@@ -46,11 +46,11 @@ public class General
             + "<tr><td align='center' class='reportTitle'>" + title + "</td></tr></table>";
     }
 
-    /// <summary>The Print and Cancel buttons under a report; PrintReport (General.js) prints the report above them.</summary>
+    /// <summary>The Print and Cancel buttons under a report; PrintReport (General.js) prints the report (tblReport).</summary>
     public static string AppendUtilityButtons(bool showPrint, string cancelScript)
     {
         return "<div class='utilityButtons' align='center'>"
-            + (showPrint ? "<input type='button' class='cmdButton' value='Print' onclick='PrintReport(this)' />&nbsp;" : "")
+            + (showPrint ? "<input type='button' class='cmdButton' value='Print' onclick='PrintReport()' />&nbsp;" : "")
             + "<input type='button' class='cmdButton' value='Cancel' onclick=\"" + HttpUtility.HtmlAttributeEncode(cancelScript) + "\" /></div>";
     }
 

@@ -5,7 +5,17 @@
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
 
     <script language="javascript" type="text/javascript">
-    function check(id,type)
+    // The header's checkbox (type 'H') checks or clears every row's; a row's (type 'R') leaves the header checked
+    // only while every row is.
+    function check(chk, type) {
+        var gvStaff = document.getElementById('<%=gvStaff.ClientID %>');
+        var rows = $(gvStaff).find("input[id*='chkSelect']");
+        if (type == 'H') rows.prop("checked", chk.checked);
+        else $(gvStaff).find("input[id*='chkAll']").prop("checked", rows.filter(":checked").length == rows.length);
+    }
+
+    // A department shows Go (which lists its staff); all staff go straight to the message.
+    function _onDeptChange()
         {
 
             var gvStaff=document.getElementById ('<%=gvStaff.ClientID %>')        
@@ -24,6 +34,14 @@
      
 
 }        
+function _onSendClick()
+{
+    if (document.getElementById('<%=txtMsg.ClientID%>').value.replace(/\s/g, "") == "") {
+        alert("Enter text for SMS");
+        return false;
+    }
+    return true;
+}
 function _onCancelClick()
 {
  document .getElementById ('<%=divStaff.ClientID %>').style .display ="none";

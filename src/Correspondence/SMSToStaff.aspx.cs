@@ -11,7 +11,6 @@ using System.Web.UI.WebControls.Expressions;
 using System.Web.Profile;
 using System.Web.SessionState;
 using GsmComm.PduConverter;
-using GsmComm.PduConverter.SmartMessaging;
 using GsmComm.GsmCommunication;
 using NsCAPDAL;
 using System.Text;

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text.RegularExpressions;
+using System.Web.UI.WebControls;
 using Npgsql;
 
 namespace NsCAPDAL
@@ -60,6 +61,11 @@ namespace NsCAPDAL
             return GetDataSet("Select CourseId, CourseName From tblCourses Order By CourseName;"
                 + (withClasses ? "Select BranchId, CourseId, BranchName From tblBranches Order By BranchName;"
                     + "Select SemesterId, CourseId, SemesterName From tblSemesters Order By SemesterId;" : "")).Tables;
+        }
+
+        public DataTable GetSections()
+        {
+            return GetTable("Select SectionId, SectionName From tblSections Order By SectionName");
         }
 
         public void SaveSMSLog(string code, string mobileNo, string message, string status, object senderId)
@@ -191,6 +197,51 @@ namespace NsCAPDAL
         public string DeleteComplaintOrSuggestion(string sql)
         {
             return Execute(sql) > 0 ? "Deleted" : "Not found";
+        }
+
+        /// <summary>The GSM modem's port, baud rate and timeout.</summary>
+        public int[] GetModemData()
+        {
+            DataRow dr = GetTable("Select PortNo, BaudRate, Timeout From tblModemSettings").Rows[0];
+            return new int[] { Convert.ToInt32(dr["PortNo"]), Convert.ToInt32(dr["BaudRate"]), Convert.ToInt32(dr["Timeout"]) };
+        }
+
+        /// <summary>A first "-Select-" item, then the departments.</summary>
+        public void FillDepartments(DropDownList ddl)
+        {
+            ddl.Items.Clear();
+            ddl.Items.Add(new ListItem("-Select-", "0"));
+            foreach (DataRow dr in GetDepartments(0).Rows)
+                ddl.Items.Add(new ListItem(dr["DepartmentName"].ToString(), dr["DepartmentId"].ToString()));
+        }
+
+        // A class's students (0 for branch, semester or section: all) with their parent's mobile and e-mail.
+        const string StudentSelect = "Select s.StudentId, r.RollNo, s.StudentName, p.MobileNumber, p.EmailId, r.CourseId, r.BranchId, r.SemesterId, r.SectionId"
+            + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+            + " Where r.CourseId = @p0 And (@p1 = 0 Or r.BranchId = @p1) And (@p2 = 0 Or r.SemesterId = @p2) And (@p3 = 0 Or r.SectionId = @p3)";
+
+        /// <summary>The students of a class whose status is studentStatus (R on the rolls, D detained).</summary>
+        public DataTable GetStudentsByCourseBranch(int courseId, int branchId, int semesterId, int sectionId, char studentStatus)
+        {
+            return GetTable(StudentSelect + " And r.StudentStatus = @p4 Order By r.RollNo", courseId, branchId, semesterId, sectionId, studentStatus.ToString());
+        }
+
+        /// <summary>
+        /// A student by roll number with the parent's mobile (first table), and the letters and e-mails sent to
+        /// the parent (second); errorMessage says when there is no such student.
+        /// </summary>
+        public DataSet GetParentsCorrespondenceDetails(string rollNo, ref string errorMessage)
+        {
+            DataSet ds = GetDataSet("Select s.StudentId, r.RollNo, s.StudentName, b.BranchName, sm.SemesterName, r.SectionId, p.MobileNumber, p.EmailId"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Left Join tblBranches b On b.BranchId = r.BranchId Left Join tblSemesters sm On sm.SemesterId = r.SemesterId Where r.RollNo = @p0;"
+                + "Select l.SerialNo, ls.StudentId, to_char(l.SendDate, 'DD-MM-YYYY') As SendDate, l.Subject,"
+                + " Case l.SendMode When 'E' Then 'E-mail' Else 'Letter' End As SendMode, ls.ParentResponse, ls.Remarks"
+                + " From tblParentLetters l Join tblParentLetterStudents ls On ls.SerialNo = l.SerialNo"
+                + " Join tblRollNumbers r On r.StudentId = ls.StudentId Where r.RollNo = @p0 Order By l.SendDate", (rollNo ?? "").Trim());
+            if (ds.Tables[0].Rows.Count == 0)
+                errorMessage = "No student has the roll number " + rollNo;
+            return ds;
         }
     }
 }

@@ -14,6 +14,12 @@ namespace NsCAPDAL
             return GetDataSet(EmployeeSelect + " Where @p0 = 0 Or DepartmentId = @p0 Order By EmployeeName", deptId);
         }
 
+        /// <summary>The employees of a department (0: all).</summary>
+        public DataTable GetEmployeeList(int deptId)
+        {
+            return GetEmployeesList(deptId).Tables[0];
+        }
+
         /// <summary>The employees of a department (0: all) of one type (T teaching, N non-teaching).</summary>
         public DataTable GetEmployeeList(int deptId, char employeeType)
         {

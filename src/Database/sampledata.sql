@@ -9,6 +9,11 @@ Insert Into tblEmployees (EmployeeCode, EmployeeName, DepartmentId, Designation,
 Insert Into tblCourses (CourseName) Values ('B.Tech'), ('MBA');
 Insert Into tblBranches (CourseId, BranchName) Values (1, 'Computer Science'), (1, 'Electronics'), (2, 'Finance');
 Insert Into tblSemesters (CourseId, SemesterName) Values (1, 'I-I'), (1, 'I-II'), (1, 'II-I'), (1, 'II-II'), (2, 'I'), (2, 'II');
+Insert Into tblSections (SectionName) Values ('A'), ('B');
 Insert Into tblStudents (StudentName, DateOfBirth) Values ('Kiran Naidu', '2003-12-13'), ('Priya Sharma', '2003-05-02'), ('Arjun Varma', '2004-12-13');
-Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId) Values
-    ('21CS001', 1, 1, 1, 3), ('21CS002', 2, 1, 1, 3), ('21EC001', 3, 1, 2, 3);
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId) Values
+    ('21CS001', 1, 1, 1, 3, 1), ('21CS002', 2, 1, 1, 3, 1), ('21EC001', 3, 1, 2, 3, 1);
+Insert Into tblParents (StudentId, FatherName, MobileNumber, EmailId) Values
+    (1, 'Ramesh Naidu', '9849100001', 'ramesh@parents.example'),
+    (2, 'Vijay Sharma', '9849100002', 'vijay@parents.example'),
+    (3, 'Srinivas Varma', '9849100003', 'srinivas@parents.example');

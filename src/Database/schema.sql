@@ -35,6 +35,11 @@ Create Table tblSemesters (
     SemesterName varchar(20) Not Null
 );
 
+Create Table tblSections (
+    SectionId serial Primary Key,
+    SectionName varchar(10) Not Null
+);
+
 Create Table tblStudents (
     StudentId serial Primary Key,
     StudentName varchar(100) Not Null,
@@ -46,7 +51,35 @@ Create Table tblRollNumbers (
     StudentId int Not Null References tblStudents,
     CourseId int References tblCourses,
     BranchId int References tblBranches,
-    SemesterId int References tblSemesters
+    SemesterId int References tblSemesters,
+    SectionId int References tblSections,
+    StudentStatus char(1) Not Null Default 'R' -- R on the rolls, D detained
+);
+
+-- A student's parent: the mobile number and address that SMS, mail and letters go to.
+Create Table tblParents (
+    StudentId int Primary Key References tblStudents,
+    FatherName varchar(100),
+    MobileNumber varchar(15),
+    EmailId varchar(100)
+);
+
+-- Letters and e-mails to parents (SendMode L letter, E e-mail), and each student's parent's response.
+Create Table tblParentLetters (
+    SerialNo serial Primary Key,
+    SendMode char(1) Not Null,
+    Subject varchar(200),
+    Body text,
+    SendDate timestamp Not Null,
+    RefNo varchar(50)
+);
+
+Create Table tblParentLetterStudents (
+    SerialNo int Not Null References tblParentLetters On Delete Cascade,
+    StudentId int Not Null References tblStudents,
+    ParentResponse text,
+    Remarks text,
+    Primary Key (SerialNo, StudentId)
 );
 
 -- Groups and their members: a member is a row whose ParentId is its group.
@@ -103,3 +136,11 @@ Create Table tblSuggestions (
     StrDescription text Not Null,
     PostedOn timestamp Not Null
 );
+
+-- The GSM modem the SMS pages send through: its port, baud rate and timeout.
+Create Table tblModemSettings (
+    PortNo int Not Null,
+    BaudRate int Not Null,
+    Timeout int Not Null
+);
+Insert Into tblModemSettings Values (1, 9600, 300);

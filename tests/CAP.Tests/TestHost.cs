@@ -42,10 +42,41 @@ namespace CAP.Tests
             HttpContext.Current = context;
         }
 
+        // A postback page made outside a request: each control field that its markup would fill gets a control.
+        public static T WithControls<T>(T page) where T : System.Web.UI.Page
+        {
+            for (System.Type type = typeof(T); type != typeof(System.Web.UI.Page); type = type.BaseType)
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly))
+                    if (typeof(System.Web.UI.Control).IsAssignableFrom(field.FieldType) && field.GetValue(page) == null)
+                        field.SetValue(page, System.Activator.CreateInstance(field.FieldType));
+            return page;
+        }
+
+        public static T Find<T>(this System.Web.UI.Page page, string field)
+        {
+            for (System.Type type = page.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo info = type.GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (info != null)
+                    return (T)info.GetValue(page);
+            }
+            throw new System.ArgumentException(field);
+        }
+
         // The lines that the SMS gateway stand-in of the tests (test.sh starts it) has kept.
         public static string[] Outbox()
         {
-            string path = Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../run/test-sms-outbox.txt");
+            return Lines(Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "../../../../../run/test-sms-outbox.txt"));
+        }
+
+        // The lines that the GSM modem stand-in has sent (App.config's GsmModemOutbox).
+        public static string[] ModemOutbox()
+        {
+            return Lines(ConfigurationManager.AppSettings["GsmModemOutbox"]);
+        }
+
+        static string[] Lines(string path)
+        {
             return File.Exists(path) ? File.ReadAllLines(path) : new string[0];
         }
     }

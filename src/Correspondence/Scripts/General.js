@@ -63,12 +63,18 @@ function _checkTextAreaLength(txt, maxLength, spanId) {
     $("#" + spanId).text(n + " characters, " + Math.max(1, Math.ceil(n / 160)) + " SMS");
 }
 
-// Prints the report that stands above the clicked Print button.
-function PrintReport(button) {
-    var report = $(button).closest("div.utilityButtons").parent();
+// A branch or semester chooser gets the items ([id, courseId, name]) of one course after its first option.
+function _fillChooser(ddl, items, courseId) {
+    $(ddl).find("option:gt(0)").remove();
+    $.each(items, function (i, item) {
+        if (item[1] == courseId) $(ddl).append($("<option>").val(item[0]).text(item[2]));
+    });
+}
+
+// Prints the page's report (tblReport) in a window of its own.
+function PrintReport() {
     var w = window.open("", "_blank");
-    w.document.write("<html><head><title>Report</title></head><body>" + report.html() + "</body></html>");
-    $(w.document).find("div.utilityButtons").remove();
+    w.document.write("<html><head><title>Report</title></head><body>" + $("#tblReport").html() + "</body></html>");
     w.document.close();
     w.print();
 }

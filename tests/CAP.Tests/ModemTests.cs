@@ -1,0 +1,49 @@
+using System.Linq;
+using System.Web.UI.WebControls;
+using Xunit;
+
+namespace CAP.Tests
+{
+    public class ModemTests
+    {
+        public ModemTests()
+        {
+            TestHost.SignIn(2, departmentId: 1);
+        }
+
+        [Fact]
+        public void SmsToAllStaffGoesThroughTheModemToEveryEmployee()
+        {
+            var page = TestHost.WithControls(new Correspondence_SMSToStaff());
+            new NsCAPDAL.CAPAdminDAL().FillDepartments(page.Find<DropDownList>("ddlDepartment"));
+            page.Find<RadioButtonList>("rblType").Items.Add(new ListItem("Principal") { Selected = true });
+            page.Find<TextBox>("txtMsg").Text = "Holiday tomorrow";
+            int sent = TestHost.ModemOutbox().Length;
+
+            page.SendSMSToStaff();
+
+            string[] outbox = TestHost.ModemOutbox().Skip(sent).ToArray();
+            Assert.Equal(4, outbox.Length);
+            Assert.Contains("9848000003\t*TC*Holiday tomorrow\\n( Principal )", outbox);
+            Assert.Contains("<td>9848000004</td><td>Success</td>", page.Find<System.Web.UI.HtmlControls.HtmlGenericControl>("divFailedMobiles").InnerHtml);
+        }
+
+        [Fact]
+        public void SmsToParentGoesByRollNumberAndAnUnknownOneIsRefused()
+        {
+            var page = TestHost.WithControls(new Correspondence_SMSToParents());
+            page.Find<RadioButtonList>("rblType").Items.Add(new ListItem("Student") { Selected = true });
+            page.Find<System.Web.UI.HtmlControls.HtmlInputText>("txtRollNo").Value = "21CS999";
+            page.FillStudent();
+            Assert.Equal("No student has the roll number 21CS999", page.Find<Label>("lblError").Text);
+
+            page.Find<System.Web.UI.HtmlControls.HtmlInputText>("txtRollNo").Value = "21CS002";
+            page.FillStudent();
+            Assert.Equal("9849100002", page.Find<Label>("lblMobile").Text);
+            page.Find<TextBox>("txtMsg").Text = "PTM on Saturday";
+            int sent = TestHost.ModemOutbox().Length;
+            page.SendSMSToParents();
+            Assert.Equal(new[] { "9849100002\t*TC*PTM on Saturday" }, TestHost.ModemOutbox().Skip(sent));
+        }
+    }
+}
