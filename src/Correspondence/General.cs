@@ -1,7 +1,9 @@
 using System;
 using System.Configuration;
+using System.Data;
 using System.Globalization;
 using System.IO;
+using System.Text;
 using System.Web;
 
 /// <summary>
@@ -70,5 +72,20 @@ public class General
         foreach (string file in files)
             if (File.Exists(file))
                 File.Delete(file);
+    }
+
+    /// <summary>
+    /// A chooser (ddlRoom) of a hostel's rooms: first an option of value "" with the text allText, then the rooms,
+    /// selectedRoom chosen; size above 0 shows that many rows.
+    /// </summary>
+    public string FillHostelRooms(int hostelId, string allText, string selectedRoom, int size)
+    {
+        StringBuilder sb = new StringBuilder("<select id='ddlRoom'" + (size > 0 ? " size='" + size + "'" : "") + "><option value=''>" + HttpUtility.HtmlEncode(allText) + "</option>");
+        foreach (DataRow dr in new NsCAPDAL.CAPStoresDAL().GetHostelRooms(hostelId).Rows)
+        {
+            string room = HttpUtility.HtmlEncode(dr["RoomNo"].ToString());
+            sb.Append("<option value='" + room + "'" + (room == selectedRoom ? " selected='selected'" : "") + ">" + room + "</option>");
+        }
+        return sb.Append("</select>").ToString();
     }
 }

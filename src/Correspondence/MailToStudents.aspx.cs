@@ -4,6 +4,7 @@ using System.Data;
 using System.Web.UI.HtmlControls;
 using Ajax;
 using NsCAPDAL;
+using GSMCommunication;
 
 public partial class Correspondence_MailToStudents : System.Web.UI.Page
 {

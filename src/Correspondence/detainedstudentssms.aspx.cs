@@ -4,6 +4,7 @@ using System.Text;
 using System.Web;
 using System.Web.SessionState;
 using SMS = GSMCommunication;
+using GSMCommunication;
 using NsCAPDAL;
 using System.Data;
 using System.Web.UI;

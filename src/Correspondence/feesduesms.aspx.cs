@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Ajax;
 using NsCAPDAL;
-using NsCAPBOL;
 using System.Text;
 
 

@@ -100,7 +100,7 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 				int i = 0, j = 1;
 				for (; i < arrrollno.Length; i++)
 				{
-					DataRow dr = dt.Rows[i];
+					DataRow dr = dt.Select("RollNo='" + arrrollno[i].Replace("'", "''") + "'")[0];
 					string studentname = dr["StudentName"].ToString();
 					string fathername = dr["FatherName"].ToString();
 					string prefix = dr["Gender"].ToString() == "F" ? "D/o " : "S/o ";
@@ -119,7 +119,7 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 					i++;
 					if (i < arrrollno.Length)
 					{
-						dr = dt.Rows[i];
+						dr = dt.Select("RollNo='" + arrrollno[i].Replace("'", "''") + "'")[0];
 						studentname = dr["StudentName"].ToString();
 						fathername = dr["FatherName"].ToString();
 						prefix = dr["Gender"].ToString() == "F" ? "D/o " : "S/o ";

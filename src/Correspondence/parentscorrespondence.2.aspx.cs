@@ -5,7 +5,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using NsCAPDAL;
-using InfoSoftGlobal;
 using System.Data.SqlClient;
 
 public partial class Correspondence_parentscorrespondence : System.Web.UI.Page

@@ -11,10 +11,10 @@ using NsCAPDAL;
 using System.Data;
 
 
-public class Correspondence_parentscorrespondence : System.Web.UI.Page
+public partial class Correspondence_parentscorrespondence : System.Web.UI.Page
 {
     private CAPAdminDAL objAdmin = null;
-    protected ASP.coursebranchsemester_ascx CourseBranchSemester1;
+    protected CourseBranchSemester CourseBranchSemester1;
     protected HiddenField hdnCollege;
     protected HiddenField hdnAddress;
     protected HiddenField hdnDate;

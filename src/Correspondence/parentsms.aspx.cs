@@ -8,6 +8,7 @@ using System.Text;
 using Ajax;
 using NsCAPDAL;
 using System.Data;
+using GSMCommunication;
 
 public class Correspondence_parentsms : System.Web.UI.Page
 {
@@ -99,7 +100,7 @@ public class Correspondence_parentsms : System.Web.UI.Page
                     }
                     strDetails.Append("<tr><td align='right'>Message</td><td>:</td><td align='left'><textarea id='txtMsg' style='width:90%' rows='2' onkeyup=\"_checkTextAreaLength(this,null,'spncount')\"></textarea></td></tr>");
                     strDetails.Append("<tr><td></td><td></td><td align='left'><span id='spncount'></span></td></tr>");
-                    strDetails.Append("<tr><td colspan='3'><input type='button' class='buttonStyle' value='Send' onclick=\"_sendSMS('" + dr["ParentMobile"].ToString() + "')\"/>");
+                    strDetails.Append("<tr><td colspan='3'><input type='button' class='buttonStyle' value='Send' onclick=\"_sendSMS('" + (sendTo == "P" ? dr["ParentMobile"] : dr["MobileNumber"]).ToString() + "')\"/>");
                     strDetails.Append("<input type='button' value='Cancel' class='buttonStyle' onclick='_onCancelClick()'/></td></tr>");
                     strDetails.Append("</table>");
                 }

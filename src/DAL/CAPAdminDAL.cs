@@ -215,15 +215,119 @@ namespace NsCAPDAL
                 ddl.Items.Add(new ListItem(dr["DepartmentName"].ToString(), dr["DepartmentId"].ToString()));
         }
 
-        // A class's students (0 for branch, semester or section: all) with their parent's mobile and e-mail.
-        const string StudentSelect = "Select s.StudentId, r.RollNo, s.StudentName, p.MobileNumber, p.EmailId, r.CourseId, r.BranchId, r.SemesterId, r.SectionId"
+        // A class's students (0 for branch, semester or section: all) with their parent's mobile, their own e-mail and caste.
+        const string StudentSelect = "Select s.StudentId, r.RollNo, s.StudentName, p.MobileNumber, s.EmailId, c.CasteName As Caste, r.CourseId, r.BranchId, r.SemesterId, r.SectionId"
             + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+            + " Left Join tblCastes c On c.CasteId = s.CasteId"
             + " Where r.CourseId = @p0 And (@p1 = 0 Or r.BranchId = @p1) And (@p2 = 0 Or r.SemesterId = @p2) And (@p3 = 0 Or r.SectionId = @p3)";
 
         /// <summary>The students of a class whose status is studentStatus (R on the rolls, D detained).</summary>
         public DataTable GetStudentsByCourseBranch(int courseId, int branchId, int semesterId, int sectionId, char studentStatus)
         {
             return GetTable(StudentSelect + " And r.StudentStatus = @p4 Order By r.RollNo", courseId, branchId, semesterId, sectionId, studentStatus.ToString());
+        }
+
+        /// <summary>
+        /// The students on the rolls of a class, of a type (A all, H hostellers, D day scholars), of a hostel and room, of a
+        /// bus route and halt (0 or "": all), with their own and their father's mobile numbers.
+        /// </summary>
+        public DataTable GetStudentsByCourseBranch(int courseId, int branchId, int semesterId, char studentType, int hostelId, string roomNo, int routeId, int haltId)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, s.MobileNumber, p.MobileNumber As FatherMobileNumber, c.CasteName As Caste"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Left Join tblCastes c On c.CasteId = s.CasteId Where r.StudentStatus = 'R' And r.CourseId = @p0 And (@p1 = 0 Or r.BranchId = @p1)"
+                + " And (@p2 = 0 Or r.SemesterId = @p2) And (@p3 = 'A' Or s.StudentType = @p3) And (@p4 = 0 Or s.HostelId = @p4)"
+                + " And (@p5 = '' Or s.RoomNo = @p5) And (@p6 = 0 Or s.RouteId = @p6) And (@p7 = 0 Or s.HaltId = @p7) Order By r.RollNo",
+                courseId, branchId, semesterId, studentType.ToString(), hostelId, roomNo ?? "", routeId, haltId);
+        }
+
+        public DataTable GetCastes()
+        {
+            return GetTable("Select CasteId, CasteName From tblCastes Order By CasteName");
+        }
+
+        /// <summary>A student by roll number with their own and their parent's mobile; message says when there is none.</summary>
+        public DataTable GetStudentDetails(string rollNo, ref string message)
+        {
+            DataTable dt = GetTable("Select s.StudentId, r.RollNo, s.StudentName, s.MobileNumber, p.MobileNumber As ParentMobile"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Where r.RollNo = @p0", (rollNo ?? "").Trim());
+            if (dt.Rows.Count == 0)
+                message = "No student has the roll number " + rollNo;
+            return dt;
+        }
+
+        /// <summary>The students on the rolls of a branch, semester and section (0: all) with their parents' addresses.</summary>
+        public DataTable GetParentsAddress(int branchId, int semesterId, int sectionId)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, s.Gender, p.FatherName, p.PermanentAddress, p.CorrespondenceAddress"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Where r.StudentStatus = 'R' And r.BranchId = @p0 And (@p1 = 0 Or r.SemesterId = @p1) And (@p2 = 0 Or r.SectionId = @p2) Order By r.RollNo",
+                branchId, semesterId, sectionId);
+        }
+
+        /// <summary>
+        /// Saves a letter or e-mail (sendMode L or E) to the parents of the students in the table; an e-mail is sent
+        /// to the parents then. Answers "" when all went, else what went wrong.
+        /// </summary>
+        public string SaveParentCorrespondence(int serialNo, char sendMode, string subject, string body, string sentDate, DataTable students, string refNo)
+        {
+            DateTime sent = DateTime.ParseExact(sentDate, "dd-MMM-yyyy hh:mm tt", System.Globalization.CultureInfo.InvariantCulture);
+            int[] studentIds = new int[students.Rows.Count];
+            for (int i = 0; i < studentIds.Length; i++)
+                studentIds[i] = Convert.ToInt32(students.Rows[i]["StudentId"]);
+            using (NpgsqlConnection con = new NpgsqlConnection(ConnectionString))
+            {
+                con.Open();
+                using (NpgsqlTransaction tran = con.BeginTransaction())
+                {
+                    object serial = Command(con, "Insert Into tblParentLetters (SendMode, Subject, Body, SendDate, RefNo) Values (@p0, @p1, @p2, @p3, @p4) Returning SerialNo",
+                        new object[] { sendMode.ToString(), subject, body, sent, refNo }).ExecuteScalar();
+                    Command(con, "Insert Into tblParentLetterStudents (SerialNo, StudentId) Select @p0, Unnest(@p1)", new object[] { serial, studentIds }).ExecuteNonQuery();
+                    tran.Commit();
+                }
+            }
+            if (sendMode != 'E')
+                return "";
+            DataTable mailIds = GetTable("Select EmailId From tblParents Where StudentId = Any(@p0) And EmailId Is Not Null", studentIds);
+            return new GSMCommunication.SMSProcess().SendMailWithAttachment(mailIds, body, subject, new string[0]);
+        }
+
+        public string UpdateParentResponse(int serialNo, int studentId, string parentResponse, string remarks)
+        {
+            int rows = Execute("Update tblParentLetterStudents Set ParentResponse = @p2, Remarks = @p3 Where SerialNo = @p0 And StudentId = @p1",
+                serialNo, studentId, parentResponse, remarks);
+            return rows > 0 ? "Response updated" : "No such letter";
+        }
+
+        /// <summary>The detained students of a course and batch (0: all) with their mobile numbers.</summary>
+        public DataTable GetDetainedStudents(int courseId, int batch)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, s.MobileNumber As MobileNo From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId"
+                + " Where r.StudentStatus = 'D' And r.CourseId = @p0 And (@p1 = 0 Or r.Batch = @p1) Order By r.RollNo", courseId, batch);
+        }
+
+        /// <summary>
+        /// The fee dues of a class's students in the fee heads listed (comma separated revenue ids): the dues by
+        /// student, year and head first, the students with their year of study and parents' numbers second.
+        /// </summary>
+        public DataSet GetFeeRemainders(int courseId, int branchId, int semesterId, bool excludeScholars, string revenueIds)
+        {
+            int[] revenues = Array.ConvertAll(revenueIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries), int.Parse);
+            const string classStudents = " r.StudentStatus = 'R' And r.CourseId = @p0 And (@p1 = 0 Or r.BranchId = @p1) And (@p2 = 0 Or r.SemesterId = @p2)"
+                + " And Not (@p3 And s.Scholarship)";
+            return GetDataSet("Select d.StudentId, d.YearId, v.RevenueName, d.BalanceAmount From tblFeeDues d Join tblRevenues v On v.RevenueId = d.RevenueId"
+                + " Where d.RevenueId = Any(@p4) And d.StudentId In (Select s.StudentId From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Where"
+                + classStudents + ") Order By d.StudentId, d.YearId, v.RevenueName;"
+                + "Select s.StudentId, r.YearId, s.Scholarship, p.MobileNumber As FatherMobileNumber, p.MotherMobileNumber, r.RollNo, s.StudentName"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId Where"
+                + classStudents + " Order By r.RollNo",
+                courseId, branchId, semesterId, excludeScholars, revenues);
+        }
+
+        public DataTable GetRevenues()
+        {
+            return GetTable("Select RevenueId, RevenueName From tblRevenues Order By RevenueName");
         }
 
         /// <summary>

@@ -10,10 +10,23 @@ Insert Into tblCourses (CourseName) Values ('B.Tech'), ('MBA');
 Insert Into tblBranches (CourseId, BranchName) Values (1, 'Computer Science'), (1, 'Electronics'), (2, 'Finance');
 Insert Into tblSemesters (CourseId, SemesterName) Values (1, 'I-I'), (1, 'I-II'), (1, 'II-I'), (1, 'II-II'), (2, 'I'), (2, 'II');
 Insert Into tblSections (SectionName) Values ('A'), ('B');
-Insert Into tblStudents (StudentName, DateOfBirth) Values ('Kiran Naidu', '2003-12-13'), ('Priya Sharma', '2003-05-02'), ('Arjun Varma', '2004-12-13');
-Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId) Values
-    ('21CS001', 1, 1, 1, 3, 1), ('21CS002', 2, 1, 1, 3, 1), ('21EC001', 3, 1, 2, 3, 1);
-Insert Into tblParents (StudentId, FatherName, MobileNumber, EmailId) Values
-    (1, 'Ramesh Naidu', '9849100001', 'ramesh@parents.example'),
-    (2, 'Vijay Sharma', '9849100002', 'vijay@parents.example'),
-    (3, 'Srinivas Varma', '9849100003', 'srinivas@parents.example');
+Insert Into tblCastes (CasteName) Values ('OC'), ('BC'), ('SC');
+Insert Into tblHostels (HostelName) Values ('Boys Hostel'), ('Girls Hostel');
+Insert Into tblHostelRooms Values (1, '101'), (1, '102'), (2, '201');
+Insert Into tblRoutes (RouteNo) Values ('R1'), ('R2');
+Insert Into tblHalts (RouteId, HaltName) Values (1, 'Ameerpet'), (1, 'Kukatpally'), (2, 'Dilsukhnagar');
+Insert Into tblStudents (StudentName, DateOfBirth, Gender, MobileNumber, EmailId, CasteId, StudentType, HostelId, RoomNo, RouteId, HaltId, Scholarship) Values
+    ('Kiran Naidu', '2003-12-13', 'M', '9849200001', 'kiran@students.example', 1, 'H', 1, '101', Null, Null, false),
+    ('Priya Sharma', '2003-05-02', 'F', '9849200002', 'priya@students.example', 2, 'D', Null, Null, 1, 2, true),
+    ('Arjun Varma', '2004-12-13', 'M', '9849200003', 'arjun@students.example', 3, 'D', Null, Null, 2, 3, false),
+    ('Meena Kumari', '2002-08-21', 'F', '9849200004', 'meena@students.example', 2, 'H', 2, '201', Null, Null, false);
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId, Batch, YearId, StudentStatus) Values
+    ('21CS001', 1, 1, 1, 3, 1, 2021, 2, 'R'), ('21CS002', 2, 1, 1, 3, 1, 2021, 2, 'R'), ('21EC001', 3, 1, 2, 3, 1, 2021, 2, 'R'),
+    ('20CS007', 4, 1, 1, 3, 1, 2020, 2, 'D');
+Insert Into tblParents (StudentId, FatherName, MobileNumber, MotherMobileNumber, EmailId, PermanentAddress, CorrespondenceAddress) Values
+    (1, 'Ramesh Naidu', '9849100001', '9849110001', 'ramesh@parents.example', E'4-12, Gandhi Nagar\r\nGuntur 522002', E'Room 101, Boys Hostel\r\nCAP College'),
+    (2, 'Vijay Sharma', '9849100002', Null, 'vijay@parents.example', E'Plot 9, MG Road\r\nSecunderabad 500003', E'Plot 9, MG Road\r\nSecunderabad 500003'),
+    (3, 'Srinivas Varma', '9849100003', '9849110003', 'srinivas@parents.example', E'2-5, Main Street\r\nVijayawada 520001', E'Flat 3, Dilsukhnagar\r\nHyderabad 500060'),
+    (4, 'Gopal Rao', '9849100004', Null, 'gopal@parents.example', E'7-1, Temple Road\r\nWarangal 506002', E'Room 201, Girls Hostel\r\nCAP College');
+Insert Into tblRevenues (RevenueName) Values ('Tuition Fee'), ('Bus Fee'), ('Hostel Fee');
+Insert Into tblFeeDues Values (1, 2, 1, 15000), (1, 2, 3, 8000), (1, 1, 1, 5000), (2, 2, 2, 3000), (3, 2, 1, 0);

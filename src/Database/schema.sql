@@ -40,10 +40,48 @@ Create Table tblSections (
     SectionName varchar(10) Not Null
 );
 
+Create Table tblCastes (
+    CasteId serial Primary Key,
+    CasteName varchar(50) Not Null
+);
+
+Create Table tblHostels (
+    HostelId serial Primary Key,
+    HostelName varchar(100) Not Null
+);
+
+Create Table tblHostelRooms (
+    HostelId int Not Null References tblHostels,
+    RoomNo varchar(10) Not Null,
+    Primary Key (HostelId, RoomNo)
+);
+
+Create Table tblRoutes (
+    RouteId serial Primary Key,
+    RouteNo varchar(20) Not Null
+);
+
+Create Table tblHalts (
+    HaltId serial Primary Key,
+    RouteId int Not Null References tblRoutes,
+    HaltName varchar(100) Not Null
+);
+
+-- StudentType: H hosteller (HostelId, RoomNo), D day scholar (RouteId, HaltId of the college bus).
 Create Table tblStudents (
     StudentId serial Primary Key,
     StudentName varchar(100) Not Null,
-    DateOfBirth date
+    DateOfBirth date,
+    Gender char(1) Not Null Default 'M',
+    MobileNumber varchar(15),
+    EmailId varchar(100),
+    CasteId int References tblCastes,
+    StudentType char(1) Not Null Default 'D',
+    HostelId int References tblHostels,
+    RoomNo varchar(10),
+    RouteId int References tblRoutes,
+    HaltId int References tblHalts,
+    Scholarship boolean Not Null Default false
 );
 
 Create Table tblRollNumbers (
@@ -53,6 +91,8 @@ Create Table tblRollNumbers (
     BranchId int References tblBranches,
     SemesterId int References tblSemesters,
     SectionId int References tblSections,
+    Batch int,
+    YearId int Not Null Default 1, -- the year of study
     StudentStatus char(1) Not Null Default 'R' -- R on the rolls, D detained
 );
 
@@ -61,7 +101,24 @@ Create Table tblParents (
     StudentId int Primary Key References tblStudents,
     FatherName varchar(100),
     MobileNumber varchar(15),
-    EmailId varchar(100)
+    MotherMobileNumber varchar(15),
+    EmailId varchar(100),
+    PermanentAddress text,
+    CorrespondenceAddress text
+);
+
+-- Fee heads, and what each student still owes of each, by year of study.
+Create Table tblRevenues (
+    RevenueId serial Primary Key,
+    RevenueName varchar(100) Not Null
+);
+
+Create Table tblFeeDues (
+    StudentId int Not Null References tblStudents,
+    YearId int Not Null,
+    RevenueId int Not Null References tblRevenues,
+    BalanceAmount numeric(10, 2) Not Null,
+    Primary Key (StudentId, YearId, RevenueId)
 );
 
 -- Letters and e-mails to parents (SendMode L letter, E e-mail), and each student's parent's response.

@@ -9,9 +9,22 @@ Insert Into tblCourses (CourseId, CourseName) Values (1, 'B.Tech');
 Insert Into tblBranches (BranchId, CourseId, BranchName) Values (1, 1, 'CSE'), (2, 1, 'ECE');
 Insert Into tblSemesters (SemesterId, CourseId, SemesterName) Values (1, 1, 'I-I'), (2, 1, 'I-II');
 Insert Into tblSections (SectionId, SectionName) Values (1, 'A'), (2, 'B');
-Insert Into tblStudents (StudentId, StudentName, DateOfBirth) Values (1, 'Kiran Naidu', '2003-12-13'), (2, 'Priya Sharma', '2003-05-02'), (3, 'Arjun Varma', '2004-07-01');
-Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId) Values
-    ('21CS001', 1, 1, 1, 1, 1), ('21CS002', 2, 1, 1, 2, 1), ('21EC001', 3, 1, 2, 1, 2);
-Insert Into tblParents (StudentId, FatherName, MobileNumber, EmailId) Values
-    (1, 'Ramesh Naidu', '9849100001', 'ramesh@test.example'), (2, 'Vijay Sharma', '9849100002', 'vijay@test.example'),
-    (3, 'Srinivas Varma', '9849100003', 'srinivas@test.example');
+Insert Into tblCastes (CasteId, CasteName) Values (1, 'OC'), (2, 'BC');
+Insert Into tblHostels (HostelId, HostelName) Values (1, 'Boys Hostel');
+Insert Into tblHostelRooms Values (1, '101'), (1, '102');
+Insert Into tblRoutes (RouteId, RouteNo) Values (1, 'R1');
+Insert Into tblHalts (HaltId, RouteId, HaltName) Values (1, 1, 'Ameerpet');
+Insert Into tblStudents (StudentId, StudentName, DateOfBirth, Gender, MobileNumber, EmailId, CasteId, StudentType, HostelId, RoomNo, RouteId, HaltId, Scholarship) Values
+    (1, 'Kiran Naidu', '2003-12-13', 'M', '9849200001', 'kiran@test.example', 1, 'H', 1, '101', Null, Null, false),
+    (2, 'Priya Sharma', '2003-05-02', 'F', '9849200002', 'priya@test.example', 2, 'D', Null, Null, 1, 1, true),
+    (3, 'Arjun Varma', '2004-07-01', 'M', '9849200003', Null, 2, 'H', 1, '102', Null, Null, false),
+    (4, 'Meena Kumari', '2002-08-21', 'F', '9849200004', Null, 1, 'D', Null, Null, 1, 1, false);
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId, Batch, YearId, StudentStatus) Values
+    ('21CS001', 1, 1, 1, 1, 1, 2021, 2, 'R'), ('21CS002', 2, 1, 1, 2, 1, 2021, 2, 'R'), ('21EC001', 3, 1, 2, 1, 2, 2021, 2, 'R'),
+    ('20CS007', 4, 1, 1, 1, 1, 2020, 2, 'D');
+Insert Into tblParents (StudentId, FatherName, MobileNumber, MotherMobileNumber, EmailId, PermanentAddress, CorrespondenceAddress) Values
+    (1, 'Ramesh Naidu', '9849100001', Null, 'ramesh@test.example', E'4-12, Gandhi Nagar\r\nGuntur', 'Boys Hostel'),
+    (2, 'Vijay Sharma', '9849100002', Null, 'vijay@test.example', E'Plot 9, MG Road\r\nSecunderabad', 'MG Road'),
+    (3, 'Srinivas Varma', Null, '9849110003', 'srinivas@test.example', 'Main Street, Vijayawada', 'Dilsukhnagar');
+Insert Into tblRevenues (RevenueId, RevenueName) Values (1, 'Tuition Fee'), (2, 'Bus Fee');
+Insert Into tblFeeDues Values (1, 2, 1, 15000), (1, 1, 1, 5000), (2, 2, 2, 3000), (3, 2, 1, 0), (3, 2, 2, 700);

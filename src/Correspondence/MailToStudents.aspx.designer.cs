@@ -1,0 +1,4 @@
+public partial class Correspondence_MailToStudents
+{
+    protected global::Subgurim.Controles.FileUploaderAJAX FileUploaderAJAX1;
+}
