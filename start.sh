@@ -3,15 +3,16 @@
 # RESET_DB=1 makes the database anew from src/Database.
 source "$(dirname "$0")/scripts/setup.sh"
 
+pkill -f fastcgi-mono-server4 || true
+[ -f run/nginx.pid ] && nginx -c "$ROOT/run/nginx.conf" -s stop 2>/dev/null || true
+sleep 1
+
 if [ -n "$RESET_DB" ] || ! su postgres -c "psql -qtAc \"select 1 from pg_database where datname = 'cap'\"" | grep -q 1; then
     make_db cap src/Database/sampledata.sql
 fi
 
 start_gateway 8090 "$ROOT/run/sms-outbox.txt"
 
-pkill -f fastcgi-mono-server4 || true
-[ -f run/nginx.pid ] && nginx -c "$ROOT/run/nginx.conf" -s stop 2>/dev/null || true
-sleep 1
 nohup fastcgi-mono-server4 --applications=/:"$ROOT/src" --socket=tcp:127.0.0.1:9000 \
     --logfile="$ROOT/run/fastcgi.log" --loglevels=Standard > run/fastcgi.out 2>&1 &
 

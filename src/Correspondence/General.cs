@@ -88,4 +88,13 @@ public class General
         }
         return sb.Append("</select>").ToString();
     }
+
+    /// <summary>The options of the names of one type that alumni histories pick from (value: its id).</summary>
+    public static string AlumniLookupOptions(string lookupType)
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (DataRow dr in new NsCAPDAL.CAPAdminDAL().GetAlumniLookups(lookupType).Rows)
+            sb.Append("<option value='" + dr["LookupId"] + "'>" + HttpUtility.HtmlEncode(dr["LookupName"].ToString()) + "</option>");
+        return sb.ToString();
+    }
 }

@@ -5,6 +5,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 using NsCAPDAL;
+using GSMCommunication;
 
 public class Correspondence_aluminisms : System.Web.UI.Page
 {

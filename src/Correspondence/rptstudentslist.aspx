@@ -1,4 +1,5 @@
 <%@ Page Language="C#" MasterPageFile="~/CAPMaster.master" AutoEventWireup="true" CodeBehind="rptstudentslist.aspx.cs" Inherits="Correspondence_rptstudentslist" Title="Untitled Page" %>
+<%@ Register Src="~/CourseBranchSemester.ascx" TagName="CourseBranchSemester" TagPrefix="uc1" %>
 
 <asp:Content ID="Content1" ContentPlaceHolderID="CapPlaceHolder" runat="Server">
     <title>List:Reports</title>
@@ -442,5 +443,11 @@
                 </table>
                 
      <br /> <span id="spnResult"></span>
+    <table width="100%" cellpadding="2" cellspacing="0">
+        <tr><td align="left"><uc1:CourseBranchSemester ID="CourseBranchSemester1" runat="server" />
+            Batch <select id="ddlBatch"><option value="0">-All-</option><% for (int y = General.ConvertUTCTimeToIndianTime().Year; y > General.ConvertUTCTimeToIndianTime().Year - 8; y--) { %><option><%= y %></option><% } %></select></td></tr>
+        <tr><td><div id="divFields"></div></td></tr>
+        <tr><td><div id="divreport"></div></td></tr>
+    </table>
                     
 </asp:Content>

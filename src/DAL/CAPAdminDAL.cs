@@ -347,5 +347,127 @@ namespace NsCAPDAL
                 errorMessage = "No student has the roll number " + rollNo;
             return ds;
         }
+
+        public DataSet GetBranches(int courseId)
+        {
+            return GetDataSet("Select BranchId, BranchName From tblBranches Where CourseId = @p0 Order By BranchName", courseId);
+        }
+
+        /// <summary>The students of a course's batch (branch 0: all) with their own and their parents' mobile numbers.</summary>
+        public DataTable GetStudentsList(int batch, int branchId, int courseId)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, s.MobileNumber, p.MobileNumber As FatherMobileNumber, p.MotherMobileNumber"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Where r.CourseId = @p2 And r.Batch = @p0 And (@p1 = 0 Or r.BranchId = @p1) Order By r.RollNo", batch, branchId, courseId);
+        }
+
+        /// <summary>
+        /// The students on the rolls of a course (batch, branch and section 0: all) with every personal, academic, parents'
+        /// and address detail that the students list offers (details), else just their class.
+        /// </summary>
+        public DataTable GetStudentsList(int batch, int branchId, int courseId, int sectionId, bool details)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, c.CourseName As Course, b.BranchName As Branch, sm.SemesterName As Semester, sc.SectionName As Section, r.Batch"
+                + (details ? ", s.AdmissionNo, s.Gender, ct.CasteName As Caste, s.Nationality, s.Religion, to_char(s.DateOfBirth, 'DD-MM-YYYY') As Dob,"
+                    + " to_char(s.DateOfJoining, 'DD-MM-YYYY') As Doa, s.MobileNumber, s.EmailId, s.EntranceType, s.EAMCETRank, s.SeatType, s.Scholarship,"
+                    + " s.IdentificationMarks, s.MotherTongue, s.AdharCardNo, s.RationCardNo, s.PassportNo, s.BankACNo, s.BloodGroup, s.LastStudiedInstitute,"
+                    + " e.TBoard, e.TInstitution, e.THtNo, e.TYop, e.TTotalMarks, e.TObtained, Round(e.TObtained * 100 / NullIf(e.TTotalMarks, 0), 2) As Percentage1,"
+                    + " e.TGradePoints, e.TGradeLetter, e.IBoard, e.IInstitution, e.IHtNo, e.IYop, e.ITotalMarks, e.IObtained,"
+                    + " Round(e.IObtained * 100 / NullIf(e.ITotalMarks, 0), 2) As Percentage2, e.IGradePoints, e.IGradeLetter,"
+                    + " e.DBoard, e.DInstitution, e.DHTNo, e.DYOP, e.DTotalMarks, e.DObtained, e.GBoard, e.GInstitution, e.GHtNo, e.GYOP, e.GTotalMarks, e.GObtained,"
+                    + " p.FatherName, p.FatherOccupation, p.AnnualIncome, p.MobileNumber As FatherMobileNumber, p.FatherLandlineNumber, p.EmailId As FatherEmailId,"
+                    + " p.FatherAadharNo, p.MotherName, p.MotherOccupation, p.MotherMobileNumber, p.MotherEmailId, p.MotherAadharNo,"
+                    + " p.PADoorNo, p.PAStreet, p.PVillage, p.PMandal, p.PDistrict, p.PState, p.PAPin, p.PermanentAddress, p.CorrespondenceAddress" : "")
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Join tblCourses c On c.CourseId = r.CourseId"
+                + " Left Join tblBranches b On b.BranchId = r.BranchId Left Join tblSemesters sm On sm.SemesterId = r.SemesterId"
+                + " Left Join tblSections sc On sc.SectionId = r.SectionId Left Join tblCastes ct On ct.CasteId = s.CasteId"
+                + " Left Join tblStudentEducation e On e.StudentId = s.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Where r.StudentStatus = 'R' And r.CourseId = @p2 And (@p0 = 0 Or r.Batch = @p0) And (@p1 = 0 Or r.BranchId = @p1)"
+                + " And (@p3 = 0 Or r.SectionId = @p3) Order By r.RollNo", batch, branchId, courseId, sectionId);
+        }
+
+        /// <summary>The names of one type that alumni histories pick from (Company, Designation, Course, College, Location).</summary>
+        public DataTable GetAlumniLookups(string lookupType)
+        {
+            return GetTable("Select LookupId, LookupName From tblAlumniLookups Where LookupType = @p0 Order By LookupName", lookupType);
+        }
+
+        // The history rows with the names of what they pick.
+        const string AlumniHistorySelect = " From tblAlumniHistory h Left Join tblAlumniLookups co On co.LookupId = h.CompanyId"
+            + " Left Join tblAlumniLookups de On de.LookupId = h.DesignationId Left Join tblAlumniLookups hc On hc.LookupId = h.HigherCourseId"
+            + " Left Join tblAlumniLookups cl On cl.LookupId = h.CollegeId Left Join tblAlumniLookups lo On lo.LookupId = h.LocationId";
+
+        /// <summary>A student by roll number (first table) and their history (second); msg says when there is no such student.</summary>
+        public DataSet GetAlumniHistory(string rollNo, out string msg)
+        {
+            DataSet ds = GetDataSet("Select s.StudentId, s.StudentName, c.CourseName, b.BranchName As Branch, s.MobileNumber, s.EmailId, p.FatherName,"
+                + " p.MobileNumber As FatherMobileNumber From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId"
+                + " Join tblCourses c On c.CourseId = r.CourseId Left Join tblBranches b On b.BranchId = r.BranchId"
+                + " Left Join tblParents p On p.StudentId = s.StudentId Where r.RollNo = @p0;"
+                + "Select h.SerialNo, to_char(h.JoinDate, 'DD/MM/YYYY') As JoinDate, h.PresentStatus, h.CompanyId, co.LookupName As CompanyName,"
+                + " h.DesignationId, de.LookupName As Designation, h.Package, h.Experience, h.HigherCourseId As CourseId, hc.LookupName As CourseName,"
+                + " h.CollegeId, cl.LookupName As CollegeName, h.LocationId, lo.LookupName As LocationName" + AlumniHistorySelect
+                + " Where h.StudentId = (Select StudentId From tblRollNumbers Where RollNo = @p0) Order By h.JoinDate, h.SerialNo", (rollNo ?? "").Trim());
+            msg = ds.Tables[0].Rows.Count == 0 ? "Invalid roll number " + rollNo : string.Empty;
+            return ds;
+        }
+
+        // The id of a picked name, or of a name typed anew (added to the lookups); null when neither is given.
+        static object LookupId(NpgsqlConnection con, string lookupType, int id, string name)
+        {
+            if (id > 0)
+                return id;
+            if (string.IsNullOrWhiteSpace(name))
+                return null;
+            return Command(con, "Insert Into tblAlumniLookups (LookupType, LookupName) Values (@p0, @p1) On Conflict (LookupType, LookupName)"
+                + " Do Update Set LookupName = Excluded.LookupName Returning LookupId", new object[] { lookupType, General.ToProperCase(name) }).ExecuteScalar();
+        }
+
+        /// <summary>Adds (serialNo 0) or edits an entry of a student's history; joinDate is yyyy-MM-dd or "".</summary>
+        public string InsertUpdateAlumniHistory(int serialNo, int studentId, char presentStatus, int companyId, string companyName, int designationId,
+            string designation, double experience, double package, int courseId, string courseName, int collegeId, string collegeName,
+            int locationId, string locationName, string joinDate, int userId)
+        {
+            using (NpgsqlConnection con = new NpgsqlConnection(ConnectionString))
+            {
+                con.Open();
+                object[] values = { studentId, presentStatus.ToString(), LookupId(con, "Company", companyId, companyName),
+                    LookupId(con, "Designation", designationId, designation), experience, package, LookupId(con, "Course", courseId, courseName),
+                    LookupId(con, "College", collegeId, collegeName), LookupId(con, "Location", locationId, locationName),
+                    joinDate == "" ? (object)null : DateTime.Parse(joinDate, System.Globalization.CultureInfo.InvariantCulture), userId, serialNo };
+                Command(con, serialNo > 0
+                    ? "Update tblAlumniHistory Set StudentId = @p0, PresentStatus = @p1, CompanyId = @p2, DesignationId = @p3, Experience = @p4, Package = @p5,"
+                        + " HigherCourseId = @p6, CollegeId = @p7, LocationId = @p8, JoinDate = @p9, EnteredBy = @p10 Where SerialNo = @p11"
+                    : "Insert Into tblAlumniHistory (StudentId, PresentStatus, CompanyId, DesignationId, Experience, Package, HigherCourseId, CollegeId,"
+                        + " LocationId, JoinDate, EnteredBy) Values (@p0, @p1, @p2, @p3, @p4, @p5, @p6, @p7, @p8, @p9, @p10)", values).ExecuteNonQuery();
+            }
+            return "Saved";
+        }
+
+        public string DeleteAlumniHistory(int serialNo)
+        {
+            return Execute("Delete From tblAlumniHistory Where SerialNo = @p0", serialNo) > 0 ? "Deleted" : "Not found";
+        }
+
+        /// <summary>
+        /// The alumni whose latest history entry is of a present status (W working, S studying), filtered by course, batch,
+        /// branch, company, location, higher course and college (0: all), experience and salary ranges (an end of 0: no end).
+        /// </summary>
+        public DataTable GetAlumniHistory(char presentStatus, int courseId, int batch, int branchId, int companyId, int locationId, int higherCourseId,
+            int collegeId, double startExperience, double endExperience, double startSalary, double endSalary)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, p.FatherName, s.MobileNumber, p.MobileNumber As FatherMobileNumber, s.EmailId, l.CompanyName,"
+                + " l.Designation, l.LocationName, l.Experience, l.Package, l.CourseName, l.CollegeName"
+                + " From (Select Distinct On (h.StudentId) h.*, co.LookupName As CompanyName, de.LookupName As Designation,"
+                + " hc.LookupName As CourseName, cl.LookupName As CollegeName, lo.LookupName As LocationName" + AlumniHistorySelect
+                + " Order By h.StudentId, h.JoinDate Desc Nulls Last, h.SerialNo Desc) l"
+                + " Join tblStudents s On s.StudentId = l.StudentId Join tblRollNumbers r On r.StudentId = s.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+                + " Where l.PresentStatus = @p0 And (@p1 = 0 Or r.CourseId = @p1) And (@p2 = 0 Or r.Batch = @p2) And (@p3 = 0 Or r.BranchId = @p3)"
+                + " And (@p4 = 0 Or l.CompanyId = @p4) And (@p5 = 0 Or l.LocationId = @p5) And (@p6 = 0 Or l.HigherCourseId = @p6) And (@p7 = 0 Or l.CollegeId = @p7)"
+                + " And Coalesce(l.Experience, 0) >= @p8 And (@p9 = 0 Or Coalesce(l.Experience, 0) <= @p9)"
+                + " And Coalesce(l.Package, 0) >= @p10 And (@p11 = 0 Or Coalesce(l.Package, 0) <= @p11)"
+                + " Order By r.RollNo",
+                presentStatus.ToString(), courseId, batch, branchId, companyId, locationId, higherCourseId, collegeId, startExperience, endExperience, startSalary, endSalary);
+        }
     }
 }

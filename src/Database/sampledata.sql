@@ -30,3 +30,20 @@ Insert Into tblParents (StudentId, FatherName, MobileNumber, MotherMobileNumber,
     (4, 'Gopal Rao', '9849100004', Null, 'gopal@parents.example', E'7-1, Temple Road\r\nWarangal 506002', E'Room 201, Girls Hostel\r\nCAP College');
 Insert Into tblRevenues (RevenueName) Values ('Tuition Fee'), ('Bus Fee'), ('Hostel Fee');
 Insert Into tblFeeDues Values (1, 2, 1, 15000), (1, 2, 3, 8000), (1, 1, 1, 5000), (2, 2, 2, 3000), (3, 2, 1, 0);
+Update tblStudents Set AdmissionNo = 'A2021-' || StudentId, Nationality = 'Indian', Religion = 'Hindu', DateOfJoining = '2021-08-16', BloodGroup = 'O+';
+Insert Into tblStudentEducation (StudentId, TBoard, TInstitution, TYop, TTotalMarks, TObtained, IBoard, IInstitution, IYop, ITotalMarks, IObtained) Values
+    (1, 'SSC AP', 'ZP High School, Guntur', 2019, 600, 540, 'BIE AP', 'Sri Chaitanya, Guntur', 2021, 1000, 912),
+    (2, 'CBSE', 'Kendriya Vidyalaya', 2019, 500, 455, 'CBSE', 'Kendriya Vidyalaya', 2021, 500, 430);
+Update tblParents Set FatherOccupation = 'Farmer', MotherName = 'Sarala', PDistrict = 'Guntur', PState = 'Andhra Pradesh', PAPin = '522002' Where StudentId = 1;
+-- Alumni of the 2019 batch, and where they went.
+Insert Into tblStudents (StudentName, Gender, MobileNumber, EmailId) Values ('Ravi Teja', 'M', '9849300001', 'raviteja@alumni.example'),
+    ('Sneha Reddy', 'F', '9849300002', 'sneha@alumni.example');
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, Batch, YearId, StudentStatus) Values
+    ('19CS011', 5, 1, 1, 4, 2019, 4, 'P'), ('19CS012', 6, 1, 1, 4, 2019, 4, 'P');
+Insert Into tblParents (StudentId, FatherName, MobileNumber) Values (5, 'Nageswara Rao', '9849100005'), (6, 'Krishna Reddy', '9849100006');
+Insert Into tblAlumniLookups (LookupType, LookupName) Values ('Company', 'Infosys'), ('Company', 'Tcs'), ('Designation', 'Software Engineer'),
+    ('Course', 'M.Tech'), ('College', 'Iit Hyderabad'), ('Location', 'Hyderabad'), ('Location', 'Bengaluru');
+Insert Into tblAlumniHistory (StudentId, PresentStatus, CompanyId, DesignationId, Experience, Package, LocationId, JoinDate) Values
+    (5, 'W', 1, 3, 2, 650000, 7, '2023-07-01');
+Insert Into tblAlumniHistory (StudentId, PresentStatus, HigherCourseId, CollegeId, LocationId, JoinDate) Values
+    (6, 'S', 4, 5, 6, '2023-08-01');

@@ -81,7 +81,33 @@ Create Table tblStudents (
     RoomNo varchar(10),
     RouteId int References tblRoutes,
     HaltId int References tblHalts,
-    Scholarship boolean Not Null Default false
+    Scholarship boolean Not Null Default false,
+    AdmissionNo varchar(20),
+    Nationality varchar(30),
+    Religion varchar(30),
+    DateOfJoining date,
+    EntranceType varchar(30),
+    EAMCETRank int,
+    SeatType varchar(30),
+    IdentificationMarks varchar(200),
+    MotherTongue varchar(30),
+    AdharCardNo varchar(20),
+    RationCardNo varchar(20),
+    PassportNo varchar(20),
+    BankACNo varchar(30),
+    BloodGroup varchar(5),
+    LastStudiedInstitute varchar(100)
+);
+
+-- A student's earlier education: SSC (T), Intermediate (I), Diploma (D) and Degree (G).
+Create Table tblStudentEducation (
+    StudentId int Primary Key References tblStudents,
+    TBoard varchar(50), TInstitution varchar(100), THtNo varchar(20), TYop int, TTotalMarks numeric(7, 2), TObtained numeric(7, 2),
+    TGradePoints numeric(4, 2), TGradeLetter varchar(5),
+    IBoard varchar(50), IInstitution varchar(100), IHtNo varchar(20), IYop int, ITotalMarks numeric(7, 2), IObtained numeric(7, 2),
+    IGradePoints numeric(4, 2), IGradeLetter varchar(5),
+    DBoard varchar(50), DInstitution varchar(100), DHTNo varchar(20), DYOP int, DTotalMarks numeric(7, 2), DObtained numeric(7, 2),
+    GBoard varchar(50), GInstitution varchar(100), GHtNo varchar(20), GYOP int, GTotalMarks numeric(7, 2), GObtained numeric(7, 2)
 );
 
 Create Table tblRollNumbers (
@@ -93,7 +119,7 @@ Create Table tblRollNumbers (
     SectionId int References tblSections,
     Batch int,
     YearId int Not Null Default 1, -- the year of study
-    StudentStatus char(1) Not Null Default 'R' -- R on the rolls, D detained
+    StudentStatus char(1) Not Null Default 'R' -- R on the rolls, D detained, P passed out
 );
 
 -- A student's parent: the mobile number and address that SMS, mail and letters go to.
@@ -104,7 +130,16 @@ Create Table tblParents (
     MotherMobileNumber varchar(15),
     EmailId varchar(100),
     PermanentAddress text,
-    CorrespondenceAddress text
+    CorrespondenceAddress text,
+    FatherOccupation varchar(50),
+    AnnualIncome numeric(12, 2),
+    FatherLandlineNumber varchar(15),
+    FatherAadharNo varchar(20),
+    MotherName varchar(100),
+    MotherOccupation varchar(50),
+    MotherEmailId varchar(100),
+    MotherAadharNo varchar(20),
+    PADoorNo varchar(20), PAStreet varchar(100), PVillage varchar(50), PMandal varchar(50), PDistrict varchar(50), PState varchar(50), PAPin varchar(10)
 );
 
 -- Fee heads, and what each student still owes of each, by year of study.
@@ -201,3 +236,27 @@ Create Table tblModemSettings (
     Timeout int Not Null
 );
 Insert Into tblModemSettings Values (1, 9600, 300);
+
+-- Alumni: what each former student went on to, working (W: company, designation, package, experience) or studying
+-- (S: course, college), and where; the names come from tblAlumniLookups by their type.
+Create Table tblAlumniLookups (
+    LookupId serial Primary Key,
+    LookupType varchar(20) Not Null, -- Company, Designation, Course, College, Location
+    LookupName varchar(100) Not Null,
+    Unique (LookupType, LookupName)
+);
+
+Create Table tblAlumniHistory (
+    SerialNo serial Primary Key,
+    StudentId int Not Null References tblStudents,
+    PresentStatus char(1) Not Null,
+    CompanyId int References tblAlumniLookups,
+    DesignationId int References tblAlumniLookups,
+    Experience numeric(4, 1),
+    Package numeric(12, 2),
+    HigherCourseId int References tblAlumniLookups,
+    CollegeId int References tblAlumniLookups,
+    LocationId int References tblAlumniLookups,
+    JoinDate date,
+    EnteredBy int
+);

@@ -28,3 +28,10 @@ Insert Into tblParents (StudentId, FatherName, MobileNumber, MotherMobileNumber,
     (3, 'Srinivas Varma', Null, '9849110003', 'srinivas@test.example', 'Main Street, Vijayawada', 'Dilsukhnagar');
 Insert Into tblRevenues (RevenueId, RevenueName) Values (1, 'Tuition Fee'), (2, 'Bus Fee');
 Insert Into tblFeeDues Values (1, 2, 1, 15000), (1, 1, 1, 5000), (2, 2, 2, 3000), (3, 2, 1, 0), (3, 2, 2, 700);
+Insert Into tblStudentEducation (StudentId, TBoard, TTotalMarks, TObtained, DTotalMarks, DObtained) Values (1, 'SSC AP', 600, 540, 1000, 750);
+Insert Into tblStudents (StudentId, StudentName, MobileNumber) Values (5, 'Ravi Teja', '9849300001'), (6, 'Sneha Reddy', '9849300002'), (7, 'Anil Kumar', Null);
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, Batch, StudentStatus) Values
+    ('19CS011', 5, 1, 1, 2, 2019, 'P'), ('19CS012', 6, 1, 1, 2, 2019, 'P'), ('19EC013', 7, 1, 2, 2, 2019, 'P');
+Insert Into tblParents (StudentId, FatherName, MobileNumber) Values (5, 'Nageswara Rao', '9849100005'), (6, 'Krishna Reddy', '9849100006');
+Insert Into tblAlumniLookups (LookupId, LookupType, LookupName) Values (1, 'Company', 'Infosys'), (2, 'Location', 'Hyderabad'), (3, 'Course', 'M.Tech');
+Select setval('tblalumnilookups_lookupid_seq', 3);
