@@ -97,4 +97,36 @@ public class General
             sb.Append("<option value='" + dr["LookupId"] + "'>" + HttpUtility.HtmlEncode(dr["LookupName"].ToString()) + "</option>");
         return sb.ToString();
     }
+
+    // A chooser of the rows' ids and names, a first option of value 0 when first is given.
+    static string Chooser(string id, DataTable table, string idColumn, string nameColumn, string first, string onChange)
+    {
+        StringBuilder sb = new StringBuilder("<select id='" + id + "' onchange=\"" + HttpUtility.HtmlAttributeEncode(onChange) + "\">");
+        if (first != null)
+            sb.Append("<option value='0'>" + first + "</option>");
+        foreach (DataRow dr in table.Rows)
+            sb.Append("<option value='" + dr[idColumn] + "'>" + HttpUtility.HtmlEncode(dr[nameColumn].ToString()) + "</option>");
+        return sb.Append("</select>").ToString();
+    }
+
+    /// <summary>A chooser (ddlExam) of a course's semester's internal exams; onChange runs when it changes.</summary>
+    public string ShowInternalExams(int courseId, int semesterId, string onChange)
+    {
+        return Chooser("ddlExam", new NsCAPDAL.CAPAdminDAL().GetInternalExams(courseId, semesterId), "ExamId", "ExamName", "-Select Exam-", onChange);
+    }
+
+    public string ShowInternalExams(int courseId, int semesterId)
+    {
+        return ShowInternalExams(courseId, semesterId, "");
+    }
+
+    /// <summary>
+    /// A chooser (ddlSubject) of a class's labs (labs) or other subjects, led by an -All- option (allOption) whose
+    /// value is 0; onChange runs when it changes.
+    /// </summary>
+    public string ShowSubjects(int courseId, int branchId, int semesterId, bool labs, string onChange, bool allOption)
+    {
+        return Chooser("ddlSubject", new NsCAPDAL.CAPAdminDAL().GetSubjects(courseId, branchId, semesterId, labs), "SubjectId", "SubjectName",
+            allOption ? "-All-" : null, onChange);
+    }
 }

@@ -6,6 +6,7 @@ using System.Web;
 using System.Web.UI;
 using System.Data.OleDb;
 using Ajax;
+using GSMCommunication;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 
@@ -31,15 +32,17 @@ public partial class Correspondence_attendancesms : System.Web.UI.Page
                 MasterBody.Attributes.Add("onload", "_onBodyLoad()");
             }
 
-            int currentyear = General.ConvertUTCTimeToIndianTime().Year;
-
-            ddlYear.Items.Add("-Year-");
-
-            ddlYear.Items.Add(currentyear.ToString());
-
-            currentyear = currentyear - 1;
-
-            ddlYear.Items.Add(currentyear.ToString());
+            if (General.ConvertUTCTimeToIndianTime().Month == 1)
+                ddlMonth.SelectedValue = "Dec";
+            else
+                ddlMonth.SelectedValue = Convert.ToDateTime((General.ConvertUTCTimeToIndianTime()).Month + "/1/" + (General.ConvertUTCTimeToIndianTime()).Year).AddMonths(-1).ToString("MMM");
+            ddlYear.Items.Add(new ListItem("-Year-", "0"));
+            int year = General.ConvertUTCTimeToIndianTime().Year;
+            for (int i = 0; i < 2; i++)
+            {
+                ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString()));
+                year--;
+            }
 
         }
     }

@@ -4,6 +4,7 @@ using System.Web;
 using System.Text;
 using System.Data.SqlClient;
 using NsCAPDAL;
+using GSMCommunication;
 using Ajax;
 
 public partial class Correspondence_dayattendancesms : System.Web.UI.Page

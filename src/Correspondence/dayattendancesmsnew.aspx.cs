@@ -6,8 +6,8 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
-using NsCAPBOL;
 using NsCAPDAL;
+using GSMCommunication;
 using Ajax;
 using System.Text;
 

@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using NsCAPDAL;
+using GSMCommunication;
 using Ajax;
 using System.Web.SessionState;
 using System.Data.SqlClient;
@@ -16,7 +17,9 @@ public partial class Correspondence_excelsms : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Correspondence_excelsms));
-       
+        // The chosen workbook, posted by the page's script, is kept where SendSMSFromExcel reads it.
+        if (Request.Files.Count > 0)
+            Request.Files[0].SaveAs(Server.MapPath("~/TempPhotos/XS_" + Session.SessionID + Path.GetExtension(Request.Files[0].FileName)));
     }
 
     [AjaxMethod(HttpSessionStateRequirement.ReadWrite)]

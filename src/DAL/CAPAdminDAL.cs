@@ -469,5 +469,97 @@ namespace NsCAPDAL
                 + " Order By r.RollNo",
                 presentStatus.ToString(), courseId, batch, branchId, companyId, locationId, higherCourseId, collegeId, startExperience, endExperience, startSalary, endSalary);
         }
+
+        // A class's students on the rolls (section 0: all) with their parents' numbers and lab batch.
+        const string ClassStudents = "Select s.StudentId, r.RollNo, s.StudentName, p.MobileNumber As FatherMobileNumber, p.MotherMobileNumber, r.LabBatchId As BatchId"
+            + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
+            + " Where r.StudentStatus = 'R' And r.BranchId = @p1 And r.SemesterId = @p2 And (@p3 = 0 Or r.SectionId = @p3)";
+
+        /// <summary>
+        /// A class's attendance on a day (dd/MM/yyyy or yyyy-MM-dd): the periods held (0), the absentees of each (1), the
+        /// students (2), the class (3), the absentees counted by period (4), the class's subjects (5), each period's subject
+        /// (6), each student's periods absent (7) and the students of the electives (8).
+        /// </summary>
+        public DataSet GetStudentsDayAttendance(int courseId, int branchId, int semesterId, int sectionId, string doa, ref string errMsg)
+        {
+            const string periods = " From tblPeriodAttendance a Where a.BranchId = @p1 And a.SemesterId = @p2 And (@p3 = 0 Or a.SectionId = @p3) And a.DOA = @p4::date";
+            const string absent = " From tblPeriodAbsentees ab Join tblPeriodAttendance a On a.AttendanceId = ab.AttendanceId"
+                + " Where a.BranchId = @p1 And a.SemesterId = @p2 And (@p3 = 0 Or a.SectionId = @p3) And a.DOA = @p4::date";
+            return GetDataSet("Select a.PeriodNo, a.BatchId, a.SubjectId" + periods + " Order By a.PeriodNo;"
+                + "Select ab.StudentId, a.PeriodNo" + absent + ";"
+                + ClassStudents + " Order By r.RollNo;"
+                + "Select c.CourseName, b.BranchName, sm.SemesterName, sc.SectionName From tblCourses c, tblBranches b, tblSemesters sm Left Join tblSections sc On sc.SectionId = @p3"
+                + " Where c.CourseId = @p0 And b.BranchId = @p1 And sm.SemesterId = @p2;"
+                + "Select a.PeriodNo, Count(*) As Absentees" + absent + " Group By a.PeriodNo Order By a.PeriodNo;"
+                + "Select SubjectId, SubjectName, SubjectType From tblSubjects Where CourseId = @p0 And BranchId = @p1 And SemesterId = @p2;"
+                + "Select a.PeriodNo, t.SubjectName" + periods.Replace("Where", "Left Join tblSubjects t On t.SubjectId = a.SubjectId Where") + " Order By a.PeriodNo;"
+                + "Select ab.StudentId, Count(*) As PeriodsAbsent" + absent + " Group By ab.StudentId;"
+                + "Select e.StudentId, e.ElectiveId From tblElectiveStudents e Join tblSubjects t On t.SubjectId = e.ElectiveId"
+                + " Where t.BranchId = @p1 And t.SemesterId = @p2",
+                courseId, branchId, semesterId, sectionId, General.DateConversion(doa));
+        }
+
+        /// <summary>How many sections the students of a course's branch and batch are in (NoOfSections).</summary>
+        public DataTable GetBranchSections(int courseId, int branchId, int batch)
+        {
+            return GetTable("Select Count(Distinct SectionId) As NoOfSections From tblRollNumbers Where CourseId = @p0 And BranchId = @p1 And Batch = @p2 And StudentStatus = 'R'",
+                courseId, branchId, batch);
+        }
+
+        // When the SMS of a class's attendance or marks last went (SendDate "" when never), and who sent them.
+        DataTable SMSSendStatus(char smsType, int branchId, int semesterId, int sectionId, int examId, string doa)
+        {
+            return GetTable("Select Coalesce(to_char(s.SendDate, 'DD-MM-YYYY HH12:MI AM'), '') As SendDate, e.EmployeeName From (Select 1) x"
+                + " Left Join (Select * From tblSMSSendStatus Where SMSType = @p0 And BranchId = @p1 And SemesterId = @p2 And SectionId = @p3 And ExamId = @p4"
+                + " And ForDate Is Not Distinct From @p5::date Order By SendDate Desc Limit 1) s On true Left Join tblEmployees e On e.EmployeeId = s.SentBy",
+                smsType.ToString(), branchId, semesterId, sectionId, examId, doa == "" ? null : General.DateConversion(doa));
+        }
+
+        public DataTable ShowSMSSendStatus(char smsType, int branchId, int semesterId, int sectionId, string doa)
+        {
+            return SMSSendStatus(smsType, branchId, semesterId, sectionId, 0, doa);
+        }
+
+        public DataTable ShowSMSSendStatus(char smsType, int branchId, int semesterId, int sectionId, int examId)
+        {
+            return SMSSendStatus(smsType, branchId, semesterId, sectionId, examId, "");
+        }
+
+        /// <summary>Notes that the SMS of a class's day attendance (D, doa) or of an exam's marks (examId) went.</summary>
+        public string SaveSMSLog_AttendanceMarks(char smsType, int branchId, int semesterId, int sectionId, int examId, int userId, string doa)
+        {
+            Execute("Insert Into tblSMSSendStatus (SMSType, BranchId, SemesterId, SectionId, ExamId, ForDate, SentBy, SendDate) Values (@p0, @p1, @p2, @p3, @p4, @p5::date, @p6, @p7)",
+                smsType.ToString(), branchId, semesterId, sectionId, examId, doa == "" ? null : General.DateConversion(doa), userId, General.ConvertUTCTimeToIndianTime());
+            return "";
+        }
+
+        public DataTable GetInternalExams(int courseId, int semesterId)
+        {
+            return GetTable("Select ExamId, ExamName From tblInternalExams Where CourseId = @p0 And SemesterId = @p1 Order By ExamId", courseId, semesterId);
+        }
+
+        /// <summary>A class's subjects; labs: only the labs (L), else the others.</summary>
+        public DataTable GetSubjects(int courseId, int branchId, int semesterId, bool labs)
+        {
+            return GetTable("Select SubjectId, SubjectName, SubjectType From tblSubjects Where CourseId = @p0 And BranchId = @p1 And SemesterId = @p2"
+                + " And (SubjectType = 'L') = @p3 Order By SubjectId", courseId, branchId, semesterId, labs);
+        }
+
+        /// <summary>An internal exam's sittings of a class's subjects (subject 0: all) (0), who was absent (1), the students (2).</summary>
+        public DataSet GetInternalAttendance(int branchId, int semesterId, int sectionId, int subjectId, int examId)
+        {
+            const string sittings = " From tblExamSubjects x Where x.ExamId = @p0 And x.BranchId = @p1 And x.SemesterId = @p2 And (@p4 = 0 Or x.SubjectId = @p4)";
+            return GetDataSet("Select x.SerialNo, x.SubjectId" + sittings + ";"
+                + "Select ab.SerialNo, ab.StudentId From tblExamAbsentees ab Where ab.SerialNo In (Select x.SerialNo" + sittings + ");"
+                + ClassStudents + " Order By r.RollNo", examId, branchId, semesterId, sectionId, subjectId);
+        }
+
+        /// <summary>The students on the rolls of a branch (by its name) with their parents' numbers.</summary>
+        public DataTable ShowStudents(string branchName)
+        {
+            return GetTable("Select r.RollNo, s.StudentName, p.MobileNumber As FatherMobileNumber, p.MotherMobileNumber"
+                + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Join tblBranches b On b.BranchId = r.BranchId"
+                + " Left Join tblParents p On p.StudentId = s.StudentId Where r.StudentStatus = 'R' And b.BranchName = @p0 Order By r.RollNo", (branchName ?? "").Trim());
+        }
     }
 }

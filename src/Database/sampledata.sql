@@ -47,3 +47,13 @@ Insert Into tblAlumniHistory (StudentId, PresentStatus, CompanyId, DesignationId
     (5, 'W', 1, 3, 2, 650000, 7, '2023-07-01');
 Insert Into tblAlumniHistory (StudentId, PresentStatus, HigherCourseId, CollegeId, LocationId, JoinDate) Values
     (6, 'S', 4, 5, 6, '2023-08-01');
+-- A day's attendance and an internal exam of II-I Computer Science, section A.
+Insert Into tblSubjects (CourseId, BranchId, SemesterId, SubjectName, SubjectType) Values
+    (1, 1, 3, 'Data Structures', 'T'), (1, 1, 3, 'Digital Logic', 'T'), (1, 1, 3, 'DS Lab', 'L'), (1, 1, 3, 'Economics', 'Z');
+Insert Into tblElectiveStudents Values (4, 1);
+Insert Into tblPeriodAttendance (BranchId, SemesterId, SectionId, DOA, PeriodNo, SubjectId, BatchId) Values
+    (1, 3, 1, '2026-12-12', 1, 1, 0), (1, 3, 1, '2026-12-12', 2, 2, 0), (1, 3, 1, '2026-12-12', 3, 4, 0), (1, 3, 1, '2026-12-12', -1, 1, 0);
+Insert Into tblPeriodAbsentees Values (1, 1), (2, 1), (2, 2), (3, 2), (4, 2);
+Insert Into tblInternalExams (CourseId, SemesterId, ExamName) Values (1, 3, 'Mid-I'), (1, 3, 'Mid-II');
+Insert Into tblExamSubjects (ExamId, BranchId, SemesterId, SubjectId, ExamDate) Values (1, 1, 3, 1, '2026-10-10'), (1, 1, 3, 2, '2026-10-11');
+Insert Into tblExamAbsentees Values (1, 2), (2, 2), (2, 1);

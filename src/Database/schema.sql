@@ -118,6 +118,7 @@ Create Table tblRollNumbers (
     SemesterId int References tblSemesters,
     SectionId int References tblSections,
     Batch int,
+    LabBatchId int Not Null Default 0, -- the lab batch of the class the student is in
     YearId int Not Null Default 1, -- the year of study
     StudentStatus char(1) Not Null Default 'R' -- R on the rolls, D detained, P passed out
 );
@@ -259,4 +260,83 @@ Create Table tblAlumniHistory (
     LocationId int References tblAlumniLookups,
     JoinDate date,
     EnteredBy int
+);
+
+-- Subjects of a class: SubjectType T theory, L lab, Z elective (taken by the students in tblElectiveStudents).
+Create Table tblSubjects (
+    SubjectId serial Primary Key,
+    CourseId int Not Null References tblCourses,
+    BranchId int Not Null References tblBranches,
+    SemesterId int Not Null References tblSemesters,
+    SubjectName varchar(100) Not Null,
+    SubjectType char(1) Not Null Default 'T'
+);
+
+Create Table tblElectiveStudents (
+    ElectiveId int Not Null References tblSubjects,
+    StudentId int Not Null References tblStudents,
+    Primary Key (ElectiveId, StudentId)
+);
+
+-- The periods a class was taught on a day (PeriodNo -1: an extra class; BatchId 0: the whole class, else a lab
+-- batch), and who was absent in each.
+Create Table tblPeriodAttendance (
+    AttendanceId serial Primary Key,
+    BranchId int Not Null References tblBranches,
+    SemesterId int Not Null References tblSemesters,
+    SectionId int Not Null References tblSections,
+    DOA date Not Null,
+    PeriodNo int Not Null,
+    SubjectId int References tblSubjects,
+    BatchId int Not Null Default 0
+);
+
+Create Table tblPeriodAbsentees (
+    AttendanceId int Not Null References tblPeriodAttendance On Delete Cascade,
+    StudentId int Not Null References tblStudents,
+    Primary Key (AttendanceId, StudentId)
+);
+
+-- Internal exams of a course's semester, each subject's sitting of one (SerialNo) for a branch, and who was absent.
+Create Table tblInternalExams (
+    ExamId serial Primary Key,
+    CourseId int Not Null References tblCourses,
+    SemesterId int Not Null References tblSemesters,
+    ExamName varchar(50) Not Null
+);
+
+Create Table tblExamSubjects (
+    SerialNo serial Primary Key,
+    ExamId int Not Null References tblInternalExams,
+    BranchId int Not Null References tblBranches,
+    SemesterId int Not Null References tblSemesters,
+    SubjectId int Not Null References tblSubjects,
+    ExamDate date
+);
+
+Create Table tblExamAbsentees (
+    SerialNo int Not Null References tblExamSubjects On Delete Cascade,
+    StudentId int Not Null References tblStudents,
+    Primary Key (SerialNo, StudentId)
+);
+
+-- When the SMS of a class's day attendance (SMSType D, ForDate) or marks (M, ExamId) went, and who sent them.
+Create Table tblSMSSendStatus (
+    SMSType char(1) Not Null,
+    BranchId int Not Null,
+    SemesterId int Not Null,
+    SectionId int Not Null,
+    ExamId int Not Null Default 0,
+    ForDate date,
+    SentBy int,
+    SendDate timestamp Not Null
+);
+
+-- Monthly attendance percentages uploaded from the attendance sheets.
+Create Table tblMonthlyAttendance (
+    RollNo varchar(20) Not Null References tblRollNumbers,
+    AttMonth varchar(3) Not Null,
+    AttYear int Not Null,
+    Percentage numeric(5, 2) Not Null,
+    Primary Key (RollNo, AttMonth, AttYear)
 );

@@ -63,6 +63,45 @@ namespace CAP.Tests
             throw new System.ArgumentException(field);
         }
 
+        // A workbook (.xlsx) of one sheet: a row of cells each, numbers as numbers, the rest as text.
+        public static string Workbook(string sheet, params object[][] rows)
+        {
+            string path = Path.Combine(Path.GetTempPath(), "cap-test-" + System.Guid.NewGuid().ToString("N") + ".xlsx");
+            const string ns = "http://schemas.openxmlformats.org/";
+            var data = new System.Text.StringBuilder();
+            for (int r = 0; r < rows.Length; r++)
+            {
+                data.Append("<row r='" + (r + 1) + "'>");
+                for (int c = 0; c < rows[r].Length; c++)
+                {
+                    string cell = (char)('A' + c) + (r + 1).ToString();
+                    data.Append(rows[r][c] is string
+                        ? "<c r='" + cell + "' t='inlineStr'><is><t>" + System.Security.SecurityElement.Escape((string)rows[r][c]) + "</t></is></c>"
+                        : "<c r='" + cell + "'><v>" + System.Convert.ToString(rows[r][c], System.Globalization.CultureInfo.InvariantCulture) + "</v></c>");
+                }
+                data.Append("</row>");
+            }
+            using (var zip = System.IO.Compression.ZipFile.Open(path, System.IO.Compression.ZipArchiveMode.Create))
+            {
+                System.Action<string, string> add = (name, xml) =>
+                {
+                    using (var w = new StreamWriter(zip.CreateEntry(name).Open()))
+                        w.Write("<?xml version='1.0' encoding='UTF-8'?>" + xml);
+                };
+                add("[Content_Types].xml", "<Types xmlns='" + ns + "package/2006/content-types'><Default Extension='rels' ContentType='application/vnd.openxmlformats-package.relationships+xml'/>"
+                    + "<Default Extension='xml' ContentType='application/xml'/><Override PartName='/xl/workbook.xml' ContentType='application/vnd.openxmlformats-officedocument.spreadsheetml.sheet.main+xml'/>"
+                    + "<Override PartName='/xl/worksheets/sheet1.xml' ContentType='application/vnd.openxmlformats-officedocument.spreadsheetml.worksheet+xml'/></Types>");
+                add("_rels/.rels", "<Relationships xmlns='" + ns + "package/2006/relationships'><Relationship Id='rId1' Type='" + ns
+                    + "officeDocument/2006/relationships/officeDocument' Target='xl/workbook.xml'/></Relationships>");
+                add("xl/workbook.xml", "<workbook xmlns='" + ns + "spreadsheetml/2006/main' xmlns:r='" + ns + "officeDocument/2006/relationships'><sheets><sheet name='"
+                    + sheet + "' sheetId='1' r:id='rId1'/></sheets></workbook>");
+                add("xl/_rels/workbook.xml.rels", "<Relationships xmlns='" + ns + "package/2006/relationships'><Relationship Id='rId1' Type='" + ns
+                    + "officeDocument/2006/relationships/worksheet' Target='worksheets/sheet1.xml'/></Relationships>");
+                add("xl/worksheets/sheet1.xml", "<worksheet xmlns='" + ns + "spreadsheetml/2006/main'><sheetData>" + data + "</sheetData></worksheet>");
+            }
+            return path;
+        }
+
         // The lines that the SMS gateway stand-in of the tests (test.sh starts it) has kept.
         public static string[] Outbox()
         {

@@ -35,3 +35,13 @@ Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, B
 Insert Into tblParents (StudentId, FatherName, MobileNumber) Values (5, 'Nageswara Rao', '9849100005'), (6, 'Krishna Reddy', '9849100006');
 Insert Into tblAlumniLookups (LookupId, LookupType, LookupName) Values (1, 'Company', 'Infosys'), (2, 'Location', 'Hyderabad'), (3, 'Course', 'M.Tech');
 Select setval('tblalumnilookups_lookupid_seq', 3);
+Insert Into tblSubjects (SubjectId, CourseId, BranchId, SemesterId, SubjectName, SubjectType) Values
+    (1, 1, 1, 1, 'Data Structures', 'T'), (2, 1, 1, 1, 'Digital Logic', 'T'), (3, 1, 1, 1, 'DS Lab', 'L'), (4, 1, 1, 1, 'Economics', 'Z');
+Insert Into tblElectiveStudents Values (4, 1);
+Insert Into tblPeriodAttendance (AttendanceId, BranchId, SemesterId, SectionId, DOA, PeriodNo, SubjectId, BatchId) Values
+    (1, 1, 1, 1, '2026-12-12', 1, 1, 0), (2, 1, 1, 1, '2026-12-12', 2, 4, 0), (3, 1, 1, 1, '2026-12-12', 3, 3, 2);
+Insert Into tblPeriodAbsentees Values (1, 1), (2, 1), (3, 1);
+Update tblRollNumbers Set LabBatchId = 1 Where RollNo = '21CS001';
+Insert Into tblInternalExams (ExamId, CourseId, SemesterId, ExamName) Values (1, 1, 1, 'Mid-I');
+Insert Into tblExamSubjects (SerialNo, ExamId, BranchId, SemesterId, SubjectId) Values (1, 1, 1, 1, 1), (2, 1, 1, 1, 2);
+Insert Into tblExamAbsentees Values (2, 1);

@@ -1,0 +1,4 @@
+public partial class Correspondence_examattendancesms
+{
+    protected global::CourseBranchSemester CourseBranchSemester1;
+}
