@@ -129,4 +129,10 @@ public class General
         return Chooser("ddlSubject", new NsCAPDAL.CAPAdminDAL().GetSubjects(courseId, branchId, semesterId, labs), "SubjectId", "SubjectName",
             allOption ? "-All-" : null, onChange);
     }
+
+    /// <summary>The dd/MM/yyyy of two date boxes as the from and to dates the SQL compares.</summary>
+    public string[] CreateDates(string fromDate, string toDate)
+    {
+        return new string[] { DateConversion(fromDate), DateConversion(toDate) };
+    }
 }

@@ -10,38 +10,11 @@ using Ajax;
 using System.Text;
 
 using NsCAPDAL;
+using GSMCommunication;
 
 
 public partial class Correspondence_marksnattendance : System.Web.UI.Page
 {
-    private CAPAdminDAL objAdmin;
-
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Utility.RegisterTypeForAjax(typeof(Correspondence_marksnattendance));
-        
-        if (!IsPostBack)
-        {
-            int year = General.ConvertUTCTimeToIndianTime().Year;
-            ddlYear.Items.Add(new ListItem("Till Now", "0"));
-            ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString()));
-            year--;
-
-            ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString()));
-
-
-
-            CourseBranchSemester1.CourseMethods = "_fillInternals();_fillExamYear()";
-            CourseBranchSemester1.SemesterMethods = "_fillInternals();_fillExamYear()";
-
-            HtmlGenericControl body = (HtmlGenericControl)this.Master.FindControl("MasterBody");
-            if (body != null)
-            {
-                body.Attributes.Add("onload", "_onBodyLoad()");
-            }
-        }
-
-    }
 
 
     [AjaxMethod]

@@ -28,6 +28,16 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
             }
             CourseBranchSemester1.BranchMethods = "_fillSubjects()";
             CourseBranchSemester1.SemesterMethods = "_fillSubjects();_fillInternalExams()";
+
+            int year = General.ConvertUTCTimeToIndianTime().Year;
+            ddlYear.Items.Add(new ListItem("Till Now", "0"));
+            ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString()));
+            year--;
+
+            ddlYear.Items.Add(new ListItem(year.ToString(), year.ToString()));
+
+            CourseBranchSemester1.CourseMethods = "_fillInternals();_fillExamYear()";
+            CourseBranchSemester1.SemesterMethods += ";_fillInternals();_fillExamYear()";
         }
     }
 

@@ -5,21 +5,11 @@ using System.Text;
 using System.Data.OleDb;
 using System.Web.UI.HtmlControls;
 using NsCAPDAL;
+using GSMCommunication;
 using Ajax;
 
 public partial class Correspondence_markssms : System.Web.UI.Page
 {
-    protected void Page_Load(object sender, EventArgs e)
-    {
-        Utility.RegisterTypeForAjax(typeof(Correspondence_markssms));
-        if (!IsPostBack)
-        {
-            HtmlGenericControl bodyControl = (HtmlGenericControl)Master.FindControl("MasterBody");
-            if (bodyControl != null)
-                bodyControl.Attributes.Add("onload", "_onBodyLoad()");
-        }
-    }
-
     //This function sends sms and shows the response from the SMS gateway
     private void SMSSending(string examName, string examHeld, string maxMarks, string excelSheetName, string fileName)
     {

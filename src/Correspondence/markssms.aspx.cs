@@ -8,7 +8,6 @@ using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Ajax;
 using System.Text;
-using PDUConverter;
 using GSMCommunication;
 using NsCAPDAL;
 public partial class Correspondence_markssms : System.Web.UI.Page
@@ -24,15 +23,15 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 			}
 		}
 	}
-	protected void btnSend_Click(object sender, EventArgs e)
+	protected void btnSendResult_Click(object sender, EventArgs e)
 	{
 		string rollno=txtRollNumber.Text;
 		string format=ddlMarksSMSFormat.SelectedValue;
 		string msg = GenerateMarksSMSText(rollno,format);
 		CAPAdminDAL objCapAdmin = new CAPAdminDAL();
-		int parentmobile = objCapAdmin.GetParentMobileByRollno(rollno);
+		long parentmobile = objCapAdmin.GetParentMobileByRollno(rollno);
 		
-		if (parentmobile != default(Int32))
+		if (parentmobile != default(Int64))
         {
            
             try
@@ -57,7 +56,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 		btnSend.Enabled = true;
         }
 	}
-	private string SMSNonRecievedMessages(int parentNo, string message)
+	private string SMSNonRecievedMessages(long parentNo, string message)
     {
 		return "<span class='style24'>Marks SMS successfully sent..</span>";
     }
@@ -66,8 +65,8 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 	{		
 		string reply  = "Done";
 		CAPAdminDAL objCapAdmin = new CAPAdminDAL();
-		int parentmobile = objCapAdmin.GetParentMobileByRollno(rollno);
-		if (parentmobile == default(Int32))
+		long parentmobile = objCapAdmin.GetParentMobileByRollno(rollno);
+		if (parentmobile == default(Int64))
             reply = "No mobile number found for father/mother in the database";
         else
         {
@@ -210,12 +209,12 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                           return msg;
     }
 	[AjaxMethod]
-	public string SendMarksSMS(string rollno, int parentmobile,string format)
+	public string SendMarksSMS(string rollno, long parentmobile,string format)
 	{
 		CAPAdminDAL objCapAdmin = new CAPAdminDAL();
 		string reply = "";
-		int storedmobile = objCapAdmin.GetParentMobileByRollno(rollno);
-		if (parentmobile == default(Int32) || parentmobile != storedmobile)
+		long storedmobile = objCapAdmin.GetParentMobileByRollno(rollno);
+		if (parentmobile == default(Int64) || parentmobile != storedmobile)
 			reply = "No mobile number found for father/mother in the database";
 		else
 		{

@@ -6,7 +6,7 @@ using Npgsql;
 
 namespace NsCAPDAL
 {
-    public class CAPAdminDAL : CAPDAL
+    public partial class CAPAdminDAL : CAPDAL
     {
         // The employees and students that the sign-in stand-in offers.
         public DataTable GetSignInUsers()

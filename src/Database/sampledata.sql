@@ -57,3 +57,21 @@ Insert Into tblPeriodAbsentees Values (1, 1), (2, 1), (2, 2), (3, 2), (4, 2);
 Insert Into tblInternalExams (CourseId, SemesterId, ExamName) Values (1, 3, 'Mid-I'), (1, 3, 'Mid-II');
 Insert Into tblExamSubjects (ExamId, BranchId, SemesterId, SubjectId, ExamDate) Values (1, 1, 3, 1, '2026-10-10'), (1, 1, 3, 2, '2026-10-11');
 Insert Into tblExamAbsentees Values (1, 2), (2, 2), (2, 1);
+-- Internal and external marks of II-I Computer Science; a student whose roll number is all digits, for the marks SMS.
+Update tblSubjects Set ShortForm = 'DS', SubjectCode = 'CS201' Where SubjectName = 'Data Structures';
+Update tblSubjects Set ShortForm = 'DL', SubjectCode = 'CS202' Where SubjectName = 'Digital Logic';
+Update tblSubjects Set ShortForm = 'DSL', SubjectCode = 'CS203' Where SubjectName = 'DS Lab';
+Update tblSubjects Set ShortForm = 'ECO', SubjectCode = 'HS201' Where SubjectName = 'Economics';
+Update tblBranches Set BranchCode = 'CSE' Where BranchId = 1;
+Update tblRollNumbers Set LabBatchId = 1 Where RollNo In ('21CS001', '21CS002');
+Insert Into tblPeriodAttendance (BranchId, SemesterId, SectionId, DOA, PeriodNo, SubjectId, BatchId) Values
+    (1, 3, 1, '2026-12-11', 1, 1, 0), (1, 3, 1, '2026-12-11', 2, 2, 0), (1, 3, 1, '2026-12-11', 3, 3, 1);
+Insert Into tblPeriodAbsentees Values (5, 2), (7, 1);
+Insert Into tblInternalMarks Values (1, 1, 21), (1, 2, -1), (2, 1, 18), (2, 2, 23);
+Insert Into tblStudents (StudentName, Gender, MobileNumber, AdmissionNo) Values ('Harsha Vardhan', 'M', '9849200007', 'A2021-7');
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId, Batch, YearId, LabBatchId) Values ('2105001', 7, 1, 1, 3, 1, 2021, 2, 1);
+Insert Into tblParents (StudentId, FatherName, MobileNumber) Values (7, 'Venkat Rao', '9849100007');
+Insert Into tblExternalMarks (StudentId, SemesterId, SubjectId, IMarks, EMarks, Total, TotalMaxMarks, Credits, Grade, Result, HeldIn) Values
+    (1, 3, 1, 22, 51, 73, 100, 3, 'A', 'P', 'Nov-2026'), (1, 3, 2, 20, 30, 50, 100, 3, 'C', 'P', 'Nov-2026'),
+    (7, 3, 1, 23, 60, 83, 100, 3, 'A', 'P', 'Nov-2026'), (7, 3, 2, 19, -1, 19, 100, 0, 'F', 'F', 'Nov-2026');
+Insert Into tblOldExternalMarks Values (1, 3, 1, 48, 20, 3), (1, 3, 2, -1, 18, 0), (2, 3, 1, 55, 21, 3), (2, 3, 2, 44, 19, 3);

@@ -20,13 +20,15 @@ Create Table tblEmployees (
 
 Create Table tblCourses (
     CourseId serial Primary Key,
-    CourseName varchar(50) Not Null
+    CourseName varchar(50) Not Null,
+    ExamSystem char(1) Not Null Default 'M' -- M marks, G grades
 );
 
 Create Table tblBranches (
     BranchId serial Primary Key,
     CourseId int Not Null References tblCourses,
-    BranchName varchar(100) Not Null
+    BranchName varchar(100) Not Null,
+    BranchCode varchar(10)
 );
 
 Create Table tblSemesters (
@@ -269,7 +271,11 @@ Create Table tblSubjects (
     BranchId int Not Null References tblBranches,
     SemesterId int Not Null References tblSemesters,
     SubjectName varchar(100) Not Null,
-    SubjectType char(1) Not Null Default 'T'
+    SubjectType char(1) Not Null Default 'T',
+    ShortForm varchar(10),
+    SubjectCode varchar(10),
+    IntMaxMarks int Not Null Default 25,
+    Credits numeric(3, 1) Not Null Default 3
 );
 
 Create Table tblElectiveStudents (
@@ -302,7 +308,9 @@ Create Table tblInternalExams (
     ExamId serial Primary Key,
     CourseId int Not Null References tblCourses,
     SemesterId int Not Null References tblSemesters,
-    ExamName varchar(50) Not Null
+    ExamName varchar(50) Not Null,
+    TheoryMarks int Not Null Default 25,
+    LabMarks int Not Null Default 25
 );
 
 Create Table tblExamSubjects (
@@ -339,4 +347,62 @@ Create Table tblMonthlyAttendance (
     AttYear int Not Null,
     Percentage numeric(5, 2) Not Null,
     Primary Key (RollNo, AttMonth, AttYear)
+);
+
+-- Internal marks of a subject's sitting of an exam (Marks -1: absent).
+Create Table tblInternalMarks (
+    SerialNo int Not Null References tblExamSubjects On Delete Cascade,
+    StudentId int Not Null References tblStudents,
+    Marks int,
+    Primary Key (SerialNo, StudentId)
+);
+
+-- External (university) results of a semester's subjects: marks (IMarks internal, EMarks external, -1 absent; Total)
+-- with the credits earned, or grades; HeldIn the exam's month and year.
+Create Table tblExternalMarks (
+    StudentId int Not Null References tblStudents,
+    SemesterId int Not Null References tblSemesters,
+    SubjectId int Not Null References tblSubjects,
+    IMarks int,
+    EMarks int,
+    Total int,
+    TotalMaxMarks int,
+    Credits numeric(3, 1),
+    Grade varchar(3),
+    Result char(1),
+    FinalGradePoints numeric(5, 2),
+    HeldIn varchar(20),
+    Primary Key (StudentId, SemesterId, SubjectId)
+);
+
+-- Results kept from the exam system used before (CAPOldData).
+Create Table tblOldExternalMarks (
+    StudentId int Not Null References tblStudents,
+    SemesterId int Not Null References tblSemesters,
+    SubjectId int Not Null References tblSubjects,
+    ExternalMarks int,
+    InternalMarks int,
+    Credits numeric(3, 1),
+    Primary Key (StudentId, SemesterId, SubjectId)
+);
+
+-- The marks SMS: its template ({M} takes the marks), the SMS sent, the seed SMS of each roll number, and a log.
+Create Table tblMarkSMSTemplates (
+    TemplateId int Primary Key,
+    TemplateText varchar(300) Not Null
+);
+Insert Into tblMarkSMSTemplates Values (1, 'Dear Parent, the results of your ward {M}');
+
+Create Table tblSeedSMS (
+    RollNo bigint Not Null,
+    MobileNo bigint Not Null,
+    Message text,
+    SentOn timestamp Not Null
+);
+
+Create Table tblAppLog (
+    LogId serial Primary Key,
+    Source varchar(50),
+    Message text,
+    LoggedOn timestamp Not Null
 );

@@ -27,6 +27,20 @@ namespace GSMCommunication
                 return client.DownloadString(GatewayUrl("/balance"));
         }
 
+        /// <summary>Hands one message to the gateway; answers its status ("Sent", else why not).</summary>
+        public static string SendByGateway(string mobile, string message)
+        {
+            try
+            {
+                using (WebClient client = new WebClient())
+                    return client.DownloadString(GatewayUrl("/send") + "&mobile=" + HttpUtility.UrlEncode(mobile) + "&message=" + HttpUtility.UrlEncode(message));
+            }
+            catch (WebException ex)
+            {
+                return ex.Message;
+            }
+        }
+
         public string SendSMSByInternet(string[] mobileNos, string[] codes, string message)
         {
             string[] messages = new string[mobileNos.Length];
@@ -49,17 +63,7 @@ namespace GSMCommunication
                 if (string.IsNullOrWhiteSpace(mobileNos[i]))
                     continue;
                 string mobile = mobileNos[i].Trim();
-                string status;
-                try
-                {
-                    using (WebClient client = new WebClient())
-                        status = client.DownloadString(GatewayUrl("/send") + "&mobile=" + HttpUtility.UrlEncode(mobile)
-                            + "&message=" + HttpUtility.UrlEncode(messages[i]));
-                }
-                catch (WebException ex)
-                {
-                    status = ex.Message;
-                }
+                string status = SendByGateway(mobile, messages[i]);
                 objAdmin.SaveSMSLog(codes[i], mobile, messages[i], status, sender);
                 if (status != "Sent")
                     failed.Append(HttpUtility.HtmlEncode(mobile + ": " + status) + "<br/>");

@@ -45,3 +45,13 @@ Update tblRollNumbers Set LabBatchId = 1 Where RollNo = '21CS001';
 Insert Into tblInternalExams (ExamId, CourseId, SemesterId, ExamName) Values (1, 1, 1, 'Mid-I');
 Insert Into tblExamSubjects (SerialNo, ExamId, BranchId, SemesterId, SubjectId) Values (1, 1, 1, 1, 1), (2, 1, 1, 1, 2);
 Insert Into tblExamAbsentees Values (2, 1);
+Update tblSubjects Set ShortForm = Case SubjectId When 1 Then 'DS' When 2 Then 'DL' When 3 Then 'DSL' Else 'ECO' End;
+Update tblBranches Set BranchCode = 'CSE' Where BranchId = 1;
+Insert Into tblStudents (StudentId, StudentName, MobileNumber, AdmissionNo) Values (8, 'Harsha Vardhan', '9849200008', 'A21-8');
+Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId, Batch, LabBatchId) Values ('2105001', 8, 1, 1, 1, 1, 2021, 1);
+Insert Into tblParents (StudentId, FatherName, MobileNumber) Values (8, 'Venkat Rao', '9849100008');
+Insert Into tblInternalMarks Values (1, 1, 21), (1, 8, -1), (2, 1, 18);
+Insert Into tblExternalMarks (StudentId, SemesterId, SubjectId, IMarks, EMarks, Total, TotalMaxMarks, Credits, Grade, Result, HeldIn) Values
+    (1, 1, 1, 22, 51, 73, 100, 3, 'A', 'P', 'Nov-2026'), (1, 1, 2, 20, 30, 50, 100, 3, 'C', 'P', 'Nov-2026'),
+    (8, 1, 1, 23, 60, 83, 100, 3, 'A', 'P', 'Nov-2026'), (8, 1, 2, 19, -1, 19, 100, 0, 'F', 'F', 'Nov-2026');
+Insert Into tblOldExternalMarks Values (1, 1, 1, 48, 20, 3), (1, 1, 2, -1, 18, 0);

@@ -1,0 +1,5 @@
+public partial class Correspondence_marksnattendance
+{
+    protected global::CourseBranchSemester CourseBranchSemester1;
+    protected global::System.Web.UI.WebControls.DropDownList ddlYear;
+}
