@@ -16,7 +16,8 @@ namespace CAP.Tests
 
         static void Log(string code, string mobile, int sender)
         {
-            Db.Run("Insert Into tblSMSLog (Code, MobileNo, SendingMessage, DOS, TOS, SendStatus, SenderId) Values (@p0, @p1, 'Hello', current_date, '10:00', 'Sent', @p2)", code, mobile, sender);
+            Db.Run("Insert Into tblSMSLog (Code, MobileNo, SendingMessage, DOS, TOS, SendStatus, SenderId) Values (@p0, @p1, 'Hello', @p3, '10:00', 'Sent', @p2)",
+                code, mobile, sender, General.ConvertUTCTimeToIndianTime().Date);
         }
 
         [Fact]
