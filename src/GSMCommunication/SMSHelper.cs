@@ -1,14 +1,8 @@
 using System;
-using System.Web;
 
 /// <summary>The marks SMS: sent through the Internet SMS gateway (SMSProcess) and logged as SMSProcess logs.</summary>
 public static class SMSHelper
 {
-    static object Sender
-    {
-        get { return HttpContext.Current != null && HttpContext.Current.Session != null ? HttpContext.Current.Session["UserId"] : null; }
-    }
-
     /// <summary>Sends the message; throws the gateway's answer when it was not sent.</summary>
     public static void SendSMS(long mobileNo, string message)
     {
@@ -20,7 +14,7 @@ public static class SMSHelper
     /// <summary>Writes a sent message to the SMS log.</summary>
     public static void SaveSMSSent(long mobileNo, string message)
     {
-        new NsCAPDAL.CAPAdminDAL().SaveSMSLog(null, mobileNo.ToString(), message, "Sent", Sender);
+        new NsCAPDAL.CAPAdminDAL().SaveSMSLog(null, mobileNo.ToString(), message, "Sent", GSMCommunication.SMSProcess.Sender);
     }
 
     /// <summary>Keeps the message sent for a roll number, the seed of the marks SMS that the parent may answer.</summary>

@@ -21,6 +21,12 @@ namespace GSMCommunication
                 + "&password=" + HttpUtility.UrlEncode(ConfigurationManager.AppSettings["SMSGatewayPassword"]);
         }
 
+        /// <summary>The signed-in user who sends (null outside a request with a session).</summary>
+        internal static object Sender
+        {
+            get { return HttpContext.Current != null && HttpContext.Current.Session != null ? HttpContext.Current.Session["UserId"] : null; }
+        }
+
         public static string SMSCreditBalance()
         {
             using (WebClient client = new WebClient())
@@ -55,7 +61,7 @@ namespace GSMCommunication
         /// </summary>
         public string SendSMSByInternet(string[] mobileNos, string[] codes, string[] messages)
         {
-            object sender = HttpContext.Current != null && HttpContext.Current.Session != null ? HttpContext.Current.Session["UserId"] : null;
+            object sender = Sender;
             NsCAPDAL.CAPAdminDAL objAdmin = new NsCAPDAL.CAPAdminDAL();
             StringBuilder failed = new StringBuilder();
             for (int i = 0; i < mobileNos.Length; i++)
