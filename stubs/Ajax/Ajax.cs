@@ -61,7 +61,7 @@ namespace Ajax
                     continue;
                 sb.Append("  " + m.Name + ": function () { return Ajax_call('" + url + "', '" + m.Name + "', arguments, " + m.GetParameters().Length + "); },\n");
             }
-            sb.Append("  _url: '" + url + "'\n};\n");
+            sb.Append("};\n");
 
             page.ClientScript.RegisterClientScriptBlock(typeof(Utility), "Ajax_call", Core, true);
             page.ClientScript.RegisterClientScriptBlock(typeof(Utility), type.FullName, sb.ToString(), true);
