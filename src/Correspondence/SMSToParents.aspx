@@ -24,7 +24,7 @@
     <tr id="trStudent" runat="server"><td>
         <asp:UpdatePanel ID="udpRoll" runat="server"><ContentTemplate>Roll No <input type="text" id="txtRollNo" runat="server" class="txtField" /></ContentTemplate></asp:UpdatePanel>
     </td></tr>
-    <tr id="trBatch" runat="server" style="display:none"><td>
+    <tr id="trBatch" runat="server" class="hidden"><td>
         <asp:UpdatePanel ID="udpBatch" runat="server"><ContentTemplate><uc1:CourseBranchSemester ID="CourseBranchSemester1" runat="server" /></ContentTemplate></asp:UpdatePanel>
     </td></tr>
     <tr id="trGo" runat="server"><td>
@@ -35,7 +35,7 @@
     </td></tr>
     <tr><td>
         <asp:UpdatePanel ID="udpStudentDet" runat="server"><ContentTemplate>
-            <div id="divStudent" runat="server" style="display:none">
+            <div id="divStudent" runat="server" class="hidden">
                 <asp:GridView ID="gvStudents" runat="server" AutoGenerateColumns="false" CssClass="popupTable" Width="80%">
                     <Columns>
                         <asp:TemplateField><ItemTemplate><asp:CheckBox ID="chkSelect" runat="server" Checked="true" /></ItemTemplate></asp:TemplateField>
@@ -45,14 +45,14 @@
                     </Columns>
                 </asp:GridView>
             </div>
-            <div id="divStudentDet" runat="server" style="display:none">
+            <div id="divStudentDet" runat="server" class="hidden">
                 <table>
                     <tr><td>Name</td><td><asp:Label ID="lblName" runat="server" /></td><td>Branch</td><td><asp:Label ID="lblBranch" runat="server" /></td></tr>
                     <tr><td>Semester</td><td><asp:Label ID="lblSemester" runat="server" /></td><td>Section</td><td><asp:Label ID="lblSection" runat="server" /></td></tr>
                     <tr><td>Parent's Mobile No.</td><td><asp:Label ID="lblMobile" runat="server" /></td></tr>
                 </table>
             </div>
-            <div id="divMsg" runat="server" style="display:none">
+            <div id="divMsg" runat="server" class="hidden">
                 Message <asp:TextBox ID="txtMsg" runat="server" Width="60%" />
                 <asp:Button ID="btnSend" runat="server" Text="Send" CssClass="cmdButton" OnClick="btnSend_Click" />
                 <asp:Button ID="btnCancel" runat="server" Text="Cancel" CssClass="cmdButton" OnClick="btnCancel_Click" />

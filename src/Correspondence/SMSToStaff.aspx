@@ -78,7 +78,7 @@ return false
                             </tr>
                             <tr>
                                 <td colspan="2">
-                                    <div id="divStaff" runat="server" style="display: none; width:100%;">
+                                    <div id="divStaff" runat="server" class="hidden" style="width:100%;">
                                         <asp:GridView ID="gvStaff" runat="server" Width="80%" DataKeyNames="EmployeeId" AutoGenerateColumns="false"
                                             CssClass="popupTable" GridLines="None"
                                             ApplyStyleSheetSkin="true">
