@@ -268,7 +268,8 @@ namespace NsCAPDAL
 
         /// <summary>
         /// Saves a letter or e-mail (sendMode L or E) to the parents of the students in the table; an e-mail is sent
-        /// to the parents then. Answers "" when all went, else what went wrong.
+        /// to the parents then, as typed: the body is the letter's HTML, its line breaks as &lt;br/&gt;. Answers "" when all
+        /// went, else what went wrong.
         /// </summary>
         public string SaveParentCorrespondence(int serialNo, char sendMode, string subject, string body, string sentDate, DataTable students, string refNo)
         {
@@ -290,7 +291,7 @@ namespace NsCAPDAL
             if (sendMode != 'E')
                 return "";
             DataTable mailIds = GetTable("Select EmailId From tblParents Where StudentId = Any(@p0) And EmailId Is Not Null", studentIds);
-            return new GSMCommunication.SMSProcess().SendMailWithAttachment(mailIds, body, subject, new string[0]);
+            return new GSMCommunication.SMSProcess().SendMailWithAttachment(mailIds, System.Web.HttpUtility.HtmlDecode(body.Replace("<br/>", "\n")), subject, new string[0]);
         }
 
         public string UpdateParentResponse(int serialNo, int studentId, string parentResponse, string remarks)

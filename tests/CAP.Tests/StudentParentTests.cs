@@ -54,10 +54,12 @@ namespace CAP.Tests
         public void ParentEmailGoesToTheParentsOfTheChosenStudents()
         {
             int before = System.IO.Directory.GetFiles("/tmp/cap-test-mail").Length;
-            new Correspondence_parentscorrespondence().SaveCorrespondence(0, "E", "Fee circular", "Pay by 20th", "1,3,", "", "Test College", "Test Road");
+            // The body as the page's script sends it: HTML-encoded, its line breaks as <br/>.
+            new Correspondence_parentscorrespondence().SaveCorrespondence(0, "E", "Fee circular", "Pay by 20th &amp; fine<br/>Office", "1,3,", "", "Test College", "Test Road");
             string mail = System.IO.File.ReadAllText(System.IO.Directory.GetFiles("/tmp/cap-test-mail").OrderBy(System.IO.File.GetLastWriteTime).Last());
             Assert.Equal(before + 1, System.IO.Directory.GetFiles("/tmp/cap-test-mail").Length);
             Assert.Contains("ramesh@test.example, srinivas@test.example", mail);
+            Assert.Contains("Pay by 20th & fine\r\nOffice", mail);
         }
 
         [Fact]
