@@ -117,6 +117,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
         result = sms.SendMailWithAttachment(dt, Message, subject, arr);
         if (result == string.Empty)
         {
+            General.DeleteTempFiles(arr);
             result = "Mail has been sent successfully";
         }
         return result;
