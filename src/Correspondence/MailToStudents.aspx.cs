@@ -125,7 +125,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
 
     private string[] _getAttachments(string _UserId)
     {
-        string FilePath = "Att_" + _UserId + "*";
+        string FilePath = "Att_" + _UserId + "_*";
         string dirPath = Server.MapPath("..//tempPhotos//").Replace("//ajax", "");
         string[] fileNames = System.IO.Directory.GetFiles(dirPath, FilePath);
         return fileNames;

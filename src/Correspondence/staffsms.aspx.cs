@@ -153,7 +153,7 @@ public partial class Correspondence_staffsms : System.Web.UI.Page
             dtMailId.Rows.Add(dr);
         }
         //send mail along with selctd attachments  
-        string str = "Att_" + Session["UserId"].ToString() + "*";
+        string str = "Att_" + Session["UserId"].ToString() + "_*";
         string _AttachFolderName = (Server.MapPath("..//tempPhotos//").Replace(@"//ajax", ""));
 
         string[] _Attachments  = System.IO.Directory.GetFiles(_AttachFolderName, str);
@@ -169,7 +169,7 @@ public partial class Correspondence_staffsms : System.Web.UI.Page
 
     private string[] _getAttachments(string _UserId)
     {
-        string str = "Att_" + _UserId + "*";
+        string str = "Att_" + _UserId + "_*";
         string _AttachFolderName = Server.MapPath(@"~\tempPhotos\");
         string[] _Attachments = System.IO.Directory.GetFiles(_AttachFolderName, str);
         return _Attachments;
