@@ -354,12 +354,12 @@ namespace NsCAPDAL
             return GetDataSet("Select BranchId, BranchName From tblBranches Where CourseId = @p0 Order By BranchName", courseId);
         }
 
-        /// <summary>The students of a course's batch (branch 0: all) with their own and their parents' mobile numbers.</summary>
+        /// <summary>The passed-out students of a course's batch (branch 0: all) with their own and their parents' mobile numbers.</summary>
         public DataTable GetStudentsList(int batch, int branchId, int courseId)
         {
             return GetTable("Select r.RollNo, s.StudentName, s.MobileNumber, p.MobileNumber As FatherMobileNumber, p.MotherMobileNumber"
                 + " From tblRollNumbers r Join tblStudents s On s.StudentId = r.StudentId Left Join tblParents p On p.StudentId = s.StudentId"
-                + " Where r.CourseId = @p2 And r.Batch = @p0 And (@p1 = 0 Or r.BranchId = @p1) Order By r.RollNo", batch, branchId, courseId);
+                + " Where r.StudentStatus = 'P' And r.CourseId = @p2 And r.Batch = @p0 And (@p1 = 0 Or r.BranchId = @p1) Order By r.RollNo", batch, branchId, courseId);
         }
 
         /// <summary>
