@@ -1,9 +1,10 @@
 // Stand-in for the GSM modem library (GsmComm): the modem on a port is a device, not rebuilt here. Open connects
-// to it; SendMessage appends the message's number and text, a line each, to the outbox file that the appSetting
-// GsmModemOutbox names.
+// to it; SendMessage refuses a number that is not a phone number (digits, a + before them at most) and appends the
+// message's number and text, a line each, to the outbox file that the appSetting GsmModemOutbox names.
 using System;
 using System.Configuration;
 using System.IO;
+using System.Text.RegularExpressions;
 
 namespace GsmComm.PduConverter
 {
@@ -61,6 +62,8 @@ namespace GsmComm.GsmCommunication
         {
             if (!open)
                 throw new InvalidOperationException("The port COM" + port + " is not open");
+            if (!Regex.IsMatch(pdu.DestinationAddress ?? "", @"^\+?[0-9]{3,15}$"))
+                throw new ArgumentException("Not a phone number: " + pdu.DestinationAddress);
             File.AppendAllText(ConfigurationManager.AppSettings["GsmModemOutbox"],
                 pdu.DestinationAddress + "\t" + pdu.UserDataText.Replace("\n", "\\n") + Environment.NewLine);
         }

@@ -29,6 +29,32 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void AnEmployeeWithoutANumberIsReportedAsFailedAndTheRestStillGo()
+        {
+            var page = TestHost.WithControls(new Correspondence_SMSToStaff());
+            new NsCAPDAL.CAPAdminDAL().FillDepartments(page.Find<DropDownList>("ddlDepartment"));
+            page.Find<RadioButtonList>("rblType").Items.Add(new ListItem("Principal") { Selected = true });
+            page.Find<TextBox>("txtMsg").Text = "Staff meeting";
+            int sent = TestHost.ModemOutbox().Length;
+            Db.Run("Update tblEmployees Set CellPhone = Null Where EmployeeId = 4");
+            try
+            {
+                page.SendSMSToStaff();
+            }
+            finally
+            {
+                Db.Run("Update tblEmployees Set CellPhone = '9848000004' Where EmployeeId = 4");
+            }
+
+            string[] outbox = TestHost.ModemOutbox().Skip(sent).ToArray();
+            Assert.Equal(3, outbox.Length);
+            Assert.DoesNotContain(outbox, line => line.StartsWith("\t"));
+            string report = page.Find<System.Web.UI.HtmlControls.HtmlGenericControl>("divFailedMobiles").InnerHtml;
+            Assert.Contains("<td></td><td>Fail(", report);
+            Assert.Contains("<td>9848000003</td><td>Success</td>", report);
+        }
+
+        [Fact]
         public void SmsToParentGoesByRollNumberAndAnUnknownOneIsRefused()
         {
             var page = TestHost.WithControls(new Correspondence_SMSToParents());
