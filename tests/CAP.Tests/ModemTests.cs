@@ -11,13 +11,20 @@ namespace CAP.Tests
             TestHost.SignIn(2, departmentId: 1);
         }
 
-        [Fact]
-        public void SmsToAllStaffGoesThroughTheModemToEveryEmployee()
+        // SMSToStaff with the first department choice (all staff) and the message typed.
+        static Correspondence_SMSToStaff StaffPage(string message)
         {
             var page = TestHost.WithControls(new Correspondence_SMSToStaff());
             new NsCAPDAL.CAPAdminDAL().FillDepartments(page.Find<DropDownList>("ddlDepartment"));
             page.Find<RadioButtonList>("rblType").Items.Add(new ListItem("Principal") { Selected = true });
-            page.Find<TextBox>("txtMsg").Text = "Holiday tomorrow";
+            page.Find<TextBox>("txtMsg").Text = message;
+            return page;
+        }
+
+        [Fact]
+        public void SmsToAllStaffGoesThroughTheModemToEveryEmployee()
+        {
+            var page = StaffPage("Holiday tomorrow");
             int sent = TestHost.ModemOutbox().Length;
 
             page.SendSMSToStaff();
@@ -31,10 +38,7 @@ namespace CAP.Tests
         [Fact]
         public void AnEmployeeWithoutANumberIsReportedAsFailedAndTheRestStillGo()
         {
-            var page = TestHost.WithControls(new Correspondence_SMSToStaff());
-            new NsCAPDAL.CAPAdminDAL().FillDepartments(page.Find<DropDownList>("ddlDepartment"));
-            page.Find<RadioButtonList>("rblType").Items.Add(new ListItem("Principal") { Selected = true });
-            page.Find<TextBox>("txtMsg").Text = "Staff meeting";
+            var page = StaffPage("Staff meeting");
             int sent = TestHost.ModemOutbox().Length;
             Db.Run("Update tblEmployees Set CellPhone = Null Where EmployeeId = 4");
             try
