@@ -130,6 +130,13 @@ public class General
             allOption ? "-All-" : null, onChange);
     }
 
+    /// <summary>Whether an uploaded file is a workbook (.xls or .xlsx), the only files that the pages' Excel providers read.</summary>
+    public static bool IsExcelFile(string fileName)
+    {
+        string extension = Path.GetExtension(fileName ?? "").ToLowerInvariant();
+        return extension == ".xls" || extension == ".xlsx";
+    }
+
     /// <summary>The dd/MM/yyyy of two date boxes as the from and to dates the SQL compares.</summary>
     public string[] CreateDates(string fromDate, string toDate)
     {

@@ -134,7 +134,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
     private void managePost1()
     {
         Subgurim.Controles.HttpPostedFileAJAX _file = this.FileUploaderAJAX1.PostedFile;
-        string _fileName = "Att_" + System.Web.HttpContext.Current.Session["UserId"].ToString() + "_" + _file.FileName;
+        string _fileName = "Att_" + System.Web.HttpContext.Current.Session["UserId"].ToString() + "_" + System.IO.Path.GetFileName(_file.FileName);
         FileUploaderAJAX1.SaveAs(this.Page.ResolveUrl("~/tempPhotos"), _fileName);
         FileUploaderAJAX1.PostedFile.responseMessage_Uploaded_NotSaved = "<span id='spnContainer' style=\"font-family: arial; font-size: 12px;\">Sorry, there was a problem uploading this file.</span>";
     }

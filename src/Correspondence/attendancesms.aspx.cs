@@ -158,8 +158,13 @@ public partial class Correspondence_attendancesms : System.Web.UI.Page
     {
         string fpath = Server.MapPath("..\\TempPhotos");
         string fileExtension = Path.GetExtension(updFile.PostedFile.FileName);
+        if (!General.IsExcelFile(fileExtension))
+        {
+            divReport.InnerHtml = "<span class='style24'>Choose an Excel file (.xls or .xlsx)</span>";
+            return;
+        }
 
-        fpath = fpath + "\\" + "SMSAttendance_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + fileExtension;
+        fpath = fpath + "\\" + "SMSAttendance_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + "_" + Guid.NewGuid().ToString("N") + fileExtension;
 
         try
         {

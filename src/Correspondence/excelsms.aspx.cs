@@ -17,8 +17,8 @@ public partial class Correspondence_excelsms : System.Web.UI.Page
     protected void Page_Load(object sender, EventArgs e)
     {
         Utility.RegisterTypeForAjax(typeof(Correspondence_excelsms));
-        // The chosen workbook, posted by the page's script, is kept where SendSMSFromExcel reads it.
-        if (Request.Files.Count > 0)
+        // The chosen workbook (.xls or .xlsx), posted by the page's script, is kept where SendSMSFromExcel reads it.
+        if (Request.Files.Count > 0 && General.IsExcelFile(Request.Files[0].FileName))
             Request.Files[0].SaveAs(Server.MapPath("~/TempPhotos/XS_" + Session.SessionID + Path.GetExtension(Request.Files[0].FileName)));
     }
 
@@ -26,7 +26,7 @@ public partial class Correspondence_excelsms : System.Web.UI.Page
     public string SendSMSFromExcel(string fileExtension, string sheetName,string message)
     {
         string errMsg = "";
-        string path = HttpContext.Current.Server.MapPath("..//TempPhotos//XS_" + Session.SessionID.ToString() + fileExtension);
+        string path = HttpContext.Current.Server.MapPath("..//TempPhotos//XS_" + Session.SessionID.ToString() + Path.GetExtension(fileExtension));
         if (File.Exists(path))
         {
             using (OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + path +
@@ -73,6 +73,8 @@ public partial class Correspondence_excelsms : System.Web.UI.Page
             }
             File.Delete(path);
         }
+        else
+            errMsg = "Choose an Excel file (.xls or .xlsx)";
         return errMsg;        
     }
 }

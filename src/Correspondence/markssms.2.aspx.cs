@@ -121,7 +121,12 @@ public partial class Correspondence_markssms : System.Web.UI.Page
     {
         string _tempPath = Server.MapPath("..\\TempPhotos");
         string extn = Path.GetExtension(updFile.PostedFile.FileName);
-        _tempPath += "\\SMSMarks_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + extn;
+        if (!General.IsExcelFile(extn))
+        {
+            divReport.InnerHtml = "<span class='style24'>Choose an Excel file (.xls or .xlsx)</span>";
+            return;
+        }
+        _tempPath += "\\SMSMarks_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + "_" + Guid.NewGuid().ToString("N") + extn;
         try
         {
             updFile.PostedFile.SaveAs(_tempPath);
