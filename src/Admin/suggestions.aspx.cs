@@ -89,7 +89,7 @@ public partial class Admin_suggestions : System.Web.UI.Page
                 {
                     strbuilder.Append("<tr align='left'><td>" + sno + "</td>");
                     strbuilder.Append("<td>" + dr["PostedOn"].ToString() + "</td>");
-                    strbuilder.Append("<td>" + dr["StrDescription"].ToString() + "</td>");
+                    strbuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["StrDescription"].ToString()) + "</td>");
                     strbuilder.Append("</tr>");
                     sno++;
                 }
@@ -108,7 +108,7 @@ public partial class Admin_suggestions : System.Web.UI.Page
                 {
                     strbuilder.Append("<tr align='left'><td>" + sno + "</td>");
                     strbuilder.Append("<td>" + dr["PostedOn"].ToString() + "</td>");
-                    strbuilder.Append("<td>" + dr["StrDescription"].ToString() + "</td>");
+                    strbuilder.Append("<td>" + HttpUtility.HtmlEncode(dr["StrDescription"].ToString()) + "</td>");
                     strbuilder.Append("</tr>");
                     sno++;
                 }
@@ -130,7 +130,7 @@ public partial class Admin_suggestions : System.Web.UI.Page
 
         objAdmin = new CAPAdminDAL();
         fromdate = General.DateConversion(fromdate);
-        todate = General.DateConversion(todate)+ " 11:59 PM";
+        todate = General.DateConversion(todate)+ " 23:59:59.999999";
 
         DataSet ds = objAdmin.GetAllCompalintsAndSuggestions(fromdate, todate);
 
@@ -166,9 +166,9 @@ public partial class Admin_suggestions : System.Web.UI.Page
                     strbuilder.Append("<tr>");
                     strbuilder.Append("<td>"+ rowindex +"</td>");
                     strbuilder.Append("<td align='left'>" + (dr["postedby"].ToString() == "S" ? "Student" : "Employee") + "</td>");
-                    strbuilder.Append("<td align='left'>" + dr["code"].ToString() +", "+ dr["personname"].ToString() +"</td>");
+                    strbuilder.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["code"].ToString() +", "+ dr["personname"].ToString()) +"</td>");
                     strbuilder.Append("<td align='left'>" + dr["PostedOn"].ToString() + "</td>");
-                    strbuilder.Append("<td align='left'>" + dr["StrDescription"].ToString() + "</td>");
+                    strbuilder.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["StrDescription"].ToString()) + "</td>");
                     strbuilder.Append("<td><span class='spanLink' onclick=\"onComplaintDeleteClick(this,"+ dr["serialno"].ToString() + ",'"+ complaintorsuggestion +"')\">Delete</span></td>");
                     strbuilder.Append("</tr>");
 
@@ -188,9 +188,14 @@ public partial class Admin_suggestions : System.Web.UI.Page
         return strbuilder.ToString();
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string DeleteComplaint(int serialno,string complaintorsuggestion)
     {
+        if (HttpContext.Current.Session["levelid"] == null || HttpContext.Current.Session["levelid"].ToString() != "1")
+        {
+            return "";
+        }
+
         objAdmin = new CAPAdminDAL();
         string sqlcompsugg = "delete from " + (complaintorsuggestion == "C" ? "tblComplaints" : "tblSuggestions") + " where serialno=" + serialno;
         return objAdmin.DeleteComplaintOrSuggestion(sqlcompsugg);

@@ -108,12 +108,16 @@ namespace CAP.Tests
 
             TestHost.SignIn(3, "E003", "Suresh Reddy", 1);
             new Admin_suggestions().SubmitComplaint("Projector broken");
+            new Admin_suggestions().SubmitComplaint("Fans <room 5> not working");
             Assert.DoesNotContain("Library", new Admin_suggestions().ShowCompalints());
+            int fans = (int)Db.Scalar("Select SerialNo From tblComplaints Where StrDescription Like 'Fans%'");
+            Assert.Equal("", new Admin_suggestions().DeleteComplaint(fans, "C"));
 
             TestHost.SignIn(1, "E001", "Ravi Kumar", 2, "1");
             string found = new Admin_suggestions().SearchComplaintsAndSuggestions(today, today, "C");
             Assert.Contains("Student</td><td align='left'>21CS001, Kiran Naidu", found);
             Assert.Contains("Employee</td><td align='left'>E003, Suresh Reddy", found);
+            Assert.Contains("<td align='left'>Fans &lt;room 5&gt; not working</td>", found);
             int serial = (int)Db.Scalar("Select SerialNo From tblComplaints Where PostedBy = 'S'");
             Assert.Equal("Deleted", new Admin_suggestions().DeleteComplaint(serial, "C"));
             Assert.DoesNotContain("Kiran", new Admin_suggestions().SearchComplaintsAndSuggestions(today, today, "C"));
