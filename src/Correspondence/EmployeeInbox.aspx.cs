@@ -127,19 +127,23 @@ public partial class EmployeeInbox : System.Web.UI.Page
     [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.Read)]
     public string GetMessageDetails(int MessageId, bool IsOpen)
     {
+        if (Session["UserId"] == null)
+        {
+            return "<span class='style24'>Sorry, your session has expired !</span>";
+        }
         objEmp = new CAPEmpDAL();
         DataSet dsMessage = new DataSet();
+        int userId = Convert.ToInt32(Session["UserId"]);
         if (IsOpen)
         {
-            dsMessage = objEmp.GetMessageDetails(MessageId);
+            dsMessage = objEmp.GetMessageDetails(MessageId, userId, false);
         }
         else
         {
-            int userId = Convert.ToInt16(Session["UserId"]);
             dsMessage = objEmp.GetMessageDetails(MessageId, userId);
         }
         StringBuilder strBuilder = new StringBuilder();
-        if (dsMessage.Tables.Count > 0)
+        if (dsMessage.Tables[0].Rows.Count > 0)
         {
             StringBuilder strRecipients = new StringBuilder();
             StringBuilder strTo = new StringBuilder();

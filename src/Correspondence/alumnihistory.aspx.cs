@@ -113,7 +113,7 @@ public partial class Correspondence_alumnihistory : System.Web.UI.Page
     {
         int userId = 0;
         if (Session["UserId"] != null)
-            userId = Convert.ToInt16(Session["UserId"]);
+            userId = Convert.ToInt32(Session["UserId"]);
          
         if (userId > 0)
         {
@@ -127,9 +127,11 @@ public partial class Correspondence_alumnihistory : System.Web.UI.Page
             return "SE";
     }
 
-    [AjaxMethod]
+    [AjaxMethod(HttpSessionStateRequirement.Read)]
     public string RemoveHistory(int serialno)
     {
+        if (Session["UserId"] == null)
+            return "SE";
         objdal = new CAPAdminDAL();
         return objdal.DeleteAlumniHistory(serialno);
     }

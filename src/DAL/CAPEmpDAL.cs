@@ -34,20 +34,19 @@ namespace NsCAPDAL
                 + " Where e.EmployeeCode = @p0 And Not r.IsDeleted Order By m.MessageDate Desc", employeeCode);
         }
 
-        /// <summary>The message (sender, department, subject, text), then its recipients.</summary>
-        public DataSet GetMessageDetails(int messageId)
+        /// <summary>
+        /// The message (sender, department, subject, text), then its recipients, as one of its recipients opens it (marked
+        /// read for that employee unless markRead is false); no rows for an employee whom it was not sent to.
+        /// </summary>
+        public DataSet GetMessageDetails(int messageId, int employeeId, bool markRead = true)
         {
+            if (markRead)
+                Execute("Update tblEmployeeMessageRecipients Set IsOpen = true Where MessageId = @p0 And EmployeeId = @p1", messageId, employeeId);
+            const string recipient = " And Exists (Select 1 From tblEmployeeMessageRecipients x Where x.MessageId = @p0 And x.EmployeeId = @p1)";
             return GetDataSet("Select s.EmployeeName As SenderName, d.DepartmentName, m.Subject, m.MessageDesc From tblEmployeeMessages m"
-                + " Join tblEmployees s On s.EmployeeId = m.SenderId Left Join tblDepartments d On d.DepartmentId = s.DepartmentId Where m.MessageId = @p0;"
+                + " Join tblEmployees s On s.EmployeeId = m.SenderId Left Join tblDepartments d On d.DepartmentId = s.DepartmentId Where m.MessageId = @p0" + recipient + ";"
                 + "Select e.EmployeeName From tblEmployeeMessageRecipients r Join tblEmployees e On e.EmployeeId = r.EmployeeId"
-                + " Where r.MessageId = @p0 Order By e.EmployeeName", messageId);
-        }
-
-        /// <summary>The message as its recipient opens it: marked read for that employee.</summary>
-        public DataSet GetMessageDetails(int messageId, int employeeId)
-        {
-            Execute("Update tblEmployeeMessageRecipients Set IsOpen = true Where MessageId = @p0 And EmployeeId = @p1", messageId, employeeId);
-            return GetMessageDetails(messageId);
+                + " Where r.MessageId = @p0" + recipient + " Order By e.EmployeeName", messageId, employeeId);
         }
 
         /// <summary>A message from one employee to the employees whose ids are listed (comma separated).</summary>

@@ -67,6 +67,12 @@ namespace CAP.Tests
             Assert.Contains("Lakshmi Devi ( Computer Science )", opened);
             Assert.Contains("Tomorrow at 9", opened);
             Assert.Contains("<td>Read</td>", inbox.GetEmployeeMessages());
+            Assert.Contains("Tomorrow at 9", inbox.GetMessageDetails(messageId, true));
+            TestHost.SignIn(1, "E001", "Ravi Kumar", 2, "1");
+            Assert.Equal("", new EmployeeInbox().GetMessageDetails(messageId, true));
+            System.Web.HttpContext.Current.Session.Clear();
+            Assert.Contains("session has expired", new EmployeeInbox().GetMessageDetails(messageId, true));
+            TestHost.SignIn(3, "E003", "Suresh Reddy", 1);
 
             Assert.Equal("1 message(s) deleted", inbox.deleteInbox(messageId + ","));
             Assert.Equal("There are no messages in your mail box", StripTags(inbox.GetEmployeeMessages()));
