@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
+using System.Web;
 using System.Web.UI.HtmlControls;
 using Ajax;
 using NsCAPDAL;
@@ -84,7 +85,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
                 {
                     sb.Append("<td><input type='checkbox' id='chk" + i.ToString() + "' checked='checked' onclick=\"OnClickRowCheckBox('tblStudent',1)\"/></td>");
                 }
-                sb.Append("<td>" + dr["RollNo"].ToString() + "</td><td>" + dr["StudentName"].ToString() + "</td><td>" + dr["EmailId"].ToString() + "</td></tr>");
+                sb.Append("<td>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td><td>" + HttpUtility.HtmlEncode(dr["EmailId"].ToString()) + "</td></tr>");
             }
             sb.Append("</table>");
             sb.Append("</div>");

@@ -65,11 +65,11 @@ public class Correspondence_SMSToParents : System.Web.UI.Page
                 {
                     divMsg.Style.Add("display", "block");
                     DataRow dr = dsStudent.Tables[0].Rows[0];
-                    lblName.Text = dr["StudentName"].ToString();
-                    lblBranch.Text = dr["BranchName"].ToString();
-                    lblSemester.Text = dr["SemesterName"].ToString();
+                    lblName.Text = HttpUtility.HtmlEncode(dr["StudentName"].ToString());
+                    lblBranch.Text = HttpUtility.HtmlEncode(dr["BranchName"].ToString());
+                    lblSemester.Text = HttpUtility.HtmlEncode(dr["SemesterName"].ToString());
                     lblSection.Text = dr["SectionId"].ToString();
-                    lblMobile.Text = dr["MobileNumber"].ToString();
+                    lblMobile.Text = HttpUtility.HtmlEncode(dr["MobileNumber"].ToString());
                 }
             }
             else
@@ -177,7 +177,7 @@ public class Correspondence_SMSToParents : System.Web.UI.Page
             }
             catch (Exception objException)
             {
-                sbFailedData.Append("<tr class='reportData1'><td>" + lblMobile.Text + "</td><td>Fail(" + objException.Message + ")</td></tr>");
+                sbFailedData.Append("<tr class='reportData1'><td>" + lblMobile.Text + "</td><td>Fail(" + HttpUtility.HtmlEncode(objException.Message) + ")</td></tr>");
             }
         }
         else
@@ -210,11 +210,11 @@ public class Correspondence_SMSToParents : System.Web.UI.Page
                 {
                     SmsSubmitPdu pdu = new SmsSubmitPdu(message, mobileNo);
                     ComMain.SendMessage(pdu);
-                    sbFailedData.Append("<tr class='reportData1'><td>" + mobileNo + "</td><td>Success</td></tr>");
+                    sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(mobileNo) + "</td><td>Success</td></tr>");
                 }
                 catch (Exception objException)
                 {
-                    sbFailedData.Append("<tr class='reportData1'><td>" + mobileNo + "</td><td>Fail(" + objException.Message + ")</td></tr>");
+                    sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(mobileNo) + "</td><td>Fail(" + HttpUtility.HtmlEncode(objException.Message) + ")</td></tr>");
                     if (!ComMain.IsOpen())
                     {
                         ComMain.Open();

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.Text;
+using System.Web;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
@@ -48,7 +49,7 @@ public class Correspondence_aluminisms : System.Web.UI.Page
             strBuilder.Append("<select id='ddlBranch'><option value='0'>-All-</option>");
             foreach (DataRow dr in objTable.Rows)
             {
-                strBuilder.Append("<option value='" + dr["BranchId"].ToString() + "'>" + dr["BranchName"].ToString() + "</option>");
+                strBuilder.Append("<option value='" + dr["BranchId"].ToString() + "'>" + HttpUtility.HtmlEncode(dr["BranchName"].ToString()) + "</option>");
             }
             strBuilder.Append("</select>");
         }
@@ -99,9 +100,9 @@ public class Correspondence_aluminisms : System.Web.UI.Page
                     strBuilder.Append("<tr align='left' " + rowClass + " >");
                     strBuilder.Append("<td align='center'>" + slNo + "</td>");
                     strBuilder.Append("<td align='left'><input type='checkbox' " + (!noMobile ? "checked='checked'" : "disabled='disabled'") + " onclick=\"OnClickRowCheckBox('tblStudents',1)\"/></td>");
-                    strBuilder.Append("<td> " + dr["RollNo"].ToString() + "</td>");
-                    strBuilder.Append("<td> " + dr["StudentName"].ToString() + "</td>");
-                    strBuilder.Append("<td> " + mobileNo + "</td>");
+                    strBuilder.Append("<td> " + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                    strBuilder.Append("<td> " + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
+                    strBuilder.Append("<td> " + HttpUtility.HtmlEncode(mobileNo) + "</td>");
                     strBuilder.Append("</tr>");
                     slNo++;
                 }

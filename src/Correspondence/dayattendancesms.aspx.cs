@@ -73,8 +73,8 @@ public partial class Correspondence_dayattendancesms : System.Web.UI.Page
 
                     sbTab = new StringBuilder();
                     absent = false;
-                    sbTab.Append("<td  align='left' title='" + phno + "'>" + dr["RollNo"].ToString() + "</td>");
-                    sbTab.Append("<td  align='left'>" + dr["StudentName"].ToString() + "</td>");
+                    sbTab.Append("<td  align='left' title='" + HttpUtility.HtmlEncode(phno) + "'>" + HttpUtility.HtmlEncode(dr["RollNo"].ToString()) + "</td>");
+                    sbTab.Append("<td  align='left'>" + HttpUtility.HtmlEncode(dr["StudentName"].ToString()) + "</td>");
                     foreach (DataRow dr2 in dtDistinct.Rows)
                     {
                         dd = dt.Select("PeriodNo=" + dr2["PeriodNo"].ToString() + " And (BatchId=0 Or BatchId=" + dr["BatchId"].ToString() + ")");
@@ -145,7 +145,7 @@ public partial class Correspondence_dayattendancesms : System.Web.UI.Page
                 sb.Append("<table width='75%' class='popupTable' cellspacing='0'>");
                 sb.Append("<tr style='background-color:Red;color:White;font-family:Arial;font-size:12px,font-weight:bold' >");
                 sb.Append("<td><b>");
-                sb.Append("SMS sent to this day " + doa + " on " + dr["SendDate"].ToString() + " by " + dr["EmployeeName"].ToString());
+                sb.Append("SMS sent to this day " + doa + " on " + dr["SendDate"].ToString() + " by " + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()));
                 sb.Append("</b></td>");
                 sb.Append("</tr>");
                 sb.Append("</table>");

@@ -207,8 +207,8 @@ public partial class Correspondence_dayattendancesmsnew : System.Web.UI.Page
                     {
                         strbuilder.Append("<tr><td>" + rowindex.ToString() + "</td>");
                         strbuilder.Append("<td><input type='checkbox' "+ ((bsendstatus==false && sParentMobileNumber!="")?"checked='checked'":string.Empty) +" name='cbrow' onclick=\"OnClickRowCheckBox('" + atablename + "',1)\" value='"+ sParentMobileNumber+"' "+ (sParentMobileNumber == ""? "disabled='disabled'":"") +"/></td>");
-                        strbuilder.Append("<td  align='left' title='"+ sParentMobileNumber +"'>"+drstu["RollNo"].ToString()+"</td>");                       
-                        strbuilder.Append("<td  align='left'>" + drstu["StudentName"].ToString() + "</td>");
+                        strbuilder.Append("<td  align='left' title='"+ sParentMobileNumber +"'>"+HttpUtility.HtmlEncode(drstu["RollNo"].ToString())+"</td>");                       
+                        strbuilder.Append("<td  align='left'>" + HttpUtility.HtmlEncode(drstu["StudentName"].ToString()) + "</td>");
                         strbuilder.Append(sbperiodwiseatt.ToString());
                         strbuilder.Append("</tr>");
                         rowindex++;
@@ -240,7 +240,7 @@ public partial class Correspondence_dayattendancesmsnew : System.Web.UI.Page
                 strbuilder.Append("<table width='75%' class='popupTable' cellspacing='0'>");
                 strbuilder.Append("<tr style='background-color:Red;color:White;font-family:Arial;font-size:12px,font-weight:bold' >");
                 strbuilder.Append("<td><b>");
-                strbuilder.Append("SMS sent to this day "+ doa +" on " + dr["SendDate"].ToString() + " by "+ dr["EmployeeName"].ToString() +"");
+                strbuilder.Append("SMS sent to this day "+ doa +" on " + dr["SendDate"].ToString() + " by "+ HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) +"");
                 strbuilder.Append("</b></td>");
                 strbuilder.Append("</tr>");
                 strbuilder.Append("</table>");

@@ -100,10 +100,10 @@ public partial class Correspondence_feesduesms : System.Web.UI.Page
                         {
                             strbuilder.Append("<tr align='left' valign='top'><td>" + rowindex + "</td>");
                             strbuilder.Append("<td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblDues',1,null)\"/></td>");
-                            strbuilder.Append("<td>" + studentrow["RollNo"].ToString() + "</td>");
-                            strbuilder.Append("<td>" + studentrow["StudentName"].ToString() + "</td>");
-                            strbuilder.Append("<td>" + sParent + "</td>");
-                            strbuilder.Append("<td>" + sbduedetails.ToString() + "</td>");
+                            strbuilder.Append("<td>" + HttpUtility.HtmlEncode(studentrow["RollNo"].ToString()) + "</td>");
+                            strbuilder.Append("<td>" + HttpUtility.HtmlEncode(studentrow["StudentName"].ToString()) + "</td>");
+                            strbuilder.Append("<td>" + HttpUtility.HtmlEncode(sParent) + "</td>");
+                            strbuilder.Append("<td>" + HttpUtility.HtmlEncode(sbduedetails.ToString()) + "</td>");
                             strbuilder.Append("</tr>");
                             rowindex++;
                         }

@@ -1,6 +1,7 @@
 using System;
 using System.Text;
 using System.Data;
+using System.Web;
 using Ajax;
 using NsCAPDAL;
 using GSMCommunication;
@@ -46,8 +47,8 @@ public partial class Correspondence_groupsms : System.Web.UI.Page
                 foreach (DataRow dr in dtMembers.Rows)
                 {
                     sb.Append("<tr><td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblMembers',0)\"></td>");
-                    sb.Append("<td align='left'>" + dr["GroupName"].ToString() + "</td>");
-                    sb.Append("<td align='left'>" + dr["Mobile"].ToString() + "</td></tr>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["GroupName"].ToString()) + "</td>");
+                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(dr["Mobile"].ToString()) + "</td></tr>");
                 }
                 sb.Append("<tr><td align='left'>Message</td><td colspan='3'><textarea id='txtMessage' rows='2' style='width:75%' onkeyup=\"_checkTextAreaLength(this,null,'spncount')\"></textarea></td></tr>");
                 sb.Append("<tr><td></td><td colspan='3' align='left'><span id='spncount'></span></td></tr>");

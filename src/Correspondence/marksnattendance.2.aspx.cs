@@ -153,7 +153,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                     marks = 0;
 
                     sb.Append("<tr><td>" + cnt + "</td><td><input id='chk_" + cnt + "' type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblMarks',1)\" title='" + mobileNumber + "'/></td>");
-                    sb.Append("<td align='left' title='" + fathercell + "'>" + de["RollNo"].ToString() + "</td><td align='left'>" + de["StudentName"].ToString() + "</td>");
+                    sb.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(de["RollNo"].ToString()) + "</td><td align='left'>" + HttpUtility.HtmlEncode(de["StudentName"].ToString()) + "</td>");
 
 
                     double total = 0;
@@ -397,8 +397,8 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     sb.Append("<td>" + slno + "</td>");
                                     sb.Append("<td><input type='checkbox' checked='checked' title='" + mobileNumber + "' onclick=\"OnClickRowCheckBox('tblAttendance',1)\" id='chk_" + slno + "'/></td>");
 
-                                    sb.Append("<td align='left' title='" + fathercell + "'>" + rw["RollNo"].ToString() + "</td>");
-                                    sb.Append("<td align='left'>" + rw["StudentName"].ToString() + "</td>");
+                                    sb.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(rw["RollNo"].ToString()) + "</td>");
+                                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(rw["StudentName"].ToString()) + "</td>");
 
                                     foreach (DataRow r in dr)
                                     {
@@ -665,9 +665,9 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     sb.Append("<tr>");
 
                                     sb.Append("<td>" + slno + "</td><td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblAttendance',1)\" id='chk_" + slno + "' title='" + mobileNumber + "'/></td>");
-                                    sb.Append("<td align='left' title='" + fathercell + "'>" + rw["RollNo"].ToString() + "</td>");
+                                    sb.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(rw["RollNo"].ToString()) + "</td>");
 
-                                    sb.Append("<td align='left'>" + rw["StudentName"].ToString() + "</td>");
+                                    sb.Append("<td align='left'>" + HttpUtility.HtmlEncode(rw["StudentName"].ToString()) + "</td>");
 
                                     foreach (DataRow r in dr)
                                     {
@@ -894,7 +894,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                         sb.Append("<tr><td>" + j + "</td>");
                         sb.Append("<td><input type='checkbox' id='chk_" + j + "' checked='checked' onclick=\"OnClickRowCheckBox('tblExtMarks',1)\" title='" + mobileNumber + "'/></td>");
-                        sb.Append("<td align='left' title='" + fathercell + "'>" + r["RollNo"].ToString() + "</td><td align='left'>" + r["StudentName"].ToString() + "</td>");
+                        sb.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(r["RollNo"].ToString()) + "</td><td align='left'>" + HttpUtility.HtmlEncode(r["StudentName"].ToString()) + "</td>");
                         DataRow[] drStudent = dtMarksPivot.Select("StudentId=" + r["StudentId"].ToString(), "ExamType");
                         DataRow[] drMarks = dtMarks.Select("StudentId=" + r["StudentId"].ToString());
                         if (drStudent.Length > 0)
@@ -1117,7 +1117,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                         sb.Append("<tr><td>" + j + "</td>");
                         sb.Append("<td><input type='checkbox' id='chk_" + j + "' checked='checked' onclick=\"OnClickRowCheckBox('tblExtMarks',1)\" title='" + mobileNumber + "'/></td>");
-                        sb.Append("<td align='left' title='" + fathercell + "'>" + r["RollNo"].ToString() + "</td><td align='left'>" + r["StudentName"].ToString() + "</td>");
+                        sb.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(r["RollNo"].ToString()) + "</td><td align='left'>" + HttpUtility.HtmlEncode(r["StudentName"].ToString()) + "</td>");
 
 
                         double studenttotal;
@@ -1375,8 +1375,8 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                             sbr.Append("<td >" + cnt + "</td>");
                             sbr.Append("<td><input type='checkbox' checked='checked' title='" + mobileNumber + "' onclick=\"OnClickRowCheckBox('tblAttendance',1)\"/></td>");
-                            sbr.Append("<td align='left' title='" + fathercell + "'>" + d["RollNo"].ToString() + "</td>");
-                            sbr.Append("<td align='left' >" + d["StudentName"].ToString() + "</td>");
+                            sbr.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(d["RollNo"].ToString()) + "</td>");
+                            sbr.Append("<td align='left' >" + HttpUtility.HtmlEncode(d["StudentName"].ToString()) + "</td>");
 
                             DataRow[] drt = dtAttended.Select("StudentId=" + d["StudentId"].ToString());
                             double minimumpercentage = 0;
@@ -1512,7 +1512,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                 sb.Append("<table width='75%' class='popupTable' cellspacing='0'>");
                 sb.Append("<tr style='background-color:Red;color:White;font-family:Arial;font-size:12px,font-weight:bold' >");
                 sb.Append("<td><b>");
-                sb.Append("SMS sent to this exam on " + dr["SendDate"].ToString() + " by " + dr["EmployeeName"].ToString());
+                sb.Append("SMS sent to this exam on " + dr["SendDate"].ToString() + " by " + HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()));
                 sb.Append("</b></td>");
                 sb.Append("</tr>");
                 sb.Append("</table>");

@@ -49,22 +49,22 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 				string studentname, fathername, prefix;
 				foreach (DataRow dr in dt.Rows)
 				{
-					studentname = dr["StudentName"].ToString();
-					fathername = dr["FatherName"].ToString();
+					studentname = HttpUtility.HtmlEncode(dr["StudentName"].ToString());
+					fathername = HttpUtility.HtmlEncode(dr["FatherName"].ToString());
 					prefix = dr["Gender"].ToString() == "F" ? "D/o " : "S/o ";
 					sb.Append("<tr><td valign='top'>" + i + "</td><td valign='top'><input type='checkbox' id='chk" + i + "' checked='checked' onclick=\"OnClickRowCheckBox('tblStudents',1)\"/></td>");
-					sb.Append("<td align='left'>" + studentname + "(" + dr["rollno"].ToString() + ")");
+					sb.Append("<td align='left'>" + studentname + "(" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + ")");
 					if (fathername != "")
 					{
 						sb.Append("<br/>" + prefix + fathername);
 					}
-					sb.Append("<br/>" + dr["PermanentAddress"].ToString().Replace("\r\n", "<br/>") + "</td>");
-					sb.Append("<td align='left' valign='top'>" + studentname + "(" + dr["rollno"].ToString() + ")");
+					sb.Append("<br/>" + HttpUtility.HtmlEncode(dr["PermanentAddress"].ToString()).Replace("\r\n", "<br/>") + "</td>");
+					sb.Append("<td align='left' valign='top'>" + studentname + "(" + HttpUtility.HtmlEncode(dr["rollno"].ToString()) + ")");
 					if (fathername != "")
 					{
 						sb.Append("<br/>" + prefix + fathername);
 					}
-					sb.Append("<br/>" + dr["CorrespondenceAddress"].ToString().Replace("\r\n", "</br>") + "</td>");
+					sb.Append("<br/>" + HttpUtility.HtmlEncode(dr["CorrespondenceAddress"].ToString()).Replace("\r\n", "</br>") + "</td>");
 					sb.Append("</tr>");
 					i++;
 				}
@@ -101,8 +101,8 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 				for (; i < arrrollno.Length; i++)
 				{
 					DataRow dr = dt.Select("RollNo='" + arrrollno[i].Replace("'", "''") + "'")[0];
-					string studentname = dr["StudentName"].ToString();
-					string fathername = dr["FatherName"].ToString();
+					string studentname = HttpUtility.HtmlEncode(dr["StudentName"].ToString());
+					string fathername = HttpUtility.HtmlEncode(dr["FatherName"].ToString());
 					string prefix = dr["Gender"].ToString() == "F" ? "D/o " : "S/o ";
 					if (i == 0)
 					{
@@ -110,26 +110,26 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 					}
 					sb.Append("<tr>");
 					sb.Append("<td align='left'>" + studentname+"(");
-					sb.Append(dr["rollno"].ToString()+")");
+					sb.Append(HttpUtility.HtmlEncode(dr["rollno"].ToString())+")");
 					if (fathername != "")
 					{
 						sb.Append("<br/>" + prefix + fathername);
 					}
-					sb.Append("<br/>" + (addresstype == "P" ? dr["PermanentAddress"].ToString().Replace("\r\n", "<br/>") : dr["CorrespondenceAddress"].ToString().Replace("\r\n", "</br>")) + "</td>");
+					sb.Append("<br/>" + (addresstype == "P" ? HttpUtility.HtmlEncode(dr["PermanentAddress"].ToString()).Replace("\r\n", "<br/>") : HttpUtility.HtmlEncode(dr["CorrespondenceAddress"].ToString()).Replace("\r\n", "</br>")) + "</td>");
 					i++;
 					if (i < arrrollno.Length)
 					{
 						dr = dt.Select("RollNo='" + arrrollno[i].Replace("'", "''") + "'")[0];
-						studentname = dr["StudentName"].ToString();
-						fathername = dr["FatherName"].ToString();
+						studentname = HttpUtility.HtmlEncode(dr["StudentName"].ToString());
+						fathername = HttpUtility.HtmlEncode(dr["FatherName"].ToString());
 						prefix = dr["Gender"].ToString() == "F" ? "D/o " : "S/o ";
 						sb.Append("<td align='left' valign='top'>" + studentname+"(");
-						sb.Append(dr["rollno"].ToString()+")");
+						sb.Append(HttpUtility.HtmlEncode(dr["rollno"].ToString())+")");
 						if (fathername != "")
 						{
 							sb.Append("<br/>" + prefix + fathername);
 						}
-						sb.Append("<br/>" + (addresstype == "P" ? dr["PermanentAddress"].ToString().Replace("\r\n", "<br/>") : dr["CorrespondenceAddress"].ToString().Replace("\r\n", "</br>")) + "</td>");
+						sb.Append("<br/>" + (addresstype == "P" ? HttpUtility.HtmlEncode(dr["PermanentAddress"].ToString()).Replace("\r\n", "<br/>") : HttpUtility.HtmlEncode(dr["CorrespondenceAddress"].ToString()).Replace("\r\n", "</br>")) + "</td>");
 					}
 					else {
 						sb.Append("<td>&nbsp;</td>");

@@ -191,7 +191,7 @@ public partial class Correspondence_rptstudentslist : System.Web.UI.Page
                     {
                     sb.Append("<td class='cellBorder'>");
                             if (arrcolumnname[j] != "scholarship" && arrcolumnname[j] != "dippercent" && arrcolumnname[j] != "degreepercent" )
-                                sb.Append(_row[arrcolumnname[j]].ToString());
+                                sb.Append(HttpUtility.HtmlEncode(_row[arrcolumnname[j]].ToString()));
                             else if (arrcolumnname[j] == "scholarship")
                                 sb.Append((Convert.ToBoolean(_row[arrcolumnname[j]]) == true) ? "Yes" : "No");
                             else

@@ -22,7 +22,7 @@
         var to = [], codes = [], message = $.trim($("#txtMessage").val());
         $("#tblEmployees tr:gt(0)").each(function () {
             var chk = $(this).find("input:checkbox")[0];
-            if (chk.checked && chk.title != "") { to.push(chk.title); codes.push($.trim(this.cells[2].innerHTML)); }
+            if (chk.checked && chk.title != "") { to.push(chk.title); codes.push($.trim($(this.cells[2]).text())); }
         });
         if (to.length == 0) { alert("Check the employees to send to"); return; }
         if (message == "") { alert("Enter the message"); return; }

@@ -110,11 +110,11 @@ public partial class Correspondence_staffsms : System.Web.UI.Page
                     }
 
                     sb.Append("<tr align='left'><td>" + count + "</td>");
-                    sb.Append("<td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblEmployees',1)\" title='" + addData + "'/></td>");
-                    sb.Append("<td>" + row["EmployeeCode"].ToString() + "</td>");
-                    sb.Append("<td>" + row["EmployeeName"].ToString() + "</td>");
+                    sb.Append("<td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblEmployees',1)\" title='" + HttpUtility.HtmlEncode(addData) + "'/></td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(row["EmployeeCode"].ToString()) + "</td>");
+                    sb.Append("<td>" + HttpUtility.HtmlEncode(row["EmployeeName"].ToString()) + "</td>");
                     sb.Append("<td>");
-                    sb.Append(addData);
+                    sb.Append(HttpUtility.HtmlEncode(addData));
                     sb.Append("</td>");
                     sb.Append("</tr>");
                     count += 1;

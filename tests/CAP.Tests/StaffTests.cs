@@ -25,6 +25,28 @@ namespace CAP.Tests
         }
 
         [Fact]
+        public void EmployeeAndMemberNamesAreShownAsTyped()
+        {
+            TestHost.SignIn(2, departmentId: 1);
+            Db.Run("Update tblEmployees Set EmployeeName = 'Mohan Das <Lab>' Where EmployeeId = 4");
+            try
+            {
+                Assert.Contains("<td>Mohan Das &lt;Lab&gt;</td>", new Correspondence_staffsms().ShowEmployees(1, "A", "S"));
+            }
+            finally
+            {
+                Db.Run("Update tblEmployees Set EmployeeName = 'Mohan Das' Where EmployeeId = 4");
+            }
+
+            var groups = new Correspondence_groups();
+            groups.SaveGroup(0, "drivers");
+            int groupId = (int)Db.Scalar("Select GroupId From tblGroups Where GroupName = 'Drivers'");
+            groups.SaveMember(0, groupId, "anil <bus 2>", "9876500001");
+            Assert.Contains("<td align='left'>Anil &lt;Bus 2&gt;</td>", new Correspondence_groupsms().FillMembers(groupId, true));
+            groups.DeleteGroup(groupId);
+        }
+
+        [Fact]
         public void MailCarriesTheAttachmentsToEveryAddress()
         {
             string folder = Path.Combine(Path.GetTempPath(), "cap-test-attachments");

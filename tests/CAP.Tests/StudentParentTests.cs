@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Web.UI.WebControls;
 using Xunit;
 
 namespace CAP.Tests
@@ -94,6 +95,35 @@ namespace CAP.Tests
             Assert.Equal("", page.SendSMS(new[] { "20CS007" }, new[] { "9849200004" }, "Meet the principal"));
             Assert.Contains("Meet the principal", TestHost.Outbox().Last());
             Assert.Equal(1, TestHost.Outbox().Length - sent);
+        }
+
+        [Fact]
+        public void NamesAddressesAndFeeHeadsAreShownAsTyped()
+        {
+            Db.Run("Update tblStudents Set StudentName = StudentName || ' <Jr>'; Update tblParents Set PermanentAddress = PermanentAddress || ' <Block A>';"
+                + " Update tblRevenues Set RevenueName = RevenueName || ' <Sem>'");
+            try
+            {
+                const string kiran = "Kiran Naidu &lt;Jr&gt;";
+                Assert.Contains(kiran, new Correspondence_dayattendancesms().ShowDayAttendance(1, 1, 1, 1, "12/12/2026", "", "", ""));
+                Assert.Contains("<td>" + kiran + "</td><td>9849100001</td><td>Tuition Fee &lt;Sem&gt;-15000", new Correspondence_feesduesms().ShowFeesDues(1, 0, 0, false, "1"));
+                Assert.Contains(kiran + "(21CS001)", new Correspondence_parentaddresses().ShowAddresses(1, 0, 0, true));
+                Assert.Contains(kiran + "(21CS001)<br/>S/o Ramesh Naidu<br/>4-12, Gandhi Nagar<br/>Guntur &lt;Block A&gt;</td>",
+                    new Correspondence_parentaddresses().PrintAddresses(1, 0, 0, new[] { "21CS001" }, "P"));
+                Assert.Contains("<td class='cellBorder'>" + kiran + "</td>", new Correspondence_rptstudentslist().FillStudentsData(1, 0, 1, 0, new[] { "Name" }, new[] { "studentname" }));
+                Assert.Contains("<td>" + kiran + "</td>", new Correspondence_MailToStudents().getStudentEmails(1, 1, 1, "- All -"));
+                Assert.Contains("<td> Ravi Teja &lt;Jr&gt;</td>", new Correspondence_aluminisms().ShowStudentsList(1, 0, 2019));
+
+                var modemPage = TestHost.WithControls(new Correspondence_SMSToParents());
+                modemPage.Find<System.Web.UI.HtmlControls.HtmlInputText>("txtRollNo").Value = "21CS001";
+                modemPage.FillStudent();
+                Assert.Equal(kiran, modemPage.Find<Label>("lblName").Text);
+            }
+            finally
+            {
+                Db.Run("Update tblStudents Set StudentName = Replace(StudentName, ' <Jr>', ''); Update tblParents Set PermanentAddress = Replace(PermanentAddress, ' <Block A>', '');"
+                    + " Update tblRevenues Set RevenueName = Replace(RevenueName, ' <Sem>', '')");
+            }
         }
 
         [Fact]
