@@ -408,7 +408,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(drt[0][attCode]);
                                         }
-                                        if (cntt)
+                                        if (cntt && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
                                         {
                                             foreach (DataRow da in dRow)
                                             {
@@ -438,7 +438,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(drt[0][attCode]);
                                         }
-                                        if (cntt)
+                                        if (cntt && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
                                         {
                                             foreach (DataRow da in dRow)
                                             {
@@ -472,11 +472,11 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     double perc = 0;
                                     if (!cntt)
                                     {
-                                        perc = (studentTotal / total) * 100;
+                                        perc = total > 0 ? (studentTotal / total) * 100 : 0;
                                     }
                                     else
                                     {
-                                        perc = (studentTotal / math) * 100;
+                                        perc = math > 0 ? (studentTotal / math) * 100 : 0;
                                     }
                                     sb.Append("<td>" + perc.ToString("#.00") + "</td>");
 
@@ -753,11 +753,11 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     double perc = 0;
                                     if (!cntt)
                                     {
-                                        perc = (studentTotal / total) * 100;
+                                        perc = total > 0 ? (studentTotal / total) * 100 : 0;
                                     }
                                     else
                                     {
-                                        perc = (studentTotal / wot) * 100;
+                                        perc = wot > 0 ? (studentTotal / wot) * 100 : 0;
                                     }
                                     sb.Append("<td>" + perc.ToString("#.00") + "</td>");
 
@@ -985,7 +985,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                         }
                         else
                         {
-                            for (int m = 2; m < cnt + 4; m++)
+                            for (int m = 2; m < cnt + 3; m++)
                             {
                                 sb.Append("<td align='left'>&nbsp;</td>");
                             }

@@ -97,7 +97,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
             for (int r = 0; r < dtStudent.Rows.Count; r++)
             {
                 objStdDAL = new StudentInformation();
-                objStdDAL.StudentId = Convert.ToInt16(dtStudent.Rows[r]["StudentId"]);
+                objStdDAL.StudentId = Convert.ToInt32(dtStudent.Rows[r]["StudentId"]);
                 DataSet tempsms = objStdDAL.getStudentDetails();
 
                 if (r % 2 != 0)

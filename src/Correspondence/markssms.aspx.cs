@@ -47,6 +47,9 @@ public partial class Correspondence_markssms : System.Web.UI.Page
             }
             catch (Exception ex)
             { 
+                divReport.InnerHtml = "<span class='style24'>" + HttpUtility.HtmlEncode(ex.Message) + "</span>";
+                ScriptManager.RegisterStartupScript(Page, this.GetType(), "HideProgress", "$ModalProgress.hide();$get('divEmbeddedReport').style.display='block';ResizeIFrame();", true);
+                btnSend.Enabled = true;
             }    
         }
         else
@@ -78,8 +81,9 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 			LogHelper.LogMessage("Auto", "Marks SMS sent to " + parentmobile + " after storing a record");
 			reply = "Sent";
 		   }
-		   catch
+		   catch (Exception ex)
 		   {	
+			reply = ex.Message;
 		   }
         }
 		return reply;
@@ -111,19 +115,19 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                                   {
                                                       if (finals[i] == "AB" || externals[i] == "AB")
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "AB" );
+                                                          sbmarks.Append(subjects[i] + "-" + "AB" + ",");
                                                       }
                                                       else if ((finals[i] == "" && externals[i] == ""))
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "-" );
+                                                          sbmarks.Append(subjects[i] + "-" + "-" + ",");
                                                       }
                                                       else if ((finals[i] == "MP" && externals[i] == "MP"))
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "MP" );
+                                                          sbmarks.Append(subjects[i] + "-" + "MP" + ",");
                                                       }
                                                       else if(finals[i]!="" && creditpoints[i]!="")
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + specialgrptotals[i]);
+                                                          sbmarks.Append(subjects[i] + "-" + specialgrptotals[i] + ",");
                                                       }
                                                       else
                                                           sbmarks.Append(subjects[i] + "-" + specialgrptotals[i] + ","); 
@@ -140,7 +144,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 				                                 
                                                if (msg.Length > 160)
 				                                   {
-				                                      msg= "Invalid markalert format."+ "Valid: " + dr["AdmnNo"].ToString() + "(" + ") Held" + "-All Exams, " + "-" + sbmarks+ "\r\nFor support call 5550100";
+				                                      msg= "Invalid markalert format."+ dr["AdmnNo"].ToString() + "(" + ") Held" + "-All Exams, " + "-" + sbmarks+ "\r\nFor support call 5550100";
 				                                   }
                                            
 				                              }
@@ -149,13 +153,13 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 				                              msg=objCapAdmin.fetchMARKSMSTemplate(1);
                                               maxpart = dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+ "-All Exams  "+ sbmarks;
                                               
-                                              	if (msg.Length > 156)
+                                              	if (msg.Replace("{M}", maxpart).Length > 156)
 				                                {
+                                                  sbmarks.Length = 0;
                                                   for (int i = 0; i < subjects.Length; i++)
                                                   {
                                                       if (subjects[i] != "")
                                                       {
-                                                      sbmarks.Length = 0;
                                                       sbmarks.Append(subjects[i] + "-" + specialgrptotals[i] + ",");
                                                       }
                                                   }
@@ -186,13 +190,13 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                               msg=objCapAdmin.fetchMARKSMSTemplate(1);
                                               maxpart=dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+"-"+heldin+" " +"  "+ sbmarks;
                                               
-                                              	if (msg.Length > 156)
+                                              	if (msg.Replace("{M}", maxpart).Length > 156)
 				                                {
+                                                  sbmarks.Length = 0;
                                                   for (int i = 0; i < subjects.Length; i++)
                                                   {
                                                       if (subjects[i] != "")
                                                       {
-                                                      sbmarks.Length = 0;
                                                       sbmarks.Append(subjects[i] + "-" + specialgrptotals[i] + ",");
                                                       }
                                                   }

@@ -31,6 +31,17 @@ namespace CAP.Tests
             string bySubject = page.ShowStudentsList(1, 1, 1, 0, 1, 1, 0, new[] { 1, 2 }, new[] { "DS", "DL" });
             Assert.Contains("title=\"9849100001\">21CS001</td>", bySubject);
             Assert.Contains("value=\"21\">21</td>", bySubject);
+
+            Db.Run("Insert Into tblStudents (StudentId, StudentName) Values (40000, 'Lohith Kumar');"
+                + " Insert Into tblRollNumbers (RollNo, StudentId, CourseId, BranchId, SemesterId, SectionId, Batch) Values ('21CS040', 40000, 1, 1, 1, 1, 2021)");
+            try
+            {
+                Assert.Contains("Lohith Kumar", page.ShowStudentsList(1, 1, 1, 0, 1, 1, 0, new[] { 1, 2 }, new[] { "DS", "DL" }));
+            }
+            finally
+            {
+                Db.Run("Delete From tblRollNumbers Where StudentId = 40000; Delete From tblStudents Where StudentId = 40000");
+            }
         }
 
         [Fact]
@@ -74,11 +85,41 @@ namespace CAP.Tests
             Assert.Equal("Sent", page.SendMarksSMS("2105001", 9849100008L, "M"));
             string message = TestHost.Outbox().Last();
             Assert.Contains("\"mobile\": \"9849100008\"", message);
-            Assert.Contains("A21-8(CSE) Held-Nov-2026   DS-83DL-AB", message);
+            Assert.Contains("A21-8(CSE) Held-Nov-2026   DS-83,DL-AB,", message);
             Assert.Equal(1L, Db.Scalar("Select Count(*) From tblSeedSMS Where RollNo = 2105001 And MobileNo = 9849100008"));
             Assert.Equal("Sent", page.GenerateMarksSMS("2105001", "D"));
             Assert.Contains("Invalid markalert format.Valid: A21-8()", TestHost.Outbox().Last());
             Assert.Equal(2, TestHost.Outbox().Length - sent);
+
+            Db.Run("Update tblMarkSMSTemplates Set TemplateText = 'Dear Parent, ' || Repeat('the results of the end examinations held this month, ', 3) || '{M}' Where TemplateId = 1");
+            try
+            {
+                page.SendMarksSMS("2105001", 9849100008L, "M");
+                Assert.Contains("Held-Nov-2026   DS-83,DL-19,", TestHost.Outbox().Last());
+            }
+            finally
+            {
+                Db.Run("Update tblMarkSMSTemplates Set TemplateText = 'Dear Parent, the results of your ward {M}' Where TemplateId = 1");
+            }
+        }
+
+        [Fact]
+        public void AResultTheGatewayRefusesIsReportedNotShownAsSent()
+        {
+            Db.Run("Update tblParents Set MobileNumber = '5550100008' Where StudentId = 8");
+            try
+            {
+                Assert.Equal("5550100008: Invalid mobile number", new Correspondence_markssms().GenerateMarksSMS("2105001", "M"));
+
+                var page = TestHost.WithControls(new Correspondence_markssms());
+                page.Find<System.Web.UI.WebControls.TextBox>("txtRollNumber").Text = "2105001";
+                typeof(Correspondence_markssms).GetMethod("btnSendResult_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(page, new object[] { null, System.EventArgs.Empty });
+                Assert.Contains("5550100008: Invalid mobile number", page.Find<System.Web.UI.HtmlControls.HtmlGenericControl>("divReport").InnerHtml);
+            }
+            finally
+            {
+                Db.Run("Update tblParents Set MobileNumber = '9849100008' Where StudentId = 8");
+            }
         }
 
         [Fact]
