@@ -56,7 +56,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
         {
             drs = dt.Select("Caste='" + Caste.Trim().Replace("'", "''") + "'");
         }
-        else
+        else if (dt != null)
         {
             drs = dt.Select();
         }

@@ -79,8 +79,9 @@ public class Correspondence_SMSToParents : System.Web.UI.Page
                 lblError.ForeColor = System.Drawing.Color.Maroon;
             }
         }
-        catch (Exception)
+        catch (Exception objException)
         {
+            ScriptManager.RegisterStartupScript(this, udpGo.GetType(), "Error", "<script language='javascript'>  Raiserror('" + HttpUtility.JavaScriptStringEncode(objException.Message) + "'); </script> ", false);
         }
     }
 
@@ -202,7 +203,7 @@ public class Correspondence_SMSToParents : System.Web.UI.Page
         while (currentRow < noOfRows)
         {
             GridViewRow gvRow = gvStudents.Rows[currentRow];
-            string mobileNo = gvRow.Cells[3].Text.Trim();
+            string mobileNo = HttpUtility.HtmlDecode(gvRow.Cells[3].Text).Trim();
             if (((CheckBox)gvRow.Cells[0].FindControl("chkSelect")).Checked && mobileNo != "")
             {
                 string message = "*" + General.CollegeShortName + "* " + txtMsg.Text;

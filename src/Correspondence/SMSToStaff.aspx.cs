@@ -66,12 +66,18 @@ public partial class Correspondence_SMSToStaff : System.Web.UI.Page, System.Web.
         GsmCommMain ComMain = new GsmCommMain(Settings[0], Settings[1], Settings[2]);
         sbFailedData.Append("<div id='tblReport'" + "" + "><table border='0'>" + "" + "<tr class='reportHeading1'>" + "" + "<td style='width:20%'>Mobile.No" + "" + "</td>" + "" + "<td>Status" + "" + "</td>" + "" + "</tr>");
         ComMain.Open();
-        SMSSending(ComMain, 0, General.CollegeShortName);
         // The table is closed only after every row is sent, and the port is closed before the
-        // report is shown.
-        sbFailedData.Append("</table></div><br/>" + General.AppendUtilityButtons(true, ""));
-        if (ComMain != null && ComMain.IsOpen())
-            ComMain.Close();
+        // report is shown, also when sending fails.
+        try
+        {
+            SMSSending(ComMain, 0, General.CollegeShortName);
+            sbFailedData.Append("</table></div><br/>" + General.AppendUtilityButtons(true, ""));
+        }
+        finally
+        {
+            if (ComMain != null && ComMain.IsOpen())
+                ComMain.Close();
+        }
         divFailedMobiles.InnerHtml = sbFailedData.ToString();
     }
 

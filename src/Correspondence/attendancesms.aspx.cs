@@ -115,9 +115,9 @@ public partial class Correspondence_attendancesms : System.Web.UI.Page
                                 else if (filteredRows[0]["MotherMobileNumber"] != System.DBNull.Value)
                                     mobileNumber = filteredRows[0]["MotherMobileNumber"].ToString();
 
-                                if (mobileNumber != "")
+                                double attPercent;
+                                if (mobileNumber != "" && double.TryParse(drStudent[j].ToString(), out attPercent))
                                 {
-                                    double attPercent = Convert.ToDouble(drStudent[j]);
                                     mobileNumbers[PassingIndex] = mobileNumber;
                                     messages[PassingIndex] = "Dear Parent, your ward " + filteredRows[0]["StudentName"].ToString().Trim() + " has put up " + attPercent.ToString("#.00") + "% attendance up to " + monthNYear + "( min req: 75% )";
                                 }

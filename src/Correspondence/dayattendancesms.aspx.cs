@@ -112,6 +112,10 @@ public partial class Correspondence_dayattendancesms : System.Web.UI.Page
                 sb.Append("<span class='style24'>No attendance on selected date<span>");
             }
         }
+        else if (errMsg != "")
+        {
+            sb.Append("<span class='style24'>" + HttpUtility.HtmlEncode(errMsg) + "</span>");
+        }
         return sb.ToString();
     }
 

@@ -136,14 +136,14 @@ public partial class Correspondence_parentaddresses : System.Web.UI.Page
 					}
 					sb.Append("</tr>");
 					sb.Append("<tr><td colspan='2'>&nbsp;</td></tr>");
-					if (j == 6 || i == arrrollno.Length - 1)
+					if (j == 6 || i >= arrrollno.Length - 1)
 					{
 						sb.Append("</table>");
 						if (i < arrrollno.Length - 1)
 						{
 							sb.Append("<div style='page-break-after:always'>&nbsp;</div>");
+							sb.Append("<table width='100%' cellpadding='2' cellspacing='0' class='reportData2' >");
 						}
-						sb.Append("<table width='100%' cellpadding='2' cellspacing='0' class='reportData2' >");
 						j = 1;
 					}
 					else

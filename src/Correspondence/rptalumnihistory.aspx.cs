@@ -88,7 +88,7 @@ public partial class Correspondence_rptalumnihistory : System.Web.UI.Page
                     else
                     {
                         objSB.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["coursename"].ToString()) + "</td>");
-                        objSB.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["collegename"].ToString()) + "/College</td>");
+                        objSB.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["collegename"].ToString()) + "</td>");
                         objSB.Append("<td align='left' class='cellBorder'>" + HttpUtility.HtmlEncode(dr["locationname"].ToString()) + "</td>");
                     }
                     objSB.Append("</tr>");

@@ -78,9 +78,9 @@ public partial class Correspondence_rptsmslog : System.Web.UI.Page
                 DateTime dt = Convert.ToDateTime(dr["DOS"]);
                 sb.Append("<tr><td class='cellBorder'>" + sno + "</td>");
                 sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["MobileNo"].ToString()) + "</td>");
-                sb.Append("<td class='cellBorder'>" + Convert.ToDateTime(dr["DOS"]).ToString("hh:mm tt") + "</td>");
+                sb.Append("<td class='cellBorder'>" + Convert.ToDateTime(dr["DOS"]).ToString("dd-MM-yyyy hh:mm tt") + "</td>");
                 sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["SendingMessage"].ToString()) + "</td>");
-                sb.Append("<td class='cellBorder'>" + dt.ToString("dd-MM-yyyy hh:mm tt") + "</td>");
+                sb.Append("<td class='cellBorder'>" + dt.ToString("hh:mm tt") + "</td>");
                 sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["SendStatus"].ToString()) + "</td>");
                 sb.Append("<td class='cellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["SenderName"].ToString()) + "</td>");
                 sb.Append("</tr>");
@@ -162,7 +162,7 @@ public partial class Correspondence_rptsmslog : System.Web.UI.Page
                         sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["ReceipName"].ToString()) + "</td>");
                         sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["MobileNo"].ToString()) + "</td>");
                         sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["SendingMessage"].ToString()) + "</td>");
-                        sb.Append("<td class='cellBorder'>" + d.ToString("hh:mm tt") + "</td>");
+                        sb.Append("<td class='cellBorder'>" + d.ToString("dd-MM-yyyy hh:mm tt") + "</td>");
                         sb.Append("<td class='cellBorder'>" + HttpUtility.HtmlEncode(dr["SendStatus"].ToString()) + "</td>");
                         sb.Append("<td class='cellBorder'>&nbsp;" + HttpUtility.HtmlEncode(dr["SenderName"].ToString()) + "</td>");
                         sb.Append("</tr>");

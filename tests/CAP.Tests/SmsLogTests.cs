@@ -89,6 +89,7 @@ namespace CAP.Tests
 
             string all = page.ShowAllSMSLog(Today, Today);
             Assert.True(all.IndexOf("STUDENTS") < all.IndexOf("Kiran Naidu") && all.IndexOf("Kiran Naidu") < all.IndexOf("STAFF") && all.IndexOf("STAFF") < all.IndexOf("Suresh Reddy"));
+            Assert.Contains("<td class='cellBorder'>" + Today.Replace('/', '-') + " 10:00 AM</td>", all.Substring(all.IndexOf("STAFF")));
 
             string byClass = page.ShowStudentsLogReport(Today, 1, 0, 0, new[] { 1, 2 }, new[] { 1, 2 }, new[] { "CSE", "ECE" }, new[] { "I-I", "I-II" }, Today);
             Assert.True(byClass.IndexOf("CSE") < byClass.IndexOf("21CS001") && byClass.IndexOf("ECE") < byClass.IndexOf("21EC001"));
