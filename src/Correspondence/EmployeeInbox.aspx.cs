@@ -2,6 +2,7 @@ using System;
 using System.Data;
 using System.Text;
 using System.Web;
+using System.Web.UI;
 using System.Web.UI.WebControls;
 
 using NsCAPDAL;

@@ -1,14 +1,17 @@
 using System;
 using System.Linq;
 using System.Web;
+using System.Web.Security;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
 using System.Text;
 
 using Ajax;
 using NsCAPDAL;
 using System.Data;
+using System.Data.SqlClient;
 
 
 public partial class Correspondence_parentscorrespondence : System.Web.UI.Page

@@ -5,12 +5,6 @@ using System.Web.UI.WebControls;
 using System.Data.OleDb;
 using SMS = GSMCommunication;
 using NsCAPDAL;
-#region Using Directives
-#region Default Using Directives
-
-#endregion
-
-#endregion
 
 public partial class Correspondence_attendancesms : System.Web.UI.Page
 {
