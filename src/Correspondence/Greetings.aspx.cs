@@ -23,22 +23,22 @@ public partial class Correspondence_Greetings : System.Web.UI.Page
     public string getStudents(string BDate,string strStdOrEmp)
     {
         string[] bdate = BDate.Split(new char[] { '/', '-', '.' });
-        int month = int.Parse(bdate[1].ToString());
-        int date = int.Parse(bdate[0].ToString());
+        int month = int.Parse(bdate[1]);
+        int date = int.Parse(bdate[0]);
 
         StringBuilder sb = new StringBuilder();
-        CAPEmpDAL objEmp_ = new CAPEmpDAL();
-        DataSet ds_ = objEmp_.getStudentAndStatffDetailsByBirthDate(month, date,strStdOrEmp);
+        CAPEmpDAL objEmp = new CAPEmpDAL();
+        DataSet ds = objEmp.getStudentAndStatffDetailsByBirthDate(month, date,strStdOrEmp);
 
-        if (ds_ != null && ds_.Tables.Count > 0)
+        if (ds != null && ds.Tables.Count > 0)
         {
             DateTimeFormatInfo dateInfo = new DateTimeFormatInfo();
-            String monthName = dateInfo.GetMonthName(month).ToString();
-            DataTable dt_ = ds_.Tables[0];
+            String monthName = dateInfo.GetMonthName(month);
+            DataTable dt = ds.Tables[0];
             sb.Append("<div id='tblReport' style='background-color:White'>");
             sb.Append(General.ReportHead("GREETINGS"));
             sb.Append("<table><tr><td><img src='../images/happaybirthday.jpg'></td><td nowrap='nowrap' align='right'><img src='../images/happaybirthday_text.jpg'><br><h3>"+date+", "+monthName+"</h3></td></tr></table>");
-            if (dt_ != null && dt_.Rows.Count > 0)
+            if (dt != null && dt.Rows.Count > 0)
             {
                 sb.Append("<table id='tblStdGreetings' class='reportTable' border='1' width='90%'  cellspacing='0' cellpadding='2'>");
                 sb.Append("<tr class='reportHeading2' align='left'>");
@@ -50,7 +50,7 @@ public partial class Correspondence_Greetings : System.Web.UI.Page
                 sb.Append("</tr>");
             
                 int k = 1;
-                foreach (DataRow row in dt_.Rows)
+                foreach (DataRow row in dt.Rows)
                 {
                     sb.Append("<tr class='reportData2' align='left'>");
                     sb.Append("<td>" + k.ToString() + "</td>");
@@ -63,9 +63,9 @@ public partial class Correspondence_Greetings : System.Web.UI.Page
                 }
                 sb.Append("</table><br />");
             }
-            DataTable dt1_ = ds_.Tables[1];
+            DataTable dt1 = ds.Tables[1];
 
-            if (dt1_ != null && dt1_.Rows.Count > 0)
+            if (dt1 != null && dt1.Rows.Count > 0)
             {
                 int i = 1;
                 sb.Append("<table id='tblGreetings' class='reportTable' border='1' width='90%'  cellspacing='0' cellpadding='2'>");
@@ -76,7 +76,7 @@ public partial class Correspondence_Greetings : System.Web.UI.Page
                 sb.Append("<td>Designation</td>");
                 sb.Append("<td>Department</td>");
                 sb.Append("</tr>");
-                foreach (DataRow row in dt1_.Rows)
+                foreach (DataRow row in dt1.Rows)
                 {    
                     sb.Append("<tr class='reportData2' align='left'>");
                     sb.Append("<td>" + i.ToString() + "</td>");

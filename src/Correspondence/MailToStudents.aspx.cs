@@ -108,7 +108,7 @@ public partial class Correspondence_MailToStudents : System.Web.UI.Page
         DataRow dr;
         for (int i = 0; i < Emails.Length; i++)
         {
-            string text = Emails[i].ToString().Trim();
+            string text = Emails[i].Trim();
             dr = dt.NewRow();
             dr["EmailId"] = text;
             dt.Rows.Add(dr);

@@ -64,7 +64,7 @@ public partial class Correspondence_SMSToStaff : System.Web.UI.Page, System.Web.
         // The three modem settings go to GsmCommMain in the order its constructor takes them:
         // port, baud rate, then timeout.
         GsmCommMain ComMain = new GsmCommMain(Settings[0], Settings[1], Settings[2]);
-        sbFailedData.Append("<div id='tblReport'" + "" + "><table border='0'>" + "" + "<tr class='reportHeading1'>" + "" + "<td style='width:20%'>Mobile.No" + "" + "</td>" + "" + "<td>Status" + "" + "</td>" + "" + "</tr>");
+        sbFailedData.Append("<div id='tblReport'><table border='0'><tr class='reportHeading1'><td style='width:20%'>Mobile.No</td><td>Status</td></tr>");
         ComMain.Open();
         // The table is closed only after every row is sent, and the port is closed before the
         // report is shown, also when sending fails.
@@ -104,15 +104,15 @@ public partial class Correspondence_SMSToStaff : System.Web.UI.Page, System.Web.
 
                     try
                     {
-                        SmsSubmitPdu pdu1 = new SmsSubmitPdu(UserText, Mobile);
-                        ComMain.SendMessage(pdu1);
+                        SmsSubmitPdu pdu = new SmsSubmitPdu(UserText, Mobile);
+                        ComMain.SendMessage(pdu);
                         // Numbers and exception messages are encoded because the report is placed
                         // in the page as raw HTML.
-                        sbFailedData.Append("<tr class='reportData1'>" + "" + "<td>" + HttpUtility.HtmlEncode(Mobile) + "" + "</td>" + "" + "<td>Success" + "" + "</td></tr>");
+                        sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(Mobile) + "</td><td>Success</td></tr>");
                     }
-                    catch (Exception expression)
+                    catch (Exception ex)
                     {
-                        sbFailedData.Append("<tr class='reportData1'>" + "" + "<td>" + HttpUtility.HtmlEncode(Mobile) + "" + "</td>" + "" + "<td>Fail(" + HttpUtility.HtmlEncode(expression.Message) + ")" + "" + "</td></tr>");
+                        sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(Mobile) + "</td><td>Fail(" + HttpUtility.HtmlEncode(ex.Message) + ")</td></tr>");
                         // The department loop carries on by itself after a failure, so the port is
                         // reopened here so the remaining checked rows can still be sent.
                         if (!ComMain.IsOpen())
@@ -132,19 +132,19 @@ public partial class Correspondence_SMSToStaff : System.Web.UI.Page, System.Web.
             DataTable dt = objEmp.GetEmployeeList(0);
             for (; RowId < dt.Rows.Count; RowId++)
             {
-                DataRow gr = dt.Rows[RowId];
-                string Mobile = gr["CellPhone"].ToString();
+                DataRow dr = dt.Rows[RowId];
+                string Mobile = dr["CellPhone"].ToString();
                 string UserText = "*" + CollegeName + "*" + txtMsg.Text + "\n( " + rblType.SelectedItem.Text + " )";
                 try
                 {
-                    SmsSubmitPdu pdu1 = new SmsSubmitPdu(UserText, Mobile);
-                    ComMain.SendMessage(pdu1);
-                    sbFailedData.Append("<tr class='reportData1'>" + "" + "<td>" + HttpUtility.HtmlEncode(Mobile) + "" + "</td>" + "" + "<td>Success" + "" + "</td></tr>");
+                    SmsSubmitPdu pdu = new SmsSubmitPdu(UserText, Mobile);
+                    ComMain.SendMessage(pdu);
+                    sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(Mobile) + "</td><td>Success</td></tr>");
 
                 }
-                catch (Exception expression)
+                catch (Exception ex)
                 {
-                    sbFailedData.Append("<tr class='reportData1'>" + "" + "<td>" + HttpUtility.HtmlEncode(Mobile) + "" + "</td>" + "" + "<td>Fail(" + HttpUtility.HtmlEncode(expression.Message) + ")" + "" + "</td></tr>");
+                    sbFailedData.Append("<tr class='reportData1'><td>" + HttpUtility.HtmlEncode(Mobile) + "</td><td>Fail(" + HttpUtility.HtmlEncode(ex.Message) + ")</td></tr>");
                     // A failed send resumes the all-staff run at the next row through a recursive
                     // call, which reopens the port first if it has closed. The return stops this
                     // loop so rows are not sent twice. Each failure adds one stack frame.

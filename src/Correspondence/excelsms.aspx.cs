@@ -26,7 +26,7 @@ public partial class Correspondence_excelsms : System.Web.UI.Page
     public string SendSMSFromExcel(string fileExtension, string sheetName,string message)
     {
         string errMsg = "";
-        string path = HttpContext.Current.Server.MapPath("..//TempPhotos//XS_" + Session.SessionID.ToString() + Path.GetExtension(fileExtension));
+        string path = HttpContext.Current.Server.MapPath("..//TempPhotos//XS_" + Session.SessionID + Path.GetExtension(fileExtension));
         if (File.Exists(path))
         {
             using (OleDbConnection con = new OleDbConnection("Provider=Microsoft.Jet.OLEDB.4.0;data source=" + path +

@@ -39,8 +39,8 @@ public partial class Correspondence_markssms : System.Web.UI.Page
             if (dtExcel != null && dtExcel.Rows.Count > 0)
             {
                 string fields = dtExcel.Rows[0][2].ToString();
-                CAPAdminDAL dbConnect = new CAPAdminDAL();
-                DataTable dtStudentDet = dbConnect.ShowStudents(fields);
+                CAPAdminDAL objCapAdmin = new CAPAdminDAL();
+                DataTable dtStudentDet = objCapAdmin.ShowStudents(fields);
                 if (dtStudentDet.Rows.Count > 0)
                 {
                     int rows = dtExcel.Rows.Count;

@@ -36,7 +36,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
            
             try
             {
-                SMSHelper.SendSMS(Convert.ToInt64(parentmobile), msg);
+                SMSHelper.SendSMS(parentmobile, msg);
                 SMSHelper.SaveSMSSent(parentmobile, msg);
                 SMSHelper.SaveSeedSMS(Convert.ToInt64(txtRollNumber.Text),parentmobile,msg);
 
@@ -76,7 +76,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 		string msg = GenerateMarksSMSText(rollno,format);
 		   try
 		   {
-			SMSHelper.SendSMS(Convert.ToInt64(parentmobile), msg);
+			SMSHelper.SendSMS(parentmobile, msg);
 			SMSHelper.SaveSMSSent(parentmobile, msg);
 			LogHelper.LogMessage("Auto", "Marks SMS sent to " + parentmobile + " after storing a record");
 			reply = "Sent";
@@ -225,7 +225,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 			string msg = GenerateMarksSMSText(rollno,format);
 			try
 			{
-				SMSHelper.SendSMS(Convert.ToInt64(parentmobile), msg);
+				SMSHelper.SendSMS(parentmobile, msg);
 				SMSHelper.SaveSMSSent(parentmobile, msg);
 				SMSHelper.SaveSeedSMS(Convert.ToInt64(rollno), parentmobile, msg);
 				reply = "Sent";
