@@ -88,8 +88,8 @@ public partial class Correspondence_dayattendancesmsnew : System.Web.UI.Page
         StringBuilder strbuilder = new StringBuilder();
 
         CAPAdminDAL objdal = new CAPAdminDAL();
-        string sqlstudents = "";
-        DataSet ds = objdal.GetStudentsDayAttendance(courseId, branchId, semesterId, section, doa, ref sqlstudents);
+        string errMsg = "";
+        DataSet ds = objdal.GetStudentsDayAttendance(courseId, branchId, semesterId, section, doa, ref errMsg);
 
         if (ds != null && ds.Tables.Count >= 3)
         {
@@ -97,7 +97,6 @@ public partial class Correspondence_dayattendancesmsnew : System.Web.UI.Page
             DataTable dtdayabsent = ds.Tables[1];
             DataTable dtstudents = ds.Tables[2];
             DataTable dtsubjects = ds.Tables[5];
-            DataTable dtstudentsummary = ds.Tables[7];
             DataTable dtelectivesubjects = ds.Tables[8];
 
             if (dtframe.Rows.Count > 0)
@@ -240,7 +239,7 @@ public partial class Correspondence_dayattendancesmsnew : System.Web.UI.Page
                 strbuilder.Append("<table width='75%' class='popupTable' cellspacing='0'>");
                 strbuilder.Append("<tr style='background-color:Red;color:White;font-family:Arial;font-size:12px,font-weight:bold' >");
                 strbuilder.Append("<td><b>");
-                strbuilder.Append("SMS sent to this day "+ doa +" on " + dr["SendDate"].ToString() + " by "+ HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()) +"");
+                strbuilder.Append("SMS sent to this day "+ doa +" on " + dr["SendDate"].ToString() + " by "+ HttpUtility.HtmlEncode(dr["EmployeeName"].ToString()));
                 strbuilder.Append("</b></td>");
                 strbuilder.Append("</tr>");
                 strbuilder.Append("</table>");

@@ -81,12 +81,12 @@ public partial class Correspondence_examattendancesms : System.Web.UI.Page
             }            
             int rowNo = 1;
             StringBuilder sbStr;
-            bool IsAttended;
+            bool IsAbsent;
             string mobileNumber;
             foreach (DataRow row in dtStudent.Rows)
             {                
                 sbStr = new StringBuilder();
-                IsAttended = false;
+                IsAbsent = false;
                 mobileNumber = "";
                 if (row["FatherMobileNumber"] != System.DBNull.Value)
                 {
@@ -109,7 +109,7 @@ public partial class Correspondence_examattendancesms : System.Web.UI.Page
                         if (dr.Length > 0)
                         {
                             sbStr.Append("<td>A</td>");
-                            IsAttended = true;
+                            IsAbsent = true;
                         }
                         else
                         {
@@ -124,7 +124,7 @@ public partial class Correspondence_examattendancesms : System.Web.UI.Page
 
                 sb.Append("<tr><td>" + rowNo + "</td>");
                 sb.Append("<td><input type='checkbox' "
-                        + (IsAttended ? " checked='checked'" : " disabled='disabled'") + "></td>");
+                        + (IsAbsent ? " checked='checked'" : " disabled='disabled'") + "></td>");
                 sb.Append(sbStr.ToString());
                 sb.Append("</tr>");
                 rowNo++;

@@ -48,7 +48,7 @@ public partial class Correspondence_feesduesms : System.Web.UI.Page
                     bool scholarship =Convert.ToBoolean(studentrow["Scholarship"]);
 
                     //show the student -> this student having due atleast one year
-                    bool electrequird = false;
+                    bool hasDues = false;
                     if (drstu.Length > 0)
                     {
                         StringBuilder sbduedetails = new StringBuilder();
@@ -60,7 +60,7 @@ public partial class Correspondence_feesduesms : System.Web.UI.Page
                         {
                             foreach (DataRow drre in drrevdetails)
                             {
-                                electrequird = true;
+                                hasDues = true;
                                 balanceamount = Convert.ToDouble(drre["BalanceAmount"]);
                                 if (bfirstrecord)
                                 {
@@ -79,7 +79,7 @@ public partial class Correspondence_feesduesms : System.Web.UI.Page
                         objprevdue = dtdesc.Compute("Sum(BalanceAmount)", strquery);
                         if (objprevdue != null && objprevdue != DBNull.Value)
                         {
-                            electrequird = true;
+                            hasDues = true;
                             balanceamount = Convert.ToDouble(objprevdue);
                             if (bfirstrecord)
                             {
@@ -97,7 +97,7 @@ public partial class Correspondence_feesduesms : System.Web.UI.Page
                             sParent = studentrow["FatherMobileNumber"].ToString();
                         else if (studentrow["MotherMobileNumber"] != DBNull.Value)
                             sParent = studentrow["MotherMobileNumber"].ToString();
-                        if (electrequird)
+                        if (hasDues)
                         {
                             strbuilder.Append("<tr align='left' valign='top'><td>" + rowindex + "</td>");
                             strbuilder.Append("<td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblDues',1,null)\"/></td>");

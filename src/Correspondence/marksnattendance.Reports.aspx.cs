@@ -77,8 +77,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                 DataRow[] dr = dtMarks.Select("SubjectType='T' or subjecttype='Z'");
                 DataRow[] drLab = dtMarks.Select("SubjectType='L'");
 
-                int Tc = dr.Length;
-                int Lc = drLab.Length;
                 string branch = General.CollegeShortName;
 
                 sb.Append("<table id='tblMarks' cellspacing='0' cellpadding='2'  class='popupTable' title='" + branch + "'>");
@@ -159,11 +157,10 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                     double total = 0;
                     DataRow[] drMarks;
 
-                    foreach (DataRow dt in dr)
+                    foreach (DataRow drSubject in dr)
                     {
-                        string subjectcode = dt["SubjectCode"].ToString();
 
-                        drMarks = dtMarksStatus.Select("RollNo='" + de["RollNo"].ToString() + "' And SubjectId=" + dt["SubjectId"].ToString());
+                        drMarks = dtMarksStatus.Select("RollNo='" + de["RollNo"].ToString() + "' And SubjectId=" + drSubject["SubjectId"].ToString());
 
                         marks = 0;
                         if (drMarks.Length > 0)
@@ -194,11 +191,10 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                             sb.Append("<td>NC</td>");
                         }
                     }
-                    foreach (DataRow dt in drLab)
+                    foreach (DataRow drSubject in drLab)
                     {
-                        string subjectcode = dt["SubjectCode"].ToString();
 
-                        drMarks = dtMarksStatus.Select("RollNo='" + de["RollNo"].ToString() + "' And SubjectId=" + dt["SubjectId"].ToString());
+                        drMarks = dtMarksStatus.Select("RollNo='" + de["RollNo"].ToString() + "' And SubjectId=" + drSubject["SubjectId"].ToString());
                         marks = 0;
                         if (drMarks.Length > 0)
                         {
@@ -289,7 +285,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                 if (dtSubjectNames.Rows.Count > 0)
                 {
-                    int colcnt = dtSubjectNames.Columns.Count;
 
                     sb.Append("<table cellspacing='0' cellpadding='2' id='tblAttendance' class='popupTable' border='1' title='" + General.CollegeShortName + "'>");
                     sb.Append("<tr class='gvHeaderStyle' ><td>Sl.No</td><td><input type='checkbox' checked='checked' onclick=\"OnClickHeaderCheckBox('tblAttendance',1,this)\"  /></td>");
@@ -365,7 +360,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                             string mobileNumber;
                             string fathercell;
-                            double math;
+                            double ownClassesHeld;
 
                             //Roll Listing
                             foreach (DataRow rw in drBatch)
@@ -384,14 +379,14 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                 int StudentId = Convert.ToInt32(rw["StudentId"]);
 
                                 DataRow[] drt = dtAttendance.Select("StudentId=" + StudentId);
-                                bool cntt = false;
-                                math = 0;
+                                bool hasOwnClassesHeld = false;
+                                ownClassesHeld = 0;
 
                                 if (drt.Length > 0)
                                 {
                                     DataRow[] dRow = dtAbsents.Select("StudentId=" + StudentId + " And RefNo=" + drt[0]["SerialNo"].ToString());
 
-                                    cntt = (dRow.Length > 0);
+                                    hasOwnClassesHeld = (dRow.Length > 0);
 
                                     sb.Append("<tr>");
                                     sb.Append("<td>" + slno + "</td>");
@@ -408,7 +403,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(drt[0][attCode]);
                                         }
-                                        if (cntt && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
+                                        if (hasOwnClassesHeld && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
                                         {
                                             foreach (DataRow da in dRow)
                                             {
@@ -416,7 +411,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                                 {
                                                     TotalClasses = Convert.ToInt16(da["ClassesHeld"]);
                                                     sb.Append("<td>" + marks + "/" + TotalClasses.ToString() + "</td>");
-                                                    math += TotalClasses;
+                                                    ownClassesHeld += TotalClasses;
                                                     break;
                                                 }
                                             }
@@ -438,7 +433,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(drt[0][attCode]);
                                         }
-                                        if (cntt && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
+                                        if (hasOwnClassesHeld && Array.Exists(dRow, da => attCode == da["Subject"].ToString()))
                                         {
                                             foreach (DataRow da in dRow)
                                             {
@@ -446,7 +441,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                                 {
                                                     TotalClasses = Convert.ToInt16(da["ClassesHeld"]);
                                                     sb.Append("<td>" + marks + "/" + TotalClasses.ToString() + "</td>");
-                                                    math += TotalClasses;
+                                                    ownClassesHeld += TotalClasses;
                                                     break;
                                                 }
                                             }
@@ -458,25 +453,25 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         studentTotal += marks;
                                     }
 
-                                    if (!cntt)
+                                    if (!hasOwnClassesHeld)
                                     {
                                         sb.Append("<td>" + studentTotal + "</td>");
                                     }
                                     else
                                     {
 
-                                        sb.Append("<td>" + studentTotal.ToString() + "/" + math.ToString() + "</td>");
+                                        sb.Append("<td>" + studentTotal.ToString() + "/" + ownClassesHeld.ToString() + "</td>");
                                     }
 
 
                                     double perc = 0;
-                                    if (!cntt)
+                                    if (!hasOwnClassesHeld)
                                     {
                                         perc = total > 0 ? (studentTotal / total) * 100 : 0;
                                     }
                                     else
                                     {
-                                        perc = math > 0 ? (studentTotal / math) * 100 : 0;
+                                        perc = ownClassesHeld > 0 ? (studentTotal / ownClassesHeld) * 100 : 0;
                                     }
                                     sb.Append("<td>" + perc.ToString("#.00") + "</td>");
 
@@ -539,7 +534,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                 if (dtSubjectNames.Rows.Count > 0)
                 {
-                    int colcnt = dtSubjectNames.Columns.Count;
 
                     sb.Append("<table width='95%' cellspacing='1' border='1' class='popupTable' id='tblAttendance' title='" + General.CollegeShortName + "'>");
                     sb.Append("<tr><td>Sl.No</td><td><input type='checkbox' checked='checked' onclick=\"OnClickHeaderCheckBox('tblAttendance',1,this)\"/></td><td align='left'>Roll.No</td><td align='left'>Student Name</td>");
@@ -627,7 +621,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                             string fathercell;
                             int StudentId = 0;
 
-                            DataRow[] drColumns, dddr;
+                            DataRow[] drColumns, drMonth;
                             foreach (DataRow rw in drBatch)
                             {
                                 studentTotal = 0;
@@ -644,8 +638,8 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                 StudentId = Convert.ToInt32(rw["StudentId"]);
 
                                 drt = dtAttendance.Select("StudentId=" + StudentId);
-                                bool cntt = false;
-                                double wot = 0;
+                                bool hasOwnClassesHeld = false;
+                                double ownClassesHeld = 0;
                                 if (drt.Length > 0)
                                 {
                                     drColumns = dtcols.Select("StudentId=" + StudentId);
@@ -656,12 +650,12 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     foreach (DataRow r in drColumns)
                                     {
                                         sbcols.Append(" And SerialNo<>" + r["RefNo"].ToString());
-                                        dddr = dtSubjectNames.Select("SerialNo=" + r["RefNo"].ToString());
-                                        string mon = (dddr[0]["MonthNYear"].ToString());
+                                        drMonth = dtSubjectNames.Select("SerialNo=" + r["RefNo"].ToString());
+                                        string mon = (drMonth[0]["MonthNYear"].ToString());
 
                                         sbMonthNYear.Append(" And (Held<>'" + mon + "')");
                                     }
-                                    cntt = (drColumns.Length > 0);
+                                    hasOwnClassesHeld = (drColumns.Length > 0);
                                     sb.Append("<tr>");
 
                                     sb.Append("<td>" + slno + "</td><td><input type='checkbox' checked='checked' onclick=\"OnClickRowCheckBox('tblAttendance',1)\" id='chk_" + slno + "' title='" + mobileNumber + "'/></td>");
@@ -678,23 +672,23 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(c);
                                         }
-                                        if (cntt)
+                                        if (hasOwnClassesHeld)
                                         {
-                                            int notheld = 0;
+                                            int classesHeld = 0;
                                             c = dtSubjectNames.Compute("Sum([" + attCode + "])", sbcols.ToString());
                                             if (c != null && c != DBNull.Value)
                                             {
-                                                notheld = Convert.ToInt16(c);
+                                                classesHeld = Convert.ToInt16(c);
                                             }
 
                                             c = dtAbsents.Compute("Sum(ClassesHeld)", "StudentId=" + StudentId + "  And Subject='" + attCode + "'");
                                             if (c != null && c != DBNull.Value)
                                             {
 
-                                                notheld += Convert.ToInt16(c);
+                                                classesHeld += Convert.ToInt16(c);
                                             }
-                                            sb.Append("<td>" + marks + "/" + notheld.ToString() + "</td>");
-                                            wot += notheld;
+                                            sb.Append("<td>" + marks + "/" + classesHeld.ToString() + "</td>");
+                                            ownClassesHeld += classesHeld;
                                         }
                                         else
                                         {
@@ -715,23 +709,23 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         {
                                             marks = Convert.ToInt16(c);
                                         }
-                                        if (cntt)
+                                        if (hasOwnClassesHeld)
                                         {
-                                            int notheld = 0;
+                                            int classesHeld = 0;
                                             c = dtSubInfo.Compute("Sum(NoOfPeriods)", sbMonthNYear.ToString() +
                                                 " And SubjectId=" + r["SubjectId"].ToString());
                                             if (c != null && c != DBNull.Value)
                                             {
-                                                notheld = Convert.ToInt16(c);
+                                                classesHeld = Convert.ToInt16(c);
                                             }
                                             c = dtAbsents.Compute("Sum(ClassesHeld)", "StudentId=" + StudentId +
                                                 " And Subject='" + r["ShortForm"].ToString() + "'");
                                             if (c != null && c != DBNull.Value)
                                             {
-                                                notheld += Convert.ToInt16(c);
+                                                classesHeld += Convert.ToInt16(c);
                                             }
-                                            sb.Append("<td>" + marks + "/" + notheld.ToString() + "</td>");
-                                            wot += notheld;
+                                            sb.Append("<td>" + marks + "/" + classesHeld.ToString() + "</td>");
+                                            ownClassesHeld += classesHeld;
                                         }
                                         else
                                         {
@@ -739,25 +733,25 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                         }
                                         studentTotal += marks;
                                     }
-                                    if (!cntt)
+                                    if (!hasOwnClassesHeld)
                                     {
                                         sb.Append("<td>" + studentTotal + "</td>");
                                     }
                                     else
                                     {
 
-                                        sb.Append("<td>" + studentTotal.ToString() + "/" + wot.ToString() + "</td>");
+                                        sb.Append("<td>" + studentTotal.ToString() + "/" + ownClassesHeld.ToString() + "</td>");
                                     }
 
 
                                     double perc = 0;
-                                    if (!cntt)
+                                    if (!hasOwnClassesHeld)
                                     {
                                         perc = total > 0 ? (studentTotal / total) * 100 : 0;
                                     }
                                     else
                                     {
-                                        perc = wot > 0 ? (studentTotal / wot) * 100 : 0;
+                                        perc = ownClassesHeld > 0 ? (studentTotal / ownClassesHeld) * 100 : 0;
                                     }
                                     sb.Append("<td>" + perc.ToString("#.00") + "</td>");
 
@@ -858,11 +852,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                     double maxMarks;
                     maxMarks = 0;
 
-                    DataColumnCollection dtColumns = dtMarksPivot.Columns;
-
-                    General objgen = new General();
-                    maxMarks = 0;
-
                     sb.Append("<tr class='gvHeaderStyle'><td >Sl.No</td><td><input type='checkbox' checked='checked' onclick=\"OnClickHeaderCheckBox('tblExtMarks',1,this)\"/></td>");
                     sb.Append("<td  align='left'>Roll.No</td><td align='left'>Student Name</td>");
                     for (int i = 2; i < cnt; i++)
@@ -906,11 +895,11 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                             for (int m = 2; m < cnt; m++)
                             {
-                                int ess;
-                                ess = 0;
+                                int subjectMarks;
+                                subjectMarks = 0;
 
                                 string mark = "0", ciaMark = "0";
-                                bool ess1 = false;
+                                bool absent = false;
                                 bool result = true;
 
                                 string cia = "0";
@@ -927,13 +916,13 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                 {
                                     if (mark == "-1")
                                     {
-                                        ess1 = true;
+                                        absent = true;
                                     }
                                     else
                                     {
                                         if (General.IsNumber(mark))
                                         {
-                                            ess = Convert.ToInt16(mark);
+                                            subjectMarks = Convert.ToInt16(mark);
                                             total += Convert.ToInt16(mark);
                                         }
                                     }
@@ -947,7 +936,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     }
                                     if (ciaMark != "0" && General.IsNumber(ciaMark))
                                     {
-                                        ess += Convert.ToInt16(ciaMark);
+                                        subjectMarks += Convert.ToInt16(ciaMark);
                                         total += Convert.ToInt16(ciaMark);
 
                                     }
@@ -964,7 +953,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
                                 if (result)
                                 {
-                                    sb.Append("<td align='center'>" + ((ess1) ? "A" : ess.ToString()) + "</td>");
+                                    sb.Append("<td align='center'>" + ((absent) ? "A" : subjectMarks.ToString()) + "</td>");
                                 }
                                 else
                                 {
@@ -975,7 +964,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                             double percen = 0;
                             if (maxMarks > 0)
                             {
-                                percen = ((double)total / maxMarks) * 100;
+                                percen = (total / maxMarks) * 100;
                             }
 
                             sb.Append("<td>" + total + "</td>");
@@ -1022,7 +1011,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                 DataTable dtStudents = ds.Tables[0];
                 DataTable dtMarksSubject = ds.Tables[1];
                 DataTable dtSubjects = ds.Tables[2];
-                DataTable dtConsolidate = ds.Tables[3];
                 DataTable dtSystem = ds.Tables[4];
 
                 if (dtMarksSubject.Rows.Count > 0)
@@ -1047,11 +1035,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                     double maxMarks;
                     maxMarks = 0;
 
-                    DataColumnCollection dtColumn = dtMarksSubject.Columns;
-
-
-
-                    General objgen = new General();
                     int intTotal = 0;
                     dr = null;
 
@@ -1196,7 +1179,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                         {
                             if (maxMarks > 0)
                             {
-                                percen = ((double)studenttotal / maxMarks) * 100;
+                                percen = (studenttotal / maxMarks) * 100;
                             }
                             sb.Append("<td>" + studenttotal.ToString() + "/" + maxMarks.ToString() + "</td>");
                         }
@@ -1204,7 +1187,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                         {
                             if (studenttotal > 0)
                             {
-                                percen = ((double)studenttotal / subjectCredits);
+                                percen = (studenttotal / subjectCredits);
                             }
                         }
 
@@ -1253,7 +1236,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
         objAdmin = new CAPAdminDAL();
         DataSet ds = null;
 
-        objAdmin = new CAPAdminDAL();
         General objgen = new General();
         string[] arrDates = objgen.CreateDates(fromDate, toDate);
 
@@ -1265,9 +1247,9 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
             {
                 DataTable dtSubjects = ds.Tables[0];
                 DataTable dtHeld = ds.Tables[1];
-                DataTable dtAttended = ds.Tables[2];
+                DataTable dtOwnHeld = ds.Tables[2];
                 DataTable dtStudents = ds.Tables[3];
-                DataTable dtAttended1 = ds.Tables[4];
+                DataTable dtAttended = ds.Tables[4];
                 DataTable dtElective = ds.Tables[6];
 
 
@@ -1287,7 +1269,6 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                         dr = dtSubjects.Select("subjecttype<>''");
                     }
                     sb.Append("<center><div style='width:1000px;overflow-x:scroll'  >");
-                    int colcnt = dr.Length;
 
                     sb.Append("<table width='95%' id='tblAttendance' class='popupTable' cellspacing='0' cellpadding='2'>");
                     sb.Append("<tr class='gvHeaderStyle'>");
@@ -1346,17 +1327,17 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                         sb.Append("</tr>");
 
                         //Roll Listing
-                        DataRow[] draa = null;
+                        DataRow[] drStudents = null;
                         if (!onlyhostelers)
                         {
-                            draa = dtStudents.Select("BatchId=" + dr1["BatchId"].ToString());
+                            drStudents = dtStudents.Select("BatchId=" + dr1["BatchId"].ToString());
                         }
                         else
                         {
-                            draa = dtStudents.Select("BatchId=" + dr1["BatchId"].ToString() + " and roomno<>'-'");
+                            drStudents = dtStudents.Select("BatchId=" + dr1["BatchId"].ToString() + " and roomno<>'-'");
                         }
 
-                        foreach (DataRow d in draa)
+                        foreach (DataRow d in drStudents)
                         {
                             mobileNumber = "";
                             fathercell = d["MobileNumber"].ToString();
@@ -1378,13 +1359,13 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                             sbr.Append("<td align='left' title='" + fathercell + "'>" + HttpUtility.HtmlEncode(d["RollNo"].ToString()) + "</td>");
                             sbr.Append("<td align='left' >" + HttpUtility.HtmlEncode(d["StudentName"].ToString()) + "</td>");
 
-                            DataRow[] drt = dtAttended.Select("StudentId=" + d["StudentId"].ToString());
-                            double minimumpercentage = 0;
-                            double maximumpercentage = 0;
-                            bool malpractice = (drt.Length > 0);
+                            DataRow[] drt = dtOwnHeld.Select("StudentId=" + d["StudentId"].ToString());
+                            double heldTotal = 0;
+                            double attendedTotal = 0;
+                            bool hasOwnClassesHeld = (drt.Length > 0);
 
-                            minimumpercentage = 0;
-                            maximumpercentage = 0;
+                            heldTotal = 0;
+                            attendedTotal = 0;
 
                             foreach (DataRow s in dr)
                             {
@@ -1399,7 +1380,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                 }
                                 if (calculate)
                                 {
-                                    drt = dtAttended.Select("StudentId=" + d["StudentId"].ToString()
+                                    drt = dtOwnHeld.Select("StudentId=" + d["StudentId"].ToString()
                                         + " And SubjectId=" + s["SubjectId"].ToString());
 
                                     if (drt.Length == 0)
@@ -1409,7 +1390,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
 
 
 
-                                    DataRow[] drat = dtAttended1.Select("StudentId=" + d["StudentId"].ToString()
+                                    DataRow[] drAttended = dtAttended.Select("StudentId=" + d["StudentId"].ToString()
                                         + " And SubjectId=" + s["SubjectId"].ToString());
 
 
@@ -1419,17 +1400,17 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                     {
                                         held = Convert.ToDouble(drt[0]["HeldCount"]);
                                     }
-                                    minimumpercentage += held;
+                                    heldTotal += held;
 
 
-                                    if (drat.Length > 0)
+                                    if (drAttended.Length > 0)
                                     {
-                                        AttendCount = Convert.ToInt16(drat[0]["AttendCount"]);
+                                        AttendCount = Convert.ToInt16(drAttended[0]["AttendCount"]);
                                     }
-                                    maximumpercentage += Convert.ToDouble(AttendCount);
+                                    attendedTotal += Convert.ToDouble(AttendCount);
 
 
-                                    if (!malpractice)
+                                    if (!hasOwnClassesHeld)
                                     {
                                         sbr.Append("<td >" + AttendCount.ToString() + "</td>");
                                     }
@@ -1444,13 +1425,13 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                                 }
                             }
 
-                            sbr.Append("<td  nowrap='nowrap'>" + maximumpercentage + "\\" + minimumpercentage + "</td>");
+                            sbr.Append("<td  nowrap='nowrap'>" + attendedTotal + "\\" + heldTotal + "</td>");
 
 
                             double perc = 0;
-                            if (minimumpercentage > 0)
+                            if (heldTotal > 0)
                             {
-                                perc = (maximumpercentage / minimumpercentage) * 100;
+                                perc = (attendedTotal / heldTotal) * 100;
                             }
 
                             sbr.Append("<td >" + perc.ToString("#.00") + "</td>");

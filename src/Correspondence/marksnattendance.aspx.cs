@@ -98,7 +98,7 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
             {
                 objStdDAL = new StudentInformation();
                 objStdDAL.StudentId = Convert.ToInt32(dtStudent.Rows[r]["StudentId"]);
-                DataSet tempsms = objStdDAL.getStudentDetails();
+                DataSet dsStudent = objStdDAL.getStudentDetails();
 
                 if (r % 2 != 0)
                     sb.Append("<tr align='center' bgcolor=\"#FFFFFF\">");
@@ -108,16 +108,16 @@ public partial class Correspondence_marksnattendance : System.Web.UI.Page
                 IsMarksPosted = false;
                 smsNum = "";
 
-                if (tempsms != null)
+                if (dsStudent != null)
                 {
-                    if (tempsms.Tables.Count > 0)
+                    if (dsStudent.Tables.Count > 0)
                     {
-                        if (tempsms.Tables[0].Rows.Count > 0)
+                        if (dsStudent.Tables[0].Rows.Count > 0)
                         {
-                            if (tempsms.Tables[0].Rows[0]["FatherMobileNumber"] != DBNull.Value)
-                                smsNum = tempsms.Tables[0].Rows[0]["FatherMobileNumber"].ToString();
-                            else if (tempsms.Tables[0].Rows[0]["MotherMobileNumber"] != DBNull.Value)
-                                smsNum = tempsms.Tables[0].Rows[0]["MotherMobileNumber"].ToString();
+                            if (dsStudent.Tables[0].Rows[0]["FatherMobileNumber"] != DBNull.Value)
+                                smsNum = dsStudent.Tables[0].Rows[0]["FatherMobileNumber"].ToString();
+                            else if (dsStudent.Tables[0].Rows[0]["MotherMobileNumber"] != DBNull.Value)
+                                smsNum = dsStudent.Tables[0].Rows[0]["MotherMobileNumber"].ToString();
                         }
                     }
                 }
