@@ -21,10 +21,10 @@ public partial class Correspondence_examattendancesms : System.Web.UI.Page
         Ajax.Utility.RegisterTypeForAjax(typeof(Correspondence_examattendancesms));
         if (!IsPostBack)
         {
-            HtmlGenericControl divMaster = ((HtmlGenericControl)Master.FindControl("MasterBody"));
-            if (divMaster != null)
+            HtmlGenericControl body = ((HtmlGenericControl)Master.FindControl("MasterBody"));
+            if (body != null)
             {
-                divMaster.Attributes.Add("onload", "_onBodyLoad()");
+                body.Attributes.Add("onload", "_onBodyLoad()");
             }
             CourseBranchSemester1.BranchMethods = "_fillSubjects()";
             CourseBranchSemester1.SemesterMethods = "_fillSubjects();_fillExams()";

@@ -28,10 +28,10 @@ public partial class Correspondence_parentscorrespondence : System.Web.UI.Page
 
         if (!IsPostBack)
         {
-            HtmlGenericControl spnBody = (HtmlGenericControl)Master.FindControl("MasterBody");
-            if (spnBody != null)
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            if (body != null)
             {
-                spnBody.Attributes.Add("onload", "_onBodyLoad()");
+                body.Attributes.Add("onload", "_onBodyLoad()");
             }
 
             hdnCollege.Value = General.CollegeName;

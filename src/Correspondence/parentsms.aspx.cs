@@ -25,10 +25,10 @@ public class Correspondence_parentsms : System.Web.UI.Page
 
         if (!IsPostBack)
         {
-            HtmlGenericControl spnBody = (HtmlGenericControl)Master.FindControl("MasterBody");
-            if (spnBody != null)
+            HtmlGenericControl body = (HtmlGenericControl)Master.FindControl("MasterBody");
+            if (body != null)
             {
-                spnBody.Attributes.Add("onload", "_onBodyLoad()");
+                body.Attributes.Add("onload", "_onBodyLoad()");
             }
             
             //Filtering controls

@@ -133,10 +133,10 @@ public partial class Correspondence_staffsms : System.Web.UI.Page
     #endregion ShowEmployees
     #region Send SMS
     [Ajax.AjaxMethod(Ajax.HttpSessionStateRequirement.ReadWrite)]
-    public string SendSMS(string[] arrMobildNo, string[] arrCode, string message, string sendBy)
+    public string SendSMS(string[] arrMobileNo, string[] arrCode, string message, string sendBy)
     {
         SMSProcess smsProcess = new SMSProcess();
-        return smsProcess.SendSMSByInternet(arrMobildNo, arrCode, message);
+        return smsProcess.SendSMSByInternet(arrMobileNo, arrCode, message);
     }
     #endregion Send SMS
     #region Send Email
