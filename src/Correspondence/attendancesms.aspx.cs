@@ -164,7 +164,7 @@ public partial class Correspondence_attendancesms : System.Web.UI.Page
             return;
         }
 
-        fpath = fpath + "\\" + "SMSAttendance_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + "_" + Guid.NewGuid().ToString("N") + fileExtension;
+        fpath = fpath + "\\SMSAttendance_" + General.ConvertUTCTimeToIndianTime().ToString("ddMMyyhhmmsstt") + "_" + Guid.NewGuid().ToString("N") + fileExtension;
 
         try
         {

@@ -115,15 +115,15 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                                   {
                                                       if (finals[i] == "AB" || externals[i] == "AB")
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "AB" + ",");
+                                                          sbmarks.Append(subjects[i] + "-AB,");
                                                       }
                                                       else if ((finals[i] == "" && externals[i] == ""))
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "-" + ",");
+                                                          sbmarks.Append(subjects[i] + "--,");
                                                       }
                                                       else if ((finals[i] == "MP" && externals[i] == "MP"))
                                                       {
-                                                          sbmarks.Append(subjects[i] + "-" + "MP" + ",");
+                                                          sbmarks.Append(subjects[i] + "-MP,");
                                                       }
                                                       else if(finals[i]!="" && creditpoints[i]!="")
                                                       {
@@ -140,18 +140,18 @@ public partial class Correspondence_markssms : System.Web.UI.Page
 						                      {   
                                           if(format=="D")
 				                             {    
-                                           msg += "Invalid markalert format."+ "Valid: " + dr["AdmnNo"].ToString() + "(" + ") Held" + "-All Exams, " + "-" + sbmarks+ "\r\nFor support call 5550100";
+                                           msg += "Invalid markalert format.Valid: " + dr["AdmnNo"].ToString() + "() Held-All Exams, -" + sbmarks+ "\r\nFor support call 5550100";
 				                                 
                                                if (msg.Length > 160)
 				                                   {
-				                                      msg= "Invalid markalert format."+ dr["AdmnNo"].ToString() + "(" + ") Held" + "-All Exams, " + "-" + sbmarks+ "\r\nFor support call 5550100";
+				                                      msg= "Invalid markalert format."+ dr["AdmnNo"].ToString() + "() Held-All Exams, -" + sbmarks+ "\r\nFor support call 5550100";
 				                                   }
                                            
 				                              }
                                        else if(format=="M")
 				                            {
 				                              msg=objCapAdmin.fetchMARKSMSTemplate(1);
-                                              maxpart = dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+ "-All Exams  "+ sbmarks;
+                                              maxpart = dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+") Held-All Exams  "+ sbmarks;
                                               
                                               	if (msg.Replace("{M}", maxpart).Length > 156)
 				                                {
@@ -163,7 +163,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                                       sbmarks.Append(subjects[i] + "-" + specialgrptotals[i] + ",");
                                                       }
                                                   }
-                                                  maxpart= dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+ "-All Exams  "+ sbmarks;
+                                                  maxpart= dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+") Held-All Exams  "+ sbmarks;
                                                   msg = msg.Replace("{M}", maxpart);
                                             	}
                                            
@@ -177,10 +177,10 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                       {
                                       if(format=="D")
 				                            {
-                                          msg+= "Invalid markalert format."+ "Valid: " + dr["AdmnNo"].ToString() + "(" + ") Held" +"-"+heldin+" " + "-" + sbmarks+ "\r\nFor support call 5550100";
+                                          msg+= "Invalid markalert format.Valid: " + dr["AdmnNo"].ToString() + "() Held-"+heldin+" -" + sbmarks+ "\r\nFor support call 5550100";
 				                                	if (msg.Length > 160)
 				                                    {
-                                                  msg= "Invalid markalert format."+ dr["AdmnNo"].ToString() + "(" + ") Held" + "-"+heldin+" " + "-" + sbmarks+ "\r\nFor support call 5550100";
+                                                  msg= "Invalid markalert format."+ dr["AdmnNo"].ToString() + "() Held-"+heldin+" -" + sbmarks+ "\r\nFor support call 5550100";
 				                                    }
                                            
                                               }
@@ -188,7 +188,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                                {
 				                                  
                                               msg=objCapAdmin.fetchMARKSMSTemplate(1);
-                                              maxpart=dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+"-"+heldin+" " +"  "+ sbmarks;
+                                              maxpart=dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+") Held-"+heldin+"   "+ sbmarks;
                                               
                                               	if (msg.Replace("{M}", maxpart).Length > 156)
 				                                {
@@ -201,7 +201,7 @@ public partial class Correspondence_markssms : System.Web.UI.Page
                                                       }
                                                   }
 
-                                              maxpart= dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+")"+" Held"+"-"+heldin+" " +"  "+ sbmarks;
+                                              maxpart= dr["AdmnNo"].ToString()+"("+dr["BranchCode"].ToString()+") Held-"+heldin+"   "+ sbmarks;
                                               msg = msg.Replace("{M}", maxpart);
                                             	}
                                            else
